@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using Drarivan.Common;
 
 namespace Drarivan.Loader.Net
 {
@@ -12,7 +13,7 @@ namespace Drarivan.Loader.Net
 		public static String strFilePath;
 
 		// The dll that is attempted to be unloaded is WORKERDLLNAME.SSM
-		[DllImport("Drarivan.PrintPro8.Common.8.4.0.29.ssm",EntryPoint="WorkerCanDestroy")]
+		[DllImport(WorkerName.workerDLL,EntryPoint="WorkerCanDestroy")]
 		internal static extern bool WorkerCanDestroy();
 
 		[DllImport("kernel32.dll",EntryPoint = "FreeLibrary", 
