@@ -102,6 +102,93 @@ namespace Drarivan.PrintProSdk
     }
 
     /// <summary>
+    /// Specifies how the pen colour of a drawn primitive combines with the colour already on
+    /// the page.
+    /// </summary>
+    public enum DrawMode
+    {
+        /// <summary>
+        /// The pixel is always black.
+        /// </summary>
+        Blackness = 1,
+
+        /// <summary>
+        /// The inverse of MergePen.
+        /// </summary>
+        NotMergePen = 2,
+
+        /// <summary>
+        /// The colours common to the background and the inverse of the pen.
+        /// </summary>
+        MaskNotPen = 3,
+
+        /// <summary>
+        /// The inverse of CopyPen.
+        /// </summary>
+        NotCopyPen = 4,
+
+        /// <summary>
+        /// The colours common to the pen and the inverse of the background.
+        /// </summary>
+        MaskPenNot = 5,
+
+        /// <summary>
+        /// The inverse of the background colour.
+        /// </summary>
+        Invert = 6,
+
+        /// <summary>
+        /// The colours in the pen or in the background, but not in both.
+        /// </summary>
+        XorPen = 7,
+
+        /// <summary>
+        /// The inverse of MaskPen.
+        /// </summary>
+        NotMaskPen = 8,
+
+        /// <summary>
+        /// The colours common to the pen and the background.
+        /// </summary>
+        MaskPen = 9,
+
+        /// <summary>
+        /// The inverse of XorPen.
+        /// </summary>
+        NotXorPen = 10,
+
+        /// <summary>
+        /// The page is left unchanged.
+        /// </summary>
+        Nop = 11,
+
+        /// <summary>
+        /// The background combined with the inverse of the pen.
+        /// </summary>
+        MergeNotPen = 12,
+
+        /// <summary>
+        /// The pen colour (the default).
+        /// </summary>
+        CopyPen = 13,
+
+        /// <summary>
+        /// The pen combined with the inverse of the background.
+        /// </summary>
+        MergePenNot = 14,
+
+        /// <summary>
+        /// The pen combined with the background.
+        /// </summary>
+        MergePen = 15,
+
+        /// <summary>
+        /// The pixel is always white.
+        /// </summary>
+        Whiteness = 16
+    }
+
+    /// <summary>
     /// Specifies the output style of PrintShape.
     /// </summary>
     /// <remarks>
@@ -162,6 +249,52 @@ namespace Drarivan.PrintProSdk
         /// Timeout is 1 by position. Put any new mode after it so that Automatic stays 0.
         /// </summary>
         Timeout
+    }
+
+    /// <summary>
+    /// Specifies the pattern used to fill circles, boxes, pies and polygons.
+    /// </summary>
+    public enum FillStyle
+    {
+        /// <summary>
+        /// The shape is filled with the fill colour.
+        /// </summary>
+        Solid = 0,
+
+        /// <summary>
+        /// The shape is not filled (the default).
+        /// </summary>
+        Transparent = 1,
+
+        /// <summary>
+        /// Horizontal lines.
+        /// </summary>
+        HorizontalLine = 2,
+
+        /// <summary>
+        /// Vertical lines.
+        /// </summary>
+        VerticalLine = 3,
+
+        /// <summary>
+        /// Lines rising from left to right.
+        /// </summary>
+        UpwardDiagonal = 4,
+
+        /// <summary>
+        /// Lines falling from left to right.
+        /// </summary>
+        DownwardDiagonal = 5,
+
+        /// <summary>
+        /// Horizontal and vertical lines.
+        /// </summary>
+        Cross = 6,
+
+        /// <summary>
+        /// Lines in both diagonal directions.
+        /// </summary>
+        DiagonalCross = 7
     }
 
     /// <summary>
@@ -356,6 +489,11 @@ namespace Drarivan.PrintProSdk
         NotSupported = 0,
 
         /// <summary>
+        /// The driver has no dither setting; the same value as NotSupported.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
         /// This dither type is used to display monochrome images using constant gray levels.
         /// </summary>
         NoDither = 1,
@@ -496,7 +634,13 @@ namespace Drarivan.PrintProSdk
         /// <summary>
         /// Only the All and the Selection range selections are available.
         /// </summary>
-        Selection = 0x00000002
+        Selection = 0x00000002,
+
+        /// <summary>
+        /// The range controls are enabled: both the Pages and the Selection range selections
+        /// are available.
+        /// </summary>
+        Enable = Pages | Selection
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace Drarivan.PrintProSdk
 		/// Stays -1 until a constructor reads or receives the printer number.
 		/// </summary>
 		private int _number = -1;
-		private PrintingUnit _printUnit = PrintingUnit.Twips;
+		private PrintingUnit _printUnit = PrintingUnit.Twip;
 		private bool _disposed = false;
 		private bool _filePrinter = false;
 		/// <summary>
@@ -65,46 +65,46 @@ namespace Drarivan.PrintProSdk
 			float theMeasurement;
 			switch (_printUnit)
 			{
-				case PrintingUnit.Twips:
+				case PrintingUnit.Twip:
 					theMeasurement = inputMeasurement;
 					break;
-				case PrintingUnit.Points:
+				case PrintingUnit.Point:
 					// 20 twips per point, so 1440 twips gives 72 points.
 					theMeasurement = inputMeasurement * 0.05F;
 					break;
-				case PrintingUnit.Pixels:
+				case PrintingUnit.Pixel:
 					// 15 twips per pixel, so 1440 twips gives 96 pixels.
 					theMeasurement = inputMeasurement * 0.06666667F;
 					break;
-				case PrintingUnit.Inches:
+				case PrintingUnit.Character:
 					theMeasurement = inputMeasurement * 0.0083333335F;
 					break;
-				case PrintingUnit.Picas:
+				case PrintingUnit.Inch:
 					theMeasurement = inputMeasurement / 1440;
 					break;
-				case PrintingUnit.Millimeters:
+				case PrintingUnit.Millimeter:
 					// About 56.69 twips per millimetre, so 1440 twips gives about 25.4
 					// millimetres.
 					theMeasurement = inputMeasurement * 0.017638888F;
 					break;
-				case PrintingUnit.Centimeters:
+				case PrintingUnit.Centimeter:
 					// 1440 twips gives about 2.54 centimetres.
 					theMeasurement = inputMeasurement * 0.0017638889F;
 					break;
-				case PrintingUnit.QuarterMM:
+				case PrintingUnit.HundredthsOfAnInch:
 					theMeasurement = inputMeasurement / 14.4F;
 					break;
-				case PrintingUnit.Tenths:
+				case PrintingUnit.ThreeHundredthsOfAnInch:
 					theMeasurement = inputMeasurement / 4.8F;
 					break;
-				case PrintingUnit.HundredthsMM:
+				case PrintingUnit.ThousandthsOfAnInch:
 					theMeasurement = inputMeasurement * 0.694444F;
 					break;
-				case PrintingUnit.TenthsMM:
+				case PrintingUnit.TenthsOfAMillimeter:
 					// 1440 twips gives about 254 tenths of a millimetre.
 					theMeasurement = inputMeasurement * 0.17638889F;
 					break;
-				case PrintingUnit.ThousandthsInch:
+				case PrintingUnit.HundredthsOfAMillimeter:
 					theMeasurement = inputMeasurement * 1.763889F;
 					break;
 				default:
@@ -120,40 +120,40 @@ namespace Drarivan.PrintProSdk
 			float theMeasurement;
 			switch (_printUnit)
 			{
-				case PrintingUnit.Twips:
+				case PrintingUnit.Twip:
 					theMeasurement = inputMeasurement;
 					break;
-				case PrintingUnit.Points:
+				case PrintingUnit.Point:
 					theMeasurement = inputMeasurement * 0.05F;
 					break;
-				case PrintingUnit.Pixels:
+				case PrintingUnit.Pixel:
 					theMeasurement = inputMeasurement * 0.06666667F;
 					break;
-				case PrintingUnit.Inches:
+				case PrintingUnit.Character:
 					theMeasurement = inputMeasurement * 0.0041666667F;
 					break;
-				case PrintingUnit.Picas:
+				case PrintingUnit.Inch:
 					theMeasurement = inputMeasurement / 1440;
 					break;
-				case PrintingUnit.Millimeters:
+				case PrintingUnit.Millimeter:
 					theMeasurement = inputMeasurement * 0.017638888F;
 					break;
-				case PrintingUnit.Centimeters:
+				case PrintingUnit.Centimeter:
 					theMeasurement = inputMeasurement * 0.0017638889F;
 					break;
-				case PrintingUnit.QuarterMM:
+				case PrintingUnit.HundredthsOfAnInch:
 					theMeasurement = inputMeasurement / 14.4F;
 					break;
-				case PrintingUnit.Tenths:
+				case PrintingUnit.ThreeHundredthsOfAnInch:
 					theMeasurement = inputMeasurement / 4.8F;
 					break;
-				case PrintingUnit.HundredthsMM:
+				case PrintingUnit.ThousandthsOfAnInch:
 					theMeasurement = inputMeasurement * 0.694444F;
 					break;
-				case PrintingUnit.TenthsMM:
+				case PrintingUnit.TenthsOfAMillimeter:
 					theMeasurement = inputMeasurement * 0.17638889F;
 					break;
-				case PrintingUnit.ThousandthsInch:
+				case PrintingUnit.HundredthsOfAMillimeter:
 					theMeasurement = inputMeasurement * 1.763889F;
 					break;
 				default:
@@ -176,42 +176,42 @@ namespace Drarivan.PrintProSdk
 			float theMeasurement;
 			switch (inputUnit)
 			{
-				case PrintingUnit.Twips:
+				case PrintingUnit.Twip:
 					theMeasurement = inputMeasurement;
 					break;
-				case PrintingUnit.Points:
+				case PrintingUnit.Point:
 					// 72 points gives 1440 twips.
 					theMeasurement = inputMeasurement / 0.05F;
 					break;
-				case PrintingUnit.Pixels:
+				case PrintingUnit.Pixel:
 					theMeasurement = inputMeasurement / 0.06666667F;
 					break;
-				case PrintingUnit.Inches:
+				case PrintingUnit.Character:
 					theMeasurement = inputMeasurement / 0.0083333335F;
 					break;
-				case PrintingUnit.Picas:
+				case PrintingUnit.Inch:
 					theMeasurement = inputMeasurement * 1440;
 					break;
-				case PrintingUnit.Millimeters:
+				case PrintingUnit.Millimeter:
 					// 25.4 millimetres gives about 1440 twips.
 					theMeasurement = inputMeasurement / 0.017638888F;
 					break;
-				case PrintingUnit.Centimeters:
+				case PrintingUnit.Centimeter:
 					theMeasurement = inputMeasurement / 0.0017638889F;
 					break;
-				case PrintingUnit.QuarterMM:
+				case PrintingUnit.HundredthsOfAnInch:
 					theMeasurement = inputMeasurement * 14.4F;
 					break;
-				case PrintingUnit.Tenths:
+				case PrintingUnit.ThreeHundredthsOfAnInch:
 					theMeasurement = inputMeasurement * 4.8F;
 					break;
-				case PrintingUnit.HundredthsMM:
+				case PrintingUnit.ThousandthsOfAnInch:
 					theMeasurement = inputMeasurement / 0.694444F;
 					break;
-				case PrintingUnit.TenthsMM:
+				case PrintingUnit.TenthsOfAMillimeter:
 					theMeasurement = inputMeasurement / 0.17638889F;
 					break;
-				case PrintingUnit.ThousandthsInch:
+				case PrintingUnit.HundredthsOfAMillimeter:
 					theMeasurement = inputMeasurement / 1.763889F;
 					break;
 				default:
@@ -237,40 +237,40 @@ namespace Drarivan.PrintProSdk
 			float theMeasurement;
 			switch (inputUnit)
 			{
-				case PrintingUnit.Twips:
+				case PrintingUnit.Twip:
 					theMeasurement = inputMeasurement;
 					break;
-				case PrintingUnit.Points:
+				case PrintingUnit.Point:
 					theMeasurement = inputMeasurement / 0.05F;
 					break;
-				case PrintingUnit.Pixels:
+				case PrintingUnit.Pixel:
 					theMeasurement = inputMeasurement / 0.06666667F;
 					break;
-				case PrintingUnit.Inches:
+				case PrintingUnit.Character:
 					theMeasurement = inputMeasurement / 0.0041666667F;
 					break;
-				case PrintingUnit.Picas:
+				case PrintingUnit.Inch:
 					theMeasurement = inputMeasurement * 1440;
 					break;
-				case PrintingUnit.Millimeters:
+				case PrintingUnit.Millimeter:
 					theMeasurement = inputMeasurement / 0.017638888F;
 					break;
-				case PrintingUnit.Centimeters:
+				case PrintingUnit.Centimeter:
 					theMeasurement = inputMeasurement / 0.0017638889F;
 					break;
-				case PrintingUnit.QuarterMM:
+				case PrintingUnit.HundredthsOfAnInch:
 					theMeasurement = inputMeasurement * 14.4F;
 					break;
-				case PrintingUnit.Tenths:
+				case PrintingUnit.ThreeHundredthsOfAnInch:
 					theMeasurement = inputMeasurement * 4.8F;
 					break;
-				case PrintingUnit.HundredthsMM:
+				case PrintingUnit.ThousandthsOfAnInch:
 					theMeasurement = inputMeasurement / 0.694444F;
 					break;
-				case PrintingUnit.TenthsMM:
+				case PrintingUnit.TenthsOfAMillimeter:
 					theMeasurement = inputMeasurement / 0.17638889F;
 					break;
-				case PrintingUnit.ThousandthsInch:
+				case PrintingUnit.HundredthsOfAMillimeter:
 					theMeasurement = inputMeasurement / 1.763889F;
 					break;
 				default:
@@ -623,8 +623,8 @@ namespace Drarivan.PrintProSdk
 			// own PrintUnits.
 			PrintingUnit holdUnit = this._printUnit;
 			//set units to twips on both printers...
-			PrintUnits = PrintingUnit.Twips;
-			targetPrinter.PrintUnits = PrintingUnit.Twips;
+			PrintUnits = PrintingUnit.Twip;
+			targetPrinter.PrintUnits = PrintingUnit.Twip;
 
 			bool autoMargin = false;
 			bool targetAutoMargin = false;
