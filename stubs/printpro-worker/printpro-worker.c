@@ -57,14 +57,13 @@ enum {
     E_BIN = 5043, E_PAPER = 5044, E_WORKER = 5400
 };
 
-/* Paper and bin ids are the Windows DMPAPER_/DMBIN_ codes; sizes and margins are in twips. */
-typedef struct { int id; const char *name; float width, height; } Paper;
-typedef struct { int id; const char *name; } Bin;
+/* A paper (DMPAPER_ code, size in twips) or a bin (DMBIN_ code, no size); margins are in twips too. */
+typedef struct { int id; const char *name; float width, height; } Form;
 typedef struct {
     const char *name, *driver, *port;
     int duplex, colorMode, maxCopies, dpi, dpis[4], margin[4]; /* margin: left, top, right, bottom */
-    Paper papers[5];
-    Bin bins[4];
+    Form papers[5];
+    Form bins[4];
 } PrinterDef;
 
 static const PrinterDef printers[] = {
@@ -207,24 +206,17 @@ static void record(Worker *w, const char *format, ...)
 
 /* ---- printers, papers and the page ---- */
 
-static int count_papers(const PrinterDef *p) { int n = 0; while (n < 5 && p->papers[n].id) n++; return n; }
-static int count_bins(const PrinterDef *p) { int n = 0; while (n < 4 && p->bins[n].id) n++; return n; }
+static int count_forms(const Form *f, int max) { int n = 0; while (n < max && f[n].id) n++; return n; }
 static int count_dpis(const PrinterDef *p) { int n = 0; while (n < 4 && p->dpis[n]) n++; return n; }
+#define PAPERS(w) P(w)->papers, count_forms(P(w)->papers, 5)
+#define BINS(w) P(w)->bins, count_forms(P(w)->bins, 4)
 
-static int paper_pos(const PrinterDef *p, int id)
+/* The 1-based position of a paper or bin code, 0 if the printer has none such. */
+static int form_pos(const Form *f, int n, int id)
 {
     int i;
-    for (i = 0; i < count_papers(p); i++)
-        if (p->papers[i].id == id)
-            return i + 1;
-    return 0;
-}
-
-static int bin_pos(const PrinterDef *p, int id)
-{
-    int i;
-    for (i = 0; i < count_bins(p); i++)
-        if (p->bins[i].id == id)
+    for (i = 0; i < n; i++)
+        if (f[i].id == id)
             return i + 1;
     return 0;
 }
@@ -242,15 +234,15 @@ static int landscape(const Worker *w) { return w->s.orientation != 1; }
 /* The paper in twips as the page is oriented (a user-defined paper keeps the first paper's size). */
 static float paper_width(const Worker *w)
 {
-    int pos = paper_pos(P(w), w->s.paper);
-    const Paper *paper = &P(w)->papers[pos ? pos - 1 : 0];
+    int pos = form_pos(PAPERS(w), w->s.paper);
+    const Form *paper = &P(w)->papers[pos ? pos - 1 : 0];
     return landscape(w) ? paper->height : paper->width;
 }
 
 static float paper_height(const Worker *w)
 {
-    int pos = paper_pos(P(w), w->s.paper);
-    const Paper *paper = &P(w)->papers[pos ? pos - 1 : 0];
+    int pos = form_pos(PAPERS(w), w->s.paper);
+    const Form *paper = &P(w)->papers[pos ? pos - 1 : 0];
     return landscape(w) ? paper->width : paper->height;
 }
 
@@ -536,72 +528,50 @@ int PP_GetDisplayY(Worker *w, float *v) { CHECK; *v = (float)margin(w, 1); retur
 
 /* ---- papers and bins (positions are 1-based) ---- */
 
-int PP_GetNumPapers(Worker *w, int32_t *v) { CHECK; *v = count_papers(P(w)); return 0; }
-int PP_GetNumBins(Worker *w, int32_t *v) { CHECK; *v = count_bins(P(w)); return 0; }
-
-int PP_PaperID(Worker *w, int32_t pos, int32_t *v)
+static int form_id(const Form *f, int n, int pos, int32_t *v, int error)
 {
-    CHECK;
-    if (pos < 1 || pos > count_papers(P(w)))
-        return E_PAPER;
-    *v = P(w)->papers[pos - 1].id;
+    if (pos < 1 || pos > n)
+        return error;
+    *v = f[pos - 1].id;
     return 0;
 }
 
-int PP_PaperName(Worker *w, int32_t pos, uint16_t **v)
+static int form_name(const Form *f, int n, int pos, uint16_t **v, int error)
 {
-    CHECK;
-    if (pos < 1 || pos > count_papers(P(w)))
-        return E_PAPER;
-    *v = to_bstr(P(w)->papers[pos - 1].name);
+    if (pos < 1 || pos > n)
+        return error;
+    *v = to_bstr(f[pos - 1].name);
     return 0;
 }
 
-int PP_PaperNum(Worker *w, int32_t id, int32_t *v)
+static int form_num(const Form *f, int n, int id, int32_t *v, int error)
 {
-    CHECK;
-    *v = paper_pos(P(w), id);
-    return *v ? 0 : E_PAPER;
+    *v = form_pos(f, n, id);
+    return *v ? 0 : error;
 }
+
+int PP_GetNumPapers(Worker *w, int32_t *v) { CHECK; *v = count_forms(P(w)->papers, 5); return 0; }
+int PP_PaperID(Worker *w, int32_t pos, int32_t *v) { CHECK; return form_id(PAPERS(w), pos, v, E_PAPER); }
+int PP_PaperName(Worker *w, int32_t pos, uint16_t **v) { CHECK; return form_name(PAPERS(w), pos, v, E_PAPER); }
+int PP_PaperNum(Worker *w, int32_t id, int32_t *v) { CHECK; return form_num(PAPERS(w), id, v, E_PAPER); }
+int PP_GetNumBins(Worker *w, int32_t *v) { CHECK; *v = count_forms(P(w)->bins, 4); return 0; }
+int PP_BinID(Worker *w, int32_t pos, int32_t *v) { CHECK; return form_id(BINS(w), pos, v, E_BIN); }
+int PP_BinName(Worker *w, int32_t pos, uint16_t **v) { CHECK; return form_name(BINS(w), pos, v, E_BIN); }
+int PP_BinNum(Worker *w, int32_t id, int32_t *v) { CHECK; return form_num(BINS(w), id, v, E_BIN); }
 
 int PP_SetPaperSize(Worker *w, int32_t id)
 {
     CHECK;
-    if (!paper_pos(P(w), id) && id < USER_PAPER)
+    if (!form_pos(PAPERS(w), id) && id < USER_PAPER)
         return E_PAPER;
     w->s.paper = id;
     return 0;
 }
 
-int PP_BinID(Worker *w, int32_t pos, int32_t *v)
-{
-    CHECK;
-    if (pos < 1 || pos > count_bins(P(w)))
-        return E_BIN;
-    *v = P(w)->bins[pos - 1].id;
-    return 0;
-}
-
-int PP_BinName(Worker *w, int32_t pos, uint16_t **v)
-{
-    CHECK;
-    if (pos < 1 || pos > count_bins(P(w)))
-        return E_BIN;
-    *v = to_bstr(P(w)->bins[pos - 1].name);
-    return 0;
-}
-
-int PP_BinNum(Worker *w, int32_t id, int32_t *v)
-{
-    CHECK;
-    *v = bin_pos(P(w), id);
-    return *v ? 0 : E_BIN;
-}
-
 int PP_SetPaperBin(Worker *w, int32_t id)
 {
     CHECK;
-    if (!bin_pos(P(w), id))
+    if (!form_pos(BINS(w), id))
         return E_BIN;
     w->s.bin = id;
     return 0;
@@ -698,7 +668,7 @@ static int write_record(Worker *w)
     const PrinterDef *p = P(w);
     const char *spool = getenv("DRARIVAN_PRINTPRO_SPOOL");
     char path[4096];
-    int pos = paper_pos(p, w->s.paper), bin = bin_pos(p, w->s.bin), failed;
+    int pos = form_pos(PAPERS(w), w->s.paper), bin = form_pos(BINS(w), w->s.bin), failed;
     FILE *f;
     if (w->toFile) {
         if (w->outputFile == NULL || *w->outputFile == 0)
