@@ -416,7 +416,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 HdibMethods.HdibMethods.ExpectedPrivateToHdibMethods nMethod =
                     HdibMethods.HdibMethods.ExpectedPrivateToHdibMethods.TransferInternal;
 
-                if (method == Drarivan.ThumbnailXpressSdk.ToHdibMethod.ReturnDuplicatedHdib)
+                if (method == Drarivan.ThumbnailXpressSdk.ToHdibMethod.ReturnDuplicate)
                 {
                     nMethod = HdibMethods.HdibMethods.ExpectedPrivateToHdibMethods.ReturnDuplicate;
                 }
