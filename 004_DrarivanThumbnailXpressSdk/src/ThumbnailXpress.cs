@@ -872,7 +872,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 }
                 catch (Exception) 
                 {
-                    throw ErrorHandler.HandleLibraryError((int)ErrorCodes.Err_InvalidParam,"Invalid BorderStyle value.");
+                    throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid BorderStyle value.");
                 }
                 return (nbr) ;
             }
@@ -1197,7 +1197,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 }
                 catch (Exception) 
                 {
-                    throw ErrorHandler.HandleLibraryError((int)ErrorCodes.Err_InvalidParam,"Invalid value for DescriptorAlignment.");
+                    throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid value for DescriptorAlignment.");
                 }
             }
             set
@@ -1235,7 +1235,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 }
                 catch (Exception) 
                 {
-                    throw ErrorHandler.HandleLibraryError((int)ErrorCodes.Err_InvalidParam,"Invalid value for DescriptorDisplayMethod.");
+                    throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid value for DescriptorDisplayMethod.");
                 }
             }
             set
@@ -1271,7 +1271,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 }
                 catch (Exception) 
                 {
-                    throw ErrorHandler.HandleLibraryError((int)ErrorCodes.Err_InvalidParam,"Invalid value for ErrorAction.");
+                    throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid value for ErrorAction.");
                 }
             }
             set
@@ -1306,7 +1306,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 }
                 catch (Exception) 
                 {
-                    throw ErrorHandler.HandleLibraryError((int)ErrorCodes.Err_InvalidParam,"Invalid value for DebugErrorLevel.");
+                    throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid value for DebugErrorLevel.");
                 }
             }
             set
@@ -1471,7 +1471,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 }
                 catch (Exception) 
                 {
-                    throw ErrorHandler.HandleLibraryError((int)ErrorCodes.Err_InvalidParam,"Invalid value for ScrollDirection.");
+                    throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid value for ScrollDirection.");
                 }
             }
             set
@@ -2527,7 +2527,7 @@ namespace Drarivan.ThumbnailXpressSdk
             uint resultCode = DragQueryFile(dragData, -1, null, 0);
             GC.KeepAlive(this);
             if ((int)resultCode < 0) 
-                throw ErrorHandler.HandleLibraryError ((int)ErrorCodes.Err_InvalidParam,"Invalid FileDrop data.");
+                throw ErrorHandler.HandleLibraryError (InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid FileDrop data.");
             return (int) resultCode;
         }
 
@@ -2545,7 +2545,7 @@ namespace Drarivan.ThumbnailXpressSdk
             // Valid indexes run from 0 to count - 1. With 3 files, 0, 1 and 2 are accepted and 3
             // throws.
             if (fileIndex >= resultCode || fileIndex < 0)
-                throw ErrorHandler.HandleLibraryError ((int)ErrorCodes.Err_ParamOutOfRange,"Index out of range for the FileDrop data.");
+                throw ErrorHandler.HandleLibraryError (InternalConstants.TN_ERROR_ITEM_OUT_OF_RANGE,"Index out of range for the FileDrop data.");
             StringBuilder value;
             value = new StringBuilder();
             // The buffer has room for MAX_PATH characters, and the same figure is passed so
@@ -2556,7 +2556,7 @@ namespace Drarivan.ThumbnailXpressSdk
             // DragQueryFile returns the number of characters it copied, so 0 means no name was
             // read.
             if (resultCode <= 0) 
-                throw ErrorHandler.HandleLibraryError ((int)ErrorCodes.Err_InvalidParam,"Invalid FileDrop data.");
+                throw ErrorHandler.HandleLibraryError (InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid FileDrop data.");
             return (value.ToString());
         }
 
