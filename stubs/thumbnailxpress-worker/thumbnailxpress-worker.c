@@ -703,7 +703,7 @@ static FilterItemInfo *filter(Tn *t, const char *name, ErrorInfo *e)
 
 /* ---- geometry ---------------------------------------------------------------------------- */
 
-typedef struct { int x, y, dx, dy, per, visible, lines, vertical; } Grid;
+typedef struct { int x, y, dx, dy, cols, rows, per, visible, lines, vertical; } Grid;
 
 static void display(Tn *t, int r[4])
 {
@@ -717,19 +717,19 @@ static void display(Tn *t, int r[4])
 static Grid grid(Tn *t)
 {
     Grid g;
-    int r[4], cols, rows, last;
+    int r[4], last;
     display(t, r);
     g.dx = t->s[K_CELLWIDTH] + t->s[K_CELLHSPACING];
     g.dy = t->s[K_CELLHEIGHT] + t->s[K_CELLVSPACING];
     g.x = r[0] + t->s[K_LEFT];
     g.y = r[1] + t->s[K_TOP];
-    cols = (r[2] - t->s[K_LEFT] - t->s[K_RIGHT] + t->s[K_CELLHSPACING]) / g.dx;
-    rows = (r[3] - t->s[K_TOP] - t->s[K_BOTTOM] + t->s[K_CELLVSPACING]) / g.dy;
-    cols = cols > 0 ? cols : 1;
-    rows = rows > 0 ? rows : 1;
+    g.cols = (r[2] - t->s[K_LEFT] - t->s[K_RIGHT] + t->s[K_CELLHSPACING]) / g.dx;
+    g.rows = (r[3] - t->s[K_TOP] - t->s[K_BOTTOM] + t->s[K_CELLVSPACING]) / g.dy;
+    g.cols = g.cols > 0 ? g.cols : 1;
+    g.rows = g.rows > 0 ? g.rows : 1;
     g.vertical = t->s[K_SCROLLDIR] == 1;
-    g.per = g.vertical ? cols : rows;
-    g.visible = g.vertical ? rows : cols;
+    g.per = g.vertical ? g.cols : g.rows;
+    g.visible = g.vertical ? g.rows : g.cols;
     g.lines = (t->count + g.per - 1) / g.per;
     last = g.lines > g.visible ? g.lines - g.visible : 0;
     t->top = t->top < 0 ? 0 : t->top > last ? last : t->top;
@@ -1002,25 +1002,8 @@ int TN_GetDisplayRect(Tn *t, int *x, int *y, int *width, int *height)
     return 1;
 }
 
-int TN_GetVisibleColumnCount(Tn *t, int *v)
-{
-    Grid g;
-    if (t == NULL)
-        return 0;
-    g = grid(t);
-    *v = g.vertical ? g.per : g.visible;
-    return 1;
-}
-
-int TN_GetVisibleRowCount(Tn *t, int *v)
-{
-    Grid g;
-    if (t == NULL)
-        return 0;
-    g = grid(t);
-    *v = g.vertical ? g.visible : g.per;
-    return 1;
-}
+int TN_GetVisibleColumnCount(Tn *t, int *v) { return t != NULL && (*v = grid(t).cols, 1); }
+int TN_GetVisibleRowCount(Tn *t, int *v) { return t != NULL && (*v = grid(t).rows, 1); }
 
 int TN_GetTopVisibleItem(Tn *t, int *index)
 {
@@ -1383,35 +1366,17 @@ static int read_item(Tn *t, int id, ItemInfo *info, ErrorInfo *e)
 int TN_GetItemType(Tn *t, int id, ItemInfo *info, ErrorInfo *e) { return read_item(t, id, info, e); }
 int TN_GetItemPageCount(Tn *t, int id, ItemInfo *info, ErrorInfo *e) { return read_item(t, id, info, e); }
 
-int TN_GetItemStatus(Tn *t, int id, int *status, ErrorInfo *e)
+static int get_item_int(Tn *t, int id, size_t field, int *v, ErrorInfo *e)
 {
     Item *it = by_id(t, id, e);
-    return it != NULL && (*status = it->i.Status, 1);
+    return it != NULL && (memcpy(v, (char *)&it->i + field, sizeof *v), 1);
 }
 
-int TN_GetItemPage(Tn *t, int id, int *page, ErrorInfo *e)
-{
-    Item *it = by_id(t, id, e);
-    return it != NULL && (*page = it->i.PageNum, 1);
-}
-
-int TN_GetItemPdfRepair(Tn *t, int id, int *v, ErrorInfo *e)
-{
-    Item *it = by_id(t, id, e);
-    return it != NULL && (*v = it->i.PdfRepair, 1);
-}
-
-int TN_GetItemCellBorderColor(Tn *t, int id, int *v, ErrorInfo *e)
-{
-    Item *it = by_id(t, id, e);
-    return it != NULL && (*v = it->i.CellBorderColor, 1);
-}
-
-int TN_GetItemCellBackColor(Tn *t, int id, int *v, ErrorInfo *e)
-{
-    Item *it = by_id(t, id, e);
-    return it != NULL && (*v = it->i.CellBackColor, 1);
-}
+int TN_GetItemStatus(Tn *t, int id, int *v, ErrorInfo *e) { return get_item_int(t, id, offsetof(ItemInfo, Status), v, e); }
+int TN_GetItemPage(Tn *t, int id, int *v, ErrorInfo *e) { return get_item_int(t, id, offsetof(ItemInfo, PageNum), v, e); }
+int TN_GetItemPdfRepair(Tn *t, int id, int *v, ErrorInfo *e) { return get_item_int(t, id, offsetof(ItemInfo, PdfRepair), v, e); }
+int TN_GetItemCellBorderColor(Tn *t, int id, int *v, ErrorInfo *e) { return get_item_int(t, id, offsetof(ItemInfo, CellBorderColor), v, e); }
+int TN_GetItemCellBackColor(Tn *t, int id, int *v, ErrorInfo *e) { return get_item_int(t, id, offsetof(ItemInfo, CellBackColor), v, e); }
 
 static int get_text(Tn *t, int id, size_t field, char *buf, int size, ErrorInfo *e)
 {
