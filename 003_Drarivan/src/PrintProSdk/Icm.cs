@@ -50,6 +50,7 @@ namespace Drarivan.PrintProSdk
       _wantProof = otherIcm._wantProof;
       _icmMethod = otherIcm._icmMethod;
       _icmIntent = otherIcm._icmIntent;
+      _setIntent = otherIcm._setIntent;
       _icmRenderIntent = otherIcm._icmRenderIntent;
       _monitorProfile = otherIcm._monitorProfile;
       _printerProfile = otherIcm._printerProfile;
