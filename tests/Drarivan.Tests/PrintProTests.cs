@@ -64,6 +64,7 @@ namespace Drarivan.Tests
         {
             using (PrintPro printPro = new PrintPro())
             {
+                // A lookup by name selects the printer on the workspace; the dialog returns that selection.
                 printPro.Printers[Inkjet].Dispose();
                 Assert.Throws<InvalidPrinterNumberException>(() => printPro.Printers["No Such Printer"]);
                 Assert.Throws<ArgumentOutOfRangeException>(() => printPro.Printers[2]);
