@@ -171,8 +171,7 @@ namespace Drarivan.PrintProSdk
 				if(err != 0)
 				{
 					WorkerImports.PP_SelectPrinter(_worker, currPrinter);
-					ErrorHandler.HandleError(_worker,err);
-					return null;
+					throw new ArgumentException(Drarivan.PrintProSdk.Resources.PrinterNotFoundInCollection, "index");
 				}
 
                 // This overload takes no position; the returned Printer is built against whatever
