@@ -26,25 +26,7 @@ public class DrarivanJavaLicense : DrarivanLicense {
     public override bool Install() {
         string licenseFilePath = "";
 
-        if (this.Product <= 0) {
-            throw new AccuClientException("An error has occurred", new ArgumentOutOfRangeException("Product ID"));
-        }
-
-        if (this.Hardware == null) {
-            throw new AccuClientException("An error has occurred", new ArgumentNullException("Hardware Platform List"));
-        }
-
-        if (string.IsNullOrEmpty(this.VersionFirst)) {
-            throw new AccuClientException("An error has occurred", new ArgumentNullException("First Version"));
-        }
-
-        if (string.IsNullOrEmpty(this.VersionLast)) {
-            throw new AccuClientException("An error has occurred", new ArgumentNullException("Last Version"));
-        }
-
-        if (string.IsNullOrEmpty(this.LicenseKey)) {
-            throw new AccuClientException("An error has occurred", new ArgumentNullException("LicenseKey"));
-        }
+        CheckInstallFields();
 
         string licenseKey = "";
 

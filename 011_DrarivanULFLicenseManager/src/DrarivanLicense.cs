@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DrariVan;
-using DrariVan.Lic;
+using DrariVan.Lic; using License = DrariVan.Lic.License;
 
 /// <summary>
 /// Wraps a License with install, conflict and registration behavior; the base implementation
@@ -114,6 +114,30 @@ public class DrarivanLicense : License {
     /// </summary>
     public virtual bool Install() {
         return false;
+    }
+    /// <summary>
+    /// The fields a storage needs before it installs the license key.
+    /// </summary>
+    protected void CheckInstallFields() {
+        if (this.Product <= 0) {
+            throw new AccuClientException("An error has occurred", new ArgumentOutOfRangeException("Product ID"));
+        }
+
+        if (this.Hardware == null) {
+            throw new AccuClientException("An error has occurred", new ArgumentNullException("Hardware Platform List"));
+        }
+
+        if (string.IsNullOrEmpty(this.VersionFirst)) {
+            throw new AccuClientException("An error has occurred", new ArgumentNullException("First Version"));
+        }
+
+        if (string.IsNullOrEmpty(this.VersionLast)) {
+            throw new AccuClientException("An error has occurred", new ArgumentNullException("Last Version"));
+        }
+
+        if (string.IsNullOrEmpty(this.LicenseKey)) {
+            throw new AccuClientException("An error has occurred", new ArgumentNullException("LicenseKey"));
+        }
     }
     public virtual bool TryInstall() {
         return false;

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Drarivan.ULF.LicenseManager;
+
+namespace Drarivan.Tests
+{
+    /// <summary>
+    /// A copy of the licence manager's program folder with its own Configurations, registry and
+    /// log. Start runs the program under Mono; Run starts its window in an AppDomain of its own,
+    /// with the program as entry assembly and its config file, and runs a script on the window.
+    /// </summary>
+    internal sealed class LicenseManager
+    {
+        public readonly string Dir, Registry;
+
+        public LicenseManager(params string[] configurationFiles)
+        {
+            string root = Path.Combine(Path.GetTempPath(), "lm-" + Guid.NewGuid().ToString("N"));
+            Dir = Path.Combine(root, "app");
+            Registry = Path.Combine(root, "registry");
+            Directory.CreateDirectory(Path.Combine(Dir, "Configurations"));
+            string bin = Path.GetDirectoryName(new Uri(typeof(MainForm).Assembly.CodeBase).LocalPath);
+            foreach (string file in new[] { "ULFLicenseManager.exe", "ULFLicenseManager.exe.config", "DrariVan.Lic.dll", "Aga.Controls.dll" })
+                File.Copy(Path.Combine(bin, file), Path.Combine(Dir, file));
+            for (int i = 0; i < configurationFiles.Length; i++)
+                File.WriteAllText(Path.Combine(Dir, "Configurations", "site" + i + ".lic"), configurationFiles[i]);
+        }
+
+        public string Program
+        {
+            get { return Path.Combine(Dir, "ULFLicenseManager.exe"); }
+        }
+
+        /// <summary>A License Configuration File with the given License elements.</summary>
+        public static string Lic(params string[] licenses)
+        {
+            return "<LicenseConfiguration version=\"1.0\">" + string.Concat(licenses) + "</LicenseConfiguration>";
+        }
+
+        public static string License(string accessKey, int product, string name, string edition = "Standard", int category = 1, string parent = "Imaging Suite", string extra = "")
+        {
+            return string.Format("<License AccessKey=\"{0}\" LicenseKey=\"KEY-{0}\" Product=\"{1}\" ProductName=\"{2}\" Category=\"{3}\" VersionFirst=\"8.0\" VersionLast=\"8.0\" Edition=\"{4}\" ParentAccessKey=\"{5}\" ParentName=\"{5}\" Storage=\"Registry\" {6}><Platform Id=\"1\" Name=\"Win32\" Features=\"{7}\" /></License>",
+                accessKey, product, name, category, edition, parent, extra, edition.Length);
+        }
+
+        /// <summary>Runs the program under Mono; returns its exit code, output and error output.</summary>
+        public Tuple<int, string, string> Start(params string[] args)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Program + "\" " + string.Join(" ", args))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Registry;
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd(), error = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                return Tuple.Create(process.ExitCode, output, error);
+            }
+        }
+
+        /// <summary>Runs the program's window with the script; returns the exit code.</summary>
+        public int Run(Action<MainForm> script)
+        {
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Registry);
+            AppDomain domain = AppDomain.CreateDomain("lm", null, new AppDomainSetup { ApplicationBase = Dir, ConfigurationFile = Program + ".config" });
+            try
+            {
+                var driver = (Driver)domain.CreateInstanceFromAndUnwrap(new Uri(typeof(Driver).Assembly.CodeBase).LocalPath, typeof(Driver).FullName);
+                return driver.Run(Program, script);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>The licence key installed for the product and version 8.0, read through the registry.</summary>
+        public string InstalledKey(short product)
+        {
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Registry);
+            AppDomain domain = AppDomain.CreateDomain("registry", null, new AppDomainSetup { ApplicationBase = Dir });
+            try
+            {
+                var driver = (Driver)domain.CreateInstanceFromAndUnwrap(new Uri(typeof(Driver).Assembly.CodeBase).LocalPath, typeof(Driver).FullName);
+                return driver.InstalledKey(product);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>
+        /// Works inside the program's AppDomain: a timer on the window's thread runs each expected
+        /// form's action once that form is shown, also while another form is modal.
+        /// </summary>
+        private sealed class Driver : MarshalByRefObject
+        {
+            private static readonly List<Tuple<Type, Action<Form>>> expected = new List<Tuple<Type, Action<Form>>>();
+            private static Exception failure;
+
+            public int Run(string program, Action<MainForm> script)
+            {
+                Expect(typeof(MainForm), form => script((MainForm)form));
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        var match = expected.FirstOrDefault(e => e.Item1.IsInstanceOfType(form) && form.Visible);
+                        if (match == null)
+                            continue;
+                        expected.Remove(match);
+                        try
+                        {
+                            match.Item2(form);
+                        }
+                        catch (Exception e)
+                        {
+                            failure = failure ?? e;
+                            foreach (Form open in Application.OpenForms.Cast<Form>().Reverse().ToArray())
+                                open.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                int code = AppDomain.CurrentDomain.ExecuteAssembly(program);
+                timer.Dispose();
+                if (failure != null)
+                    throw new Exception(failure.ToString());
+                return code;
+            }
+
+            public static void Expect(Type type, Action<Form> action)
+            {
+                expected.Add(Tuple.Create(type, action));
+            }
+
+            public string InstalledKey(short product)
+            {
+                return DrariVan.Lic.LicenseRegistryManager.GetLicenseKey(product, "8.0");
+            }
+        }
+
+        /// <summary>Runs the action on the next form of type T that is shown.</summary>
+        public static void When<T>(Action<T> action) where T : Form
+        {
+            Driver.Expect(typeof(T), form => action((T)form));
+        }
+
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        public static void Click(Form form, string button)
+        {
+            Find<Button>(form, button).PerformClick();
+        }
+    }
+}
