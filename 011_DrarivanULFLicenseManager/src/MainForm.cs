@@ -81,6 +81,7 @@ namespace Drarivan.ULF.LicenseManager
 
         private void RefreshComponents()
         {
+            DrarivanComponent selected = SelectedComponent;
             List<ListViewGroup> groups = new List<ListViewGroup>();
             List<ListViewItem> items = new List<ListViewItem>();
 
@@ -96,6 +97,7 @@ namespace Drarivan.ULF.LicenseManager
                     }
                     ListViewItem item = new ListViewItem(new string[] { component.Name, component.Version, component.Edition, component.PlatformDescription, component.AccessKey }, component.State.LicenseState.ToString(), group);
                     item.Tag = component;
+                    item.Selected = component == selected;
                     items.Add(item);
                 }
             }
@@ -107,7 +109,6 @@ namespace Drarivan.ULF.LicenseManager
             listViewComponents.Groups.AddRange(groups.ToArray());
             listViewComponents.Items.AddRange(items.ToArray());
             listViewComponents.EndUpdate();
-            labelDescription.Text = "";
         }
 
         private DrarivanComponent SelectedComponent

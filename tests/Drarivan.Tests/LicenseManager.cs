@@ -9,28 +9,36 @@ using Drarivan.ULF.LicenseManager;
 namespace Drarivan.Tests
 {
     /// <summary>
-    /// A copy of the licence manager's program folder with its own Configurations, registry and
-    /// log. Start runs the program under Mono; Run starts its window in an AppDomain of its own,
-    /// with the program as entry assembly and its config file, and runs a script on the window.
+    /// A copy of the licence manager's program folder, with Configurations and a registry of each
+    /// instance's own. Start runs the program under Mono; Run starts its window in an AppDomain of
+    /// its own, with the program as entry assembly and its config file, and runs a script on the
+    /// window. Mono keeps the first entry assembly of the process, so every instance shares one
+    /// program folder.
     /// </summary>
     internal sealed class LicenseManager
     {
-        public readonly string Dir, Registry;
+        public static readonly string Dir = Path.Combine(Path.GetTempPath(), "lm-" + Guid.NewGuid().ToString("N"));
+        public readonly string Registry = Path.Combine(Dir + "-registry", Guid.NewGuid().ToString("N"));
 
-        public LicenseManager(params string[] configurationFiles)
+        static LicenseManager()
         {
-            string root = Path.Combine(Path.GetTempPath(), "lm-" + Guid.NewGuid().ToString("N"));
-            Dir = Path.Combine(root, "app");
-            Registry = Path.Combine(root, "registry");
-            Directory.CreateDirectory(Path.Combine(Dir, "Configurations"));
+            Directory.CreateDirectory(Dir);
             string bin = Path.GetDirectoryName(new Uri(typeof(MainForm).Assembly.CodeBase).LocalPath);
             foreach (string file in new[] { "ULFLicenseManager.exe", "ULFLicenseManager.exe.config", "DrariVan.Lic.dll", "Aga.Controls.dll" })
                 File.Copy(Path.Combine(bin, file), Path.Combine(Dir, file));
-            for (int i = 0; i < configurationFiles.Length; i++)
-                File.WriteAllText(Path.Combine(Dir, "Configurations", "site" + i + ".lic"), configurationFiles[i]);
         }
 
-        public string Program
+        public LicenseManager(params string[] configurationFiles)
+        {
+            string configurations = Path.Combine(Dir, "Configurations");
+            if (Directory.Exists(configurations))
+                Directory.Delete(configurations, true);
+            Directory.CreateDirectory(configurations);
+            for (int i = 0; i < configurationFiles.Length; i++)
+                File.WriteAllText(Path.Combine(configurations, "site" + i + ".lic"), configurationFiles[i]);
+        }
+
+        public static string Program
         {
             get { return Path.Combine(Dir, "ULFLicenseManager.exe"); }
         }
@@ -98,49 +106,46 @@ namespace Drarivan.Tests
         }
 
         /// <summary>
-        /// Works inside the program's AppDomain: a timer on the window's thread runs each expected
-        /// form's action once that form is shown, also while another form is modal.
+        /// Works inside the program's AppDomain: each expected form has its own timer on the
+        /// window's thread (a timer does not tick again while its own handler runs), which runs the
+        /// action once such a form is shown, also while another form is modal.
         /// </summary>
         private sealed class Driver : MarshalByRefObject
         {
-            private static readonly List<Tuple<Type, Action<Form>>> expected = new List<Tuple<Type, Action<Form>>>();
             private static Exception failure;
 
             public int Run(string program, Action<MainForm> script)
             {
                 Expect(typeof(MainForm), form => script((MainForm)form));
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += delegate
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                    {
-                        var match = expected.FirstOrDefault(e => e.Item1.IsInstanceOfType(form) && form.Visible);
-                        if (match == null)
-                            continue;
-                        expected.Remove(match);
-                        try
-                        {
-                            match.Item2(form);
-                        }
-                        catch (Exception e)
-                        {
-                            failure = failure ?? e;
-                            foreach (Form open in Application.OpenForms.Cast<Form>().Reverse().ToArray())
-                                open.Close();
-                        }
-                    }
-                };
-                timer.Start();
                 int code = AppDomain.CurrentDomain.ExecuteAssembly(program);
-                timer.Dispose();
                 if (failure != null)
                     throw new Exception(failure.ToString());
                 return code;
             }
 
+            /// <summary>The action runs on the first form of the type that opens after this call.</summary>
             public static void Expect(Type type, Action<Form> action)
             {
-                expected.Add(Tuple.Create(type, action));
+                Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => type.IsInstanceOfType(f) && f.Visible && !before.Contains(f));
+                    if (form == null)
+                        return;
+                    timer.Dispose();
+                    try
+                    {
+                        action(form);
+                    }
+                    catch (Exception e)
+                    {
+                        failure = failure ?? e;
+                        foreach (Form open in Application.OpenForms.Cast<Form>().Reverse().ToArray())
+                            open.Close();
+                    }
+                };
+                timer.Start();
             }
 
             public string InstalledKey(short product)
@@ -149,7 +154,7 @@ namespace Drarivan.Tests
             }
         }
 
-        /// <summary>Runs the action on the next form of type T that is shown.</summary>
+        /// <summary>Runs the action on the next form of type T that opens.</summary>
         public static void When<T>(Action<T> action) where T : Form
         {
             Driver.Expect(typeof(T), form => action((T)form));

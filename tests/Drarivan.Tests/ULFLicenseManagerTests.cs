@@ -23,11 +23,82 @@ namespace Drarivan.Tests
                 list.Items[1].Selected = true;
                 Click(main, "buttonActivate");
                 Assert.Equal("Installed", list.Items[1].ImageKey);
+                Assert.Equal(LicenseStateDescription.Installed, Find<Label>(main, "labelDescription").Text);
+
+                When<DeviceProperties>(properties =>
+                {
+                    Assert.Equal("Drarivan License Server", Find<ListView>(properties, "propertiesListView").Items[0].Text);
+                    properties.Close();
+                });
+                Click(main, "buttonDeviceProperties");
                 main.Close();
             });
 
             Assert.Equal(0, code);
             Assert.Equal("KEY-TX-2", lm.InstalledKey(14));
+            Assert.Null(lm.InstalledKey(12));
+        }
+
+        [Fact]
+        public void ActivatingOverAnotherInstalledKeyAsksAndNoKeepsIt()
+        {
+            var lm = new LicenseManager(Lic(License("PP-1", 12, "PrintPro")), Lic(License("PP-9", 12, "PrintPro", "Professional")));
+            lm.Start("-silent", "-cfg=" + Dir + "/Configurations/site1.lic");
+
+            lm.Run(main =>
+            {
+                ListView list = Find<ListView>(main, "listViewComponents");
+                Assert.Equal(new[] { "Professional/Installed", "Standard/NotInstalled" }, States(list));
+                list.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "Standard").Selected = true;
+                When<Form>(question => question.Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick());
+                Click(main, "buttonActivate");
+                Assert.Equal(new[] { "Professional/Installed", "Standard/NotInstalled" }, States(list));
+                main.Close();
+            });
+
+            Assert.Equal("KEY-PP-9", lm.InstalledKey(12));
+        }
+
+        /// <summary>Edition and state of each listed component, by edition.</summary>
+        static string[] States(ListView list)
+        {
+            return list.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text + "/" + i.ImageKey).OrderBy(s => s).ToArray();
+        }
+
+        [Fact]
+        public void HelpPrintsTheUsage()
+        {
+            var result = new LicenseManager().Start("-help");
+
+            Assert.Equal(0, result.Item1);
+            Assert.StartsWith("Usage: ULFLicenseManager [options]", result.Item2);
+        }
+
+        [Fact]
+        public void SilentInstallsTheFilesRegistryLicensesOrOnlyThoseListed()
+        {
+            string file = Lic(License("PP-1", 12, "PrintPro"), License("TX-2", 14, "ThumbnailXpress"));
+            var all = new LicenseManager(file);
+            Assert.Equal(0, all.Start("-silent", "-cfg=" + Dir + "/Configurations/site0.lic").Item1);
+            var some = new LicenseManager(file);
+            Assert.Equal(0, some.Start("-silent", "-cfg=" + Dir + "/Configurations/site0.lic", "-installOnly=X-1,T-X-2").Item1);
+
+            Assert.Equal(new[] { "KEY-PP-1", "KEY-TX-2" }, new[] { all.InstalledKey(12), all.InstalledKey(14) });
+            Assert.Equal(new[] { null, "KEY-TX-2" }, new[] { some.InstalledKey(12), some.InstalledKey(14) });
+        }
+
+        [Fact]
+        public void SilentWithoutOrWithAMissingConfigFileFails()
+        {
+            var lm = new LicenseManager();
+
+            var noFile = lm.Start("-silent");
+            var missing = lm.Start("-silent", "-cfg=" + Dir + "/none.lic");
+
+            Assert.Equal(2, noFile.Item1);
+            Assert.StartsWith("The -cgf (Config File) argument must be defined", noFile.Item3);
+            Assert.Equal(2, missing.Item1);
+            Assert.Contains("/none.lic' ,specified in the config file argument (-cfg) does not exist.", missing.Item3);
         }
     }
 }
