@@ -19,7 +19,12 @@ namespace Drarivan.ULF.LicenseManager
     /// </summary>
     public class MainForm : Form
     {
-        private ExceptionLogger exceptionLogger = new ExceptionLogger(new TextFileLogger());
+        /// <summary>
+        /// The program's folder, which holds Configurations and the error log.
+        /// </summary>
+        private static readonly string ProgramFolder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+
+        private ExceptionLogger exceptionLogger = new ExceptionLogger(new TextFileLogger(Path.Combine(ProgramFolder, "DrarivanLicenseManagerExceptions.log")));
         private WebServicesWrapper webServices = new WebServicesWrapper();
         private DrarivanProductCollection products = new DrarivanProductCollection();
 
@@ -50,8 +55,7 @@ namespace Drarivan.ULF.LicenseManager
         {
             try
             {
-                // The folder beside the program that holds the License Configuration Files.
-                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "Configurations"));
+                Directory.CreateDirectory(Path.Combine(ProgramFolder, "Configurations"));
                 AddLicenses(DrarivanLicenseCollection.Open("1.0"));
             }
             catch (Exception ex)

@@ -28,8 +28,13 @@ namespace Drarivan.Tests
                 File.Copy(Path.Combine(bin, file), Path.Combine(Dir, file));
         }
 
+        public static readonly string Log = Path.Combine(Dir, "DrarivanLicenseManagerExceptions.log");
+
         public LicenseManager(params string[] configurationFiles)
         {
+            string bin = Path.GetDirectoryName(new Uri(typeof(MainForm).Assembly.CodeBase).LocalPath);
+            File.Copy(Path.Combine(bin, "ULFLicenseManager.exe.config"), Program + ".config", true);
+            File.Delete(Log);
             string configurations = Path.Combine(Dir, "Configurations");
             if (Directory.Exists(configurations))
                 Directory.Delete(configurations, true);
@@ -41,6 +46,12 @@ namespace Drarivan.Tests
         public static string Program
         {
             get { return Path.Combine(Dir, "ULFLicenseManager.exe"); }
+        }
+
+        /// <summary>Points the program's web-service setting at the port on this computer.</summary>
+        public void UseServer(int port)
+        {
+            File.WriteAllText(Program + ".config", File.ReadAllText(Program + ".config").Replace("127.0.0.1:8731", "127.0.0.1:" + port));
         }
 
         /// <summary>A License Configuration File with the given License elements.</summary>

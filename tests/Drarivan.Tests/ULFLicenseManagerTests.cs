@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Drarivan.ULF.LicenseManager;
@@ -57,6 +58,50 @@ namespace Drarivan.Tests
             });
 
             Assert.Equal("KEY-PP-9", lm.InstalledKey(12));
+        }
+
+        [Fact]
+        public void OnlineCallsCarryTheAccountAndTheRefusalIsShownAndLogged()
+        {
+            using (var server = new LicenseServer())
+            {
+                var lm = new LicenseManager(Lic(License("PP-1", 12, "PrintPro", extra: "Restriction=\"PROC_ID:2\"")));
+                lm.UseServer(server.Port);
+
+                lm.Run(main =>
+                {
+                    Find<TextBox>(main, "textBoxUserName").Text = "ann";
+                    Find<TextBox>(main, "textBoxPassword").Text = "secret";
+                    When<CustomExceptionForm>(error => { Assert.Equal("The licensing request was refused (LicenseService code 1, 0).", error.m_strMessage); error.Close(); });
+                    Click(main, "buttonGetLicenses");
+                    ListView list = Find<ListView>(main, "listViewComponents");
+                    list.Items[0].Selected = true;
+                    When<CustomExceptionForm>(error => { Assert.Contains("code 1", error.m_strMessage); error.Close(); });
+                    Click(main, "buttonActivate");
+                    Assert.Equal("NotInstalled", list.Items[0].ImageKey);
+                    main.Close();
+                });
+
+                Assert.Equal(new[] { "GetLicenses UserName=ann UserPass=secret AppId=", "ActivateLicense UserName=ann UserPass=secret AppId=" }, server.Calls);
+                Assert.Null(lm.InstalledKey(12));
+                Assert.Contains("DrariVan.Lic.AccuResException: The licensing request was refused (LicenseService code 1, 0).", File.ReadAllText(Log));
+            }
+        }
+
+        [Fact]
+        public void OnlineCallWithoutAServerShowsTheError()
+        {
+            var lm = new LicenseManager();
+            lm.UseServer(LicenseServer.FreePort());
+
+            lm.Run(main =>
+            {
+                When<CustomExceptionForm>(error => { Assert.Contains("System.Net.WebException", error.m_strReport); error.Close(); });
+                Click(main, "buttonGetLicenses");
+                main.Close();
+            });
+
+            Assert.Contains("System.Net.WebException", File.ReadAllText(Log));
         }
 
         /// <summary>Edition and state of each listed component, by edition.</summary>
