@@ -128,6 +128,13 @@ namespace Drarivan.Tests
             public int Run(string program, Action<MainForm> script)
             {
                 Expect(typeof(MainForm), form => script((MainForm)form));
+                var watchdog = new Timer { Interval = 60000 };
+                watchdog.Tick += delegate
+                {
+                    failure = failure ?? new TimeoutException("The script did not finish in time.");
+                    Application.Exit();
+                };
+                watchdog.Start();
                 int code = AppDomain.CurrentDomain.ExecuteAssembly(program);
                 if (failure != null)
                     throw new Exception(failure.ToString());
@@ -179,6 +186,21 @@ namespace Drarivan.Tests
         public static void Click(Form form, string button)
         {
             Find<Button>(form, button).PerformClick();
+        }
+
+        public static void ClickLink(Form form, string link)
+        {
+            LinkLabel label = Find<LinkLabel>(form, link);
+            typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(label, new object[] { new LinkLabelLinkClickedEventArgs(label.Links[0]) });
+        }
+
+        /// <summary>The download folder that Run's scripts find beside the program.</summary>
+        public static string Downloads(string content)
+        {
+            Directory.CreateDirectory(Path.Combine(Dir, "Downloads"));
+            File.WriteAllText(Path.Combine(Dir, "Downloads", "site.lic"), content);
+            return content;
         }
     }
 }

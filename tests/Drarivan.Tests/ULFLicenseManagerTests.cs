@@ -1,8 +1,10 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Drarivan.ULF.LicenseManager;
 using Drarivan.ULF.LicenseManager.Dialogs;
+using DrariVan.Lic;
 using Xunit;
 using static Drarivan.Tests.LicenseManager;
 
@@ -102,6 +104,77 @@ namespace Drarivan.Tests
             });
 
             Assert.Contains("System.Net.WebException", File.ReadAllText(Log));
+        }
+
+        [Fact]
+        public void OfflineWizardShowsTheUrlAndAddsTheChosenFilesLicenses()
+        {
+            var lm = new LicenseManager();
+            string file = Downloads(Lic(License("PP-1", 12, "PrintPro")));
+
+            lm.Run(main =>
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                Find<TextBox>(main, "textBoxUserName").Text = "ann";
+                Find<TextBox>(main, "textBoxPassword").Text = "s&cret";
+                When<OfflineDisplayUrl>(wizard =>
+                {
+                    string url = Find<TextBox>(wizard, "textBoxDevelopmentLicensesURL").Text;
+                    Assert.Equal("https://licensing.example/v1/webproductclient/login.aspx?user=ann&pass=s%26cret&hwid="
+                        + EnvironmentParams.GetHardware_ID_NET(EnvironmentParams.HdwIDType.PRIMARY), url);
+                    ClickLink(wizard, "linkLabelCopyToClipboard");
+                    Assert.Equal(url, Clipboard.GetText());
+                    When<Form>(save =>
+                    {
+                        save.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = dir + "/Downloads/site.url";
+                        save.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                    });
+                    ClickLink(wizard, "linkLabelSaveAsShortcut");
+                    Assert.Equal("[InternetShortcut]\r\nURL=" + url + "\r\n", File.ReadAllText(dir + "/Downloads/site.url"));
+                    When<OfflineEntry>(entry =>
+                    {
+                        Find<TextBox>(entry, "textBoxFile").Text = dir + "/Downloads/site.lic";
+                        Click(entry, "buttonFinish");
+                    });
+                    Click(wizard, "buttonNext");
+                });
+                Click(main, "buttonOffline");
+                Assert.Equal("PrintPro", Find<ListView>(main, "listViewComponents").Items.Cast<ListViewItem>().Single().Text);
+                main.Close();
+            });
+
+            Assert.Equal(file, File.ReadAllText(Directory.GetFiles(Dir + "/Configurations", "site_*.lic").Single()));
+        }
+
+        [Fact]
+        public void OfflineWizardWithoutPasswordHasNoUrlRefusesAFileAddedBeforeAndGoesBack()
+        {
+            var lm = new LicenseManager(Downloads(Lic(License("PP-1", 12, "PrintPro"))));
+
+            lm.Run(main =>
+            {
+                When<OfflineDisplayUrl>(wizard =>
+                {
+                    Assert.Equal("", Find<TextBox>(wizard, "textBoxDevelopmentLicensesURL").Text);
+                    When<OfflineEntry>(entry =>
+                    {
+                        When<CustomExceptionForm>(error => { Assert.Equal("This License Configuration File has already been added.", error.m_strMessage); error.Close(); });
+                        Find<TextBox>(entry, "textBoxFile").Text = AppDomain.CurrentDomain.BaseDirectory + "/Downloads/site.lic";
+                        Click(entry, "buttonFinish");
+                        Assert.True(entry.Visible);
+                        Click(entry, "buttonBack");
+                    });
+                    Click(wizard, "buttonNext");
+                    Assert.True(wizard.Visible);
+                    Click(wizard, "buttonBack");
+                    Assert.Equal(DialogResult.Retry, wizard.DialogResult);
+                });
+                Click(main, "buttonOffline");
+                Assert.Single(Find<ListView>(main, "listViewComponents").Items);
+                main.Close();
+            });
+
+            Assert.Single(Directory.GetFiles(Dir + "/Configurations"));
         }
 
         /// <summary>Edition and state of each listed component, by edition.</summary>
