@@ -94,11 +94,32 @@ namespace Aga.Controls.Tree
 
         public void ExpandAll()
         {
-            foreach (TreeNodeAdv node in viewNodes.Values)
+            if (model != null)
             {
-                node.IsExpanded = true;
+                Expand(model.Nodes, 0);
             }
             Refresh();
+        }
+
+        private void Expand(IEnumerable<Node> nodes, int level)
+        {
+            foreach (Node node in nodes)
+            {
+                ViewNode(node, level).IsExpanded = true;
+                Expand(node.Nodes, level + 1);
+            }
+        }
+
+        private TreeNodeAdv ViewNode(Node node, int level)
+        {
+            TreeNodeAdv viewNode;
+            if (!viewNodes.TryGetValue(node, out viewNode))
+            {
+                viewNode = new TreeNodeAdv(node, level);
+                viewNodes[node] = viewNode;
+            }
+            viewNode.Level = level;
+            return viewNode;
         }
 
         /// <summary>Rebuilds the rows from the model, keeping each node's expanded state.</summary>
@@ -124,13 +145,7 @@ namespace Aga.Controls.Tree
         {
             foreach (Node node in nodes)
             {
-                TreeNodeAdv viewNode;
-                if (!viewNodes.TryGetValue(node, out viewNode))
-                {
-                    viewNode = new TreeNodeAdv(node, level);
-                    viewNodes[node] = viewNode;
-                }
-                viewNode.Level = level;
+                TreeNodeAdv viewNode = ViewNode(node, level);
                 rows.Add(viewNode);
                 if (viewNode.IsExpanded)
                 {

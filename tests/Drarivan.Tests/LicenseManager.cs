@@ -159,8 +159,7 @@ namespace Drarivan.Tests
                     catch (Exception e)
                     {
                         failure = failure ?? e;
-                        foreach (Form open in Application.OpenForms.Cast<Form>().Reverse().ToArray())
-                            open.Close();
+                        Application.Exit();
                     }
                 };
                 timer.Start();
@@ -193,6 +192,13 @@ namespace Drarivan.Tests
             LinkLabel label = Find<LinkLabel>(form, link);
             typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(label, new object[] { new LinkLabelLinkClickedEventArgs(label.Links[0]) });
+        }
+
+        /// <summary>Calls the control's protected mouse handler (OnMouseDown, OnMouseMove) at the point.</summary>
+        public static void Mouse(Control control, string handler, int x, int y)
+        {
+            control.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
         }
 
         /// <summary>The download folder that Run's scripts find beside the program.</summary>

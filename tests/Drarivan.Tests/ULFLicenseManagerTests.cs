@@ -177,6 +177,69 @@ namespace Drarivan.Tests
             Assert.Single(Directory.GetFiles(Dir + "/Configurations"));
         }
 
+        [Fact]
+        public void ComponentManagerSwitchesTheEditionOfAComponentOfTwoProducts()
+        {
+            var lm = new LicenseManager(Lic(License("PP-A", 12, "PrintPro", parent: "Suite A"), License("PP-C", 12, "PrintPro", parent: "Suite C"),
+                License("PP-B", 12, "PrintPro", "Professional", parent: "Suite B"), License("TX-1", 14, "ThumbnailXpress", parent: "Suite A")));
+            lm.Start("-silent", "-cfg=" + Dir + "/Configurations/site0.lic", "-installOnly=PP-A");
+
+            lm.Run(main =>
+            {
+                ListView list = Find<ListView>(main, "listViewComponents");
+                Assert.Equal(new[] { "Professional/NotInstalled", "Standard/Installed", "Standard/Installed", "Standard/NotInstalled" }, States(list));
+                When<ComponentManager>(manager =>
+                {
+                    var tree = Find<Aga.Controls.Tree.TreeViewAdv>(manager, "treeView");
+                    Assert.Equal(2, tree.Model.Nodes.Single().Nodes.Count);
+                    Mouse(tree, "OnMouseMove", 60, 22 + 2 * 22 + 11);
+                    var toolTip = (ToolTip)tree.GetType().GetField("toolTip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tree);
+                    Assert.Equal("Included with products: \r\n  Suite A\r\n  Suite C", toolTip.GetToolTip(tree));
+                    Mouse(tree, "OnMouseDown", 30, 22 + 22 + 11);
+                    When<Form>(question => question.Controls.OfType<Button>().Single(b => b.Text == "Yes").PerformClick());
+                    Click(manager, "buttonDone");
+                });
+                Click(main, "buttonComponents");
+                Assert.Equal(new[] { "Professional/Installed", "Standard/NotInstalled", "Standard/NotInstalled", "Standard/NotInstalled" }, States(list));
+                main.Close();
+            });
+
+            Assert.Equal("KEY-PP-B", lm.InstalledKey(12));
+        }
+
+        [Fact]
+        public void WaitWindowShowsDuringAWebCallAndItsThreadEndsWithTheWindow()
+        {
+            var lm = new LicenseManager();
+            lm.UseServer(LicenseServer.FreePort());
+
+            lm.Run(main =>
+            {
+                var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, new Uri(System.Configuration.ConfigurationManager.AppSettings["ProductServiceUrl"]).Port);
+                listener.Start();
+                System.Threading.Thread loadingThread = null;
+                var server = new System.Threading.Thread(() =>
+                {
+                    // The call waits for an answer until the wait window has shown.
+                    using (listener.AcceptTcpClient())
+                    {
+                        Form loading = null;
+                        System.Threading.SpinWait.SpinUntil(() => (loading = Application.OpenForms.OfType<Loading>().FirstOrDefault(f => f.Visible)) != null, 10000);
+                        if (loading != null)
+                            loadingThread = (System.Threading.Thread)loading.Invoke(new Func<System.Threading.Thread>(() => System.Threading.Thread.CurrentThread));
+                    }
+                    listener.Stop();
+                });
+                server.Start();
+                When<CustomExceptionForm>(error => error.Close());
+                Click(main, "buttonGetLicenses");
+                server.Join();
+                Assert.NotNull(loadingThread);
+                main.Close();
+                Assert.True(loadingThread.Join(5000));
+            });
+        }
+
         /// <summary>Edition and state of each listed component, by edition.</summary>
         static string[] States(ListView list)
         {

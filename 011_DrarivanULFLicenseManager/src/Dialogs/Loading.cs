@@ -15,7 +15,8 @@ namespace Drarivan.ULF.LicenseManager.Dialogs
 		private bool started;
 		private bool showWanted;
 		private bool closeWanted;
-		private Timer delayTimer = new Timer();
+		private bool closed;
+		private System.Threading.Timer delayTimer;
 
 		public Loading()
 		{
@@ -32,8 +33,7 @@ namespace Drarivan.ULF.LicenseManager.Dialogs
 			StartPosition = FormStartPosition.CenterScreen;
 			Text = "Drarivan License Manager";
 			TopMost = true;
-			delayTimer.Interval = 500;
-			delayTimer.Tick += delegate { delayTimer.Stop(); Apply(true); };
+			delayTimer = new System.Threading.Timer(delegate { Post(true); });
 		}
 
 		public void NotifyDelayShow()
@@ -61,9 +61,21 @@ namespace Drarivan.ULF.LicenseManager.Dialogs
 				}
 				showWanted = show;
 				closeWanted = close;
-				if (started)
+			}
+			Post(false);
+		}
+
+		/// <summary>
+		/// Applies the wanted state on the form's thread, once its window exists and until it is
+		/// closed.
+		/// </summary>
+		private void Post(bool delayPassed)
+		{
+			lock (sync)
+			{
+				if (started && !closed)
 				{
-					BeginInvoke(new MethodInvoker(delegate { Apply(false); }));
+					BeginInvoke(new MethodInvoker(delegate { Apply(delayPassed); }));
 				}
 			}
 		}
@@ -81,11 +93,15 @@ namespace Drarivan.ULF.LicenseManager.Dialogs
 			}
 			if (close)
 			{
+				lock (sync)
+				{
+					closed = true;
+				}
 				Close();
 			}
 			else if (!show)
 			{
-				delayTimer.Stop();
+				delayTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
 				Hide();
 			}
 			else if (delayPassed)
@@ -94,7 +110,7 @@ namespace Drarivan.ULF.LicenseManager.Dialogs
 			}
 			else if (!Visible)
 			{
-				delayTimer.Start();
+				delayTimer.Change(500, System.Threading.Timeout.Infinite);
 			}
 		}
 
@@ -110,7 +126,7 @@ namespace Drarivan.ULF.LicenseManager.Dialogs
 				{
 					started = true;
 				}
-				BeginInvoke(new MethodInvoker(delegate { Apply(false); }));
+				Post(false);
 				value = false;
 			}
 			base.SetVisibleCore(value);
