@@ -227,10 +227,7 @@ namespace Drarivan.ThumbnailXpressSdk
 			ErrorInfo errorInfo = new ErrorInfo();
 			ThrowIfFailed(WorkerImports.TN_RemoveItem(workerId, item.GetItemInfo(), out iIndex, errorInfo), errorInfo);
 			item.SetIDAsNotInCollection();
-			lock (typeof(CatchItemObjectTags))
-			{
-				CatchItemObjectTags.CacheItemObjectTags.Remove(itemId);
-			}
+			item.SetObjectTag(itemId, null);
 		}
 
 		/// <summary>
@@ -239,13 +236,10 @@ namespace Drarivan.ThumbnailXpressSdk
 		public new void RemoveAt(int collectionIndex)
 		{
 			ThrowIfLocked();
-			int itemId = this[collectionIndex].ID;
+			ThumbnailItem item = this[collectionIndex];
 			ErrorInfo errorInfo = new ErrorInfo();
 			ThrowIfFailed(WorkerImports.TN_RemoveItemByIndex(workerId, collectionIndex, errorInfo), errorInfo);
-			lock (typeof(CatchItemObjectTags))
-			{
-				CatchItemObjectTags.CacheItemObjectTags.Remove(itemId);
-			}
+			item.SetObjectTag(item.ID, null);
 		}
 
 		/// <summary>
@@ -254,12 +248,10 @@ namespace Drarivan.ThumbnailXpressSdk
 		public new void Clear()
 		{
 			ThrowIfLocked();
-			lock (typeof(CatchItemObjectTags))
+			for (int i = 0; i < Count; i++)
 			{
-				for (int i = 0; i < Count; i++)
-				{
-					CatchItemObjectTags.CacheItemObjectTags.Remove(this[i].ID);
-				}
+				ThumbnailItem item = this[i];
+				item.SetObjectTag(item.ID, null);
 			}
 			int iRet = WorkerImports.TN_ClearItems(workerId);
 			GC.KeepAlive(this);
