@@ -5,7 +5,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DrariVan;
-using DrariVan.Lic; using License = DrariVan.Lic.License;
+using DrariVan.Lic;
+using License = DrariVan.Lic.License;
 
 /// <summary>
 /// Wraps a License with install, conflict and registration behavior; the base implementation
