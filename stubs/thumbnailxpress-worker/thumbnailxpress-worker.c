@@ -4,7 +4,7 @@
  * settings, items, selection and filters, reads image files with libgdiplus (type, page count,
  * thumbnails), lays the items out on a virtual grid of cells, draws nothing on screen and reports
  * events through the callback the control registers. Built twice by
- * thumbnailxpress-worker.targets: TN_WORKER_VERSION 5 (004) and 6 (005) differ only in
+ * stubs/worker.targets: TN_WORKER_VERSION 5 (004) and 6 (005) differ only in
  * TN_SetPDFWorkerDLL. It unlocks nothing: licence values are stored and compared with nothing.
  *
  * Conventions of the callers (004/005 src/WorkerImports.cs under Mono on Linux):
