@@ -28,6 +28,7 @@
 #include <strings.h>
 #include <sys/stat.h>
 #include <unistd.h>
+#include "../utf16.h"
 
 /* The libgdiplus flat API used here. */
 typedef struct { int X, Y, Width, Height; } GpRect;
@@ -118,63 +119,25 @@ typedef struct {
 /* A BStr argument as a new UTF-8 string (NULL stays NULL). */
 static char *from_bstr(const uint16_t *s)
 {
-    uint32_t n, i, c;
-    char *out, *p;
+    uint32_t n;
     if (s == NULL)
         return NULL;
     n = ((const uint32_t *)s)[-1] / 2;
-    p = out = malloc(n * 3 + 1);
-    for (i = 0; i < n; i++) {
-        c = s[i];
-        if (c >= 0xD800 && c < 0xDC00 && i + 1 < n && s[i + 1] >= 0xDC00 && s[i + 1] < 0xE000)
-            c = 0x10000 + ((c - 0xD800) << 10) + (s[++i] - 0xDC00);
-        if (c < 0x80) {
-            *p++ = (char)c;
-        } else if (c < 0x800) {
-            *p++ = (char)(0xC0 | c >> 6);
-            *p++ = (char)(0x80 | (c & 0x3F));
-        } else if (c < 0x10000) {
-            *p++ = (char)(0xE0 | c >> 12);
-            *p++ = (char)(0x80 | (c >> 6 & 0x3F));
-            *p++ = (char)(0x80 | (c & 0x3F));
-        } else {
-            *p++ = (char)(0xF0 | c >> 18);
-            *p++ = (char)(0x80 | (c >> 12 & 0x3F));
-            *p++ = (char)(0x80 | (c >> 6 & 0x3F));
-            *p++ = (char)(0x80 | (c & 0x3F));
-        }
-    }
-    *p = 0;
-    return out;
+    return utf16_to_utf8(s, n, malloc(n * 3 + 6), n * 3 + 6);
 }
 
 /* A UTF-8 string as a BStr that Mono frees with g_free(bstr - 4) (NULL stays NULL). */
 static uint16_t *to_bstr(const char *s)
 {
-    const unsigned char *p = (const unsigned char *)s;
+    size_t size;
     uint8_t *base;
     uint16_t *out;
-    uint32_t n = 0, c;
-    int k;
     if (s == NULL)
         return NULL;
-    base = malloc(4 + 2 * strlen(s) + 2);
+    size = strlen(s) + 2;
+    base = malloc(4 + 2 * size);
     out = (uint16_t *)(base + 4);
-    while (*p) {
-        c = *p++;
-        k = c >= 0xF0 ? 3 : c >= 0xE0 ? 2 : c >= 0xC0 ? 1 : 0;
-        c &= k ? 0x3Fu >> k : 0x7Fu;
-        while (k-- > 0 && (*p & 0xC0) == 0x80)
-            c = c << 6 | (*p++ & 0x3F);
-        if (c >= 0x10000) {
-            c -= 0x10000;
-            out[n++] = (uint16_t)(0xD800 | c >> 10);
-            c = 0xDC00 | (c & 0x3FF);
-        }
-        out[n++] = (uint16_t)c;
-    }
-    out[n] = 0;
-    *(uint32_t *)base = n * 2;
+    *(uint32_t *)base = (uint32_t)utf8_to_utf16(s, out, size) * 2;
     return out;
 }
 

@@ -30,6 +30,7 @@
 #include <sys/stat.h>
 #include <time.h>
 #include <unistd.h>
+#include "../utf16.h"
 
 #ifndef TN_WORKER_VERSION
 #define TN_WORKER_VERSION 6
@@ -203,52 +204,9 @@ static int put(char *buf, int size, const char *s)
 static char *bstr(const uint16_t *w, char *out, size_t size)
 {
     size_t n = 0;
-    for (; w != NULL && *w && n + 5 < size; w++) {
-        uint32_t c = *w;
-        if (c >= 0xD800 && c < 0xDC00 && w[1] >= 0xDC00 && w[1] < 0xE000) {
-            c = 0x10000 + ((c - 0xD800) << 10) + (w[1] - 0xDC00);
-            w++;
-        }
-        if (c < 0x80) {
-            out[n++] = (char)c;
-        } else if (c < 0x800) {
-            out[n++] = (char)(0xC0 | c >> 6);
-            out[n++] = (char)(0x80 | (c & 63));
-        } else if (c < 0x10000) {
-            out[n++] = (char)(0xE0 | c >> 12);
-            out[n++] = (char)(0x80 | (c >> 6 & 63));
-            out[n++] = (char)(0x80 | (c & 63));
-        } else {
-            out[n++] = (char)(0xF0 | c >> 18);
-            out[n++] = (char)(0x80 | (c >> 12 & 63));
-            out[n++] = (char)(0x80 | (c >> 6 & 63));
-            out[n++] = (char)(0x80 | (c & 63));
-        }
-    }
-    out[n] = 0;
-    return out;
-}
-
-/* UTF-8 to the UTF-16 file name libgdiplus takes. */
-static void wide(const char *s, uint16_t *out, size_t size)
-{
-    const unsigned char *p = (const unsigned char *)s;
-    size_t n = 0;
-    while (*p && n + 2 < size) {
-        uint32_t c = *p++;
-        int more = c >= 0xF0 ? 3 : c >= 0xE0 ? 2 : c >= 0xC0 ? 1 : 0;
-        if (more)
-            c &= 0x3Fu >> more;
-        while (more-- > 0 && (*p & 0xC0) == 0x80)
-            c = c << 6 | (*p++ & 63);
-        if (c >= 0x10000) {
-            c -= 0x10000;
-            out[n++] = (uint16_t)(0xD800 | c >> 10);
-            c = 0xDC00 | (c & 0x3FF);
-        }
-        out[n++] = (uint16_t)c;
-    }
-    out[n] = 0;
+    while (w != NULL && w[n])
+        n++;
+    return utf16_to_utf8(w, n, out, size);
 }
 
 static const char *base_name(const char *path)
@@ -353,7 +311,7 @@ static GpImage *open_image(const ItemInfo *i, const unsigned char *data, int len
         }
         close(fd);
     }
-    wide(data != NULL ? temp : i->Filename, name, PATH_MAX);
+    utf8_to_utf16(data != NULL ? temp : i->Filename, name, PATH_MAX);
     if (GdipLoadImageFromFile(name, &image) != 0)
         image = NULL;
     if (data != NULL)
