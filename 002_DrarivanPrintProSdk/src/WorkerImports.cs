@@ -950,14 +950,16 @@ namespace Drarivan.PrintProSdk
 				}
 				catch(WorkerLoaderException workerLoaderExcept)
 				{
-					// The instance count is rolled back because this caller did not get a load. If
-					// the extracted file already exists on disk, the exception is swallowed and
-					// the caller continues. _loaded stays false in that case, so the next call
-					// runs the loader again.
-					System.Threading.Interlocked.Decrement( ref _instance );
+					// If the extracted file already exists on disk, the exception is swallowed and
+					// the caller continues, keeping its count like a successful caller. _loaded
+					// stays false in that case, so the next call runs the loader again. Otherwise
+					// the instance count is rolled back because this caller did not get a load.
 					// See if Dlls have been loaded already
 					if (!System.IO.File.Exists(_workerLoader.GetExtractionNameAndPath()))
+					{
+						System.Threading.Interlocked.Decrement( ref _instance );
 						throw workerLoaderExcept;
+					}
 				}
 				catch(Exception exc)
 				{

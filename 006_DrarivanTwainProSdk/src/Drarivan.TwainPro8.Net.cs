@@ -628,16 +628,14 @@ namespace Drarivan.TwainProSdk
 			// native library.
 			lock( typeof( WorkerImports ) )
 			{
-				// A new loader replaces the stored one on every call, even when the library is
-				// already loaded. UnloadWorkerDll always terminates whichever loader was stored
-				// last.
-				workerLoader = new WorkerLoader();
-
 				try
 				{
 					// initialize the loader
 					if( !workerDllLoaded )
 					{
+						// A new loader is stored only for a real load, so UnloadWorkerDll
+						// terminates the loader that loaded the library.
+						workerLoader = new WorkerLoader();
 						// The first argument is the library name the P/Invoke declarations expect,
 						// the second is the fixed identifier from TPGUID, and the third is the
 						// manifest resource that holds the image for the current bitness.

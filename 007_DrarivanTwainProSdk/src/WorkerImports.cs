@@ -358,12 +358,11 @@ namespace Drarivan.TwainProSdk
 			// test and the initialization below happen as one step.
 			lock(typeof(WorkerImports))
 			{
-                workerLoader = new WorkerLoader();
-
 			    try
 			    {
 				    if(!workerDllLoaded)
 				    {
+						workerLoader = new WorkerLoader();
 						// The flag is set only after initialization returns. If it throws, the
 						// flag stays false and a later call tries again.
 						workerLoader.WorkerLoaderInitialize(GetWorkerDllName(), TPGUID, GetWorkerDllResourceName());

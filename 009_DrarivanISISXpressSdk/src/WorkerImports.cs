@@ -25,8 +25,8 @@ namespace Drarivan.ISISXpressSdk
 		static bool workerDllLoaded = false;
 		static WorkerLoader workerLoader;
 		/// <summary>
-		/// Number of LoadWorkerDllFromResource calls not yet matched by UnloadWorkerDll; the
-		/// library stays loaded while it is above zero.
+		/// Number of successful LoadWorkerDllFromResource calls not yet matched by UnloadWorkerDll;
+		/// the library stays loaded while it is above zero.
 		/// </summary>
 		static int _Instance = 0;
 			
@@ -253,10 +253,9 @@ namespace Drarivan.ISISXpressSdk
 			lock(typeof(WorkerImports))
 			{
 				// Every call counts as one user, even when the library is already loaded, so each
-				// call must be matched by one UnloadWorkerDll call or the native library is never
-				// released.
+				// successful call must be matched by one UnloadWorkerDll call or the native library
+				// is never released. A failed call gives its count back before it throws.
 				System.Threading.Interlocked.Increment(ref _Instance);
-				workerLoader = new WorkerLoader();
 			
 				//Load the SSM DLL, if needed.
 				try
@@ -265,6 +264,7 @@ namespace Drarivan.ISISXpressSdk
 					// just add to the user count.
 					if (!workerDllLoaded)
 					{
+						workerLoader = new WorkerLoader();
 						// A pointer size of 8 bytes means the process runs as 64-bit, which this
 						// library does not support, so loading stops here before anything is
 						// extracted.
@@ -286,6 +286,7 @@ namespace Drarivan.ISISXpressSdk
 				}
 				catch (WorkerLoaderException e)
 				{
+					System.Threading.Interlocked.Decrement(ref _Instance);
 					// If the extracted file exists, extraction worked and the failure lies in
 					// loading its dependencies, so the caller gets a message about installing them
 					// instead of the loader error.
@@ -301,6 +302,7 @@ namespace Drarivan.ISISXpressSdk
 				catch (Exception e)
 				{
 					//Any other type of exception, just pass it along.
+					System.Threading.Interlocked.Decrement(ref _Instance);
 					throw e;
 				}
 			}

@@ -372,12 +372,10 @@ namespace Drarivan.ISISXpressSdk
 			// library as unloaded and both try to extract it.
 			lock (typeof(WorkerImports))
 			{
-				// The count goes up before anything can throw. A call that fails still counts as a
-				// user, so each call here must be matched by one UnloadWorkerDll call.
+				// The count goes up before anything can throw. A call that fails gives it back
+				// before it throws, so each successful call here must be matched by one
+				// UnloadWorkerDll call.
 				Interlocked.Increment(ref _Instance);
-				// Every call replaces the shared loader, even when the library is already loaded.
-				// Unloading later ends through whichever loader was created last.
-				workerLoader = new WorkerLoader();
 
 				try
 				{
@@ -385,6 +383,9 @@ namespace Drarivan.ISISXpressSdk
 					// Later callers only add to the count.
 					if (!workerDllLoaded)
 					{
+						// Only a real load replaces the shared loader, so unloading later ends
+						// through the loader that loaded the library.
+						workerLoader = new WorkerLoader();
 						// The worker library is 32-bit only, and a 64-bit process could not load
 						// it. Checking the pointer size gives a clear error here instead of a
 						// failure at the first call into the library.
@@ -401,6 +402,7 @@ namespace Drarivan.ISISXpressSdk
 				}
 				catch (WorkerLoaderException ex)
 				{
+					Interlocked.Decrement(ref _Instance);
 					// If the extracted file is present, extraction worked and loading the library
 					// failed. That is reported as missing dependencies on the machine rather than
 					// as the loader's own error.
@@ -414,6 +416,7 @@ namespace Drarivan.ISISXpressSdk
 				}
 				catch (System.Exception ex)
 				{
+					Interlocked.Decrement(ref _Instance);
 					throw ex;
 				}
 			}
@@ -423,8 +426,7 @@ namespace Drarivan.ISISXpressSdk
 		{
 			lock (typeof(WorkerImports))
 			{
-				// The count goes down only while the library is loaded. After a failed first load,
-				// the count raised by LoadWorkerDllFromResource stays raised.
+				// The count goes down only while the library is loaded.
 				if (workerDllLoaded)
 				{
 					// shut down the .dll if we were the last ISIS instance

@@ -980,20 +980,21 @@ namespace Drarivan.PrintProSdk
 				}
 				catch( Loader.Net.WorkerLoaderException wex )
 				{
-					// The reference taken above is released here, but the exception is swallowed
-					// when the extracted file already exists on disk. In that case the caller
-					// continues as if the load had succeeded, _loaded stays false, and the
-					// caller's later UnloadWorkerDll does nothing because the unload only acts
-					// while _loaded is true.
-					Interlocked.Decrement(ref _instance);
+					// The exception is swallowed when the extracted file already exists on disk.
+					// In that case the caller continues as if the load had succeeded and keeps the
+					// reference taken above, as a caller whose load succeeded does; _loaded stays
+					// false, so the next caller runs the loader again.
 					// Attempt to load directly already-decompressed file
 					String extractPath = WorkerImports._workerLoader.GetExtractionNameAndPath();
 					// The loader created above is asked for the extraction path. The worker is
 					// only usable after a failed initialization if a copy of the native library
-					// was already extracted there earlier; otherwise the original loader exception
-					// is rethrown.
+					// was already extracted there earlier; otherwise the reference is released and
+					// the original loader exception is rethrown.
 					if( ! File.Exists(extractPath))
+					{
+						Interlocked.Decrement(ref _instance);
 						throw wex;
+					}
 				}
 				catch( Exception e)
 				{

@@ -56,7 +56,7 @@ namespace Drarivan.Loader.Net
 		/// byte. The first four bytes of the resource must equal this value for it to be treated as
 		/// packed.
 		/// </summary>
-		private const UInt32 _SSM_SIGNATURE	= 0x4D4D53; // SSM
+		private const UInt32 _SSM_SIGNATURE	= 0x4D5353; // SSM
 
 		private static Byte[] SSMInverseFreq = new Byte[256] {
 		/* 0 */ 0x00,0xFF,0x8B,0x01,0x45,0x03,0x80,0xE8,0x02,0x66,0x89,0x08,0x26,0x04,0x67,0x05,
@@ -188,7 +188,8 @@ namespace Drarivan.Loader.Net
 				CheckSupportedPlatform();
 
 				// Only the first caller extracts. Later callers just add to the count and get back
-				// the flag set by that first run.
+				// the flag set by that first run. A first run that throws gives its count back, so
+				// the next caller extracts again.
 				m_iRefCount++;
 				if (m_iRefCount == 1)
 				{
@@ -207,7 +208,15 @@ namespace Drarivan.Loader.Net
 					// and we're doing another PrintDevice.
 					if((System.IO.File.Exists(sb.ToString()) == false) && (m_bInitialized == false))
 					{		
-						LoadWorkerDllFromAssemblyResource(strWorkerDllName, strGUID, strResourceName);
+						try
+						{
+							LoadWorkerDllFromAssemblyResource(strWorkerDllName, strGUID, strResourceName);
+						}
+						catch
+						{
+							m_iRefCount--;
+							throw;
+						}
 						WorkerCleanUp.Initialize(GetExtractionNameAndPath(), m_hWorkerLib);
 						m_bInitialized = true;
 					}
@@ -226,9 +235,13 @@ namespace Drarivan.Loader.Net
 		internal bool WorkerLoaderTerminate()
 		{
 			System.Boolean bSucceeded = false;
-			// This only decrements the count. The library is never freed here, and the method
-			// always returns false. Unloading happens in the process-exit handler.
-			Interlocked.Decrement(ref m_iRefCount);
+			// This only decrements the count, under the lock that WorkerLoaderInitialize changes it
+			// under. The library is never freed here, and the method always returns false.
+			// Unloading happens in the process-exit handler.
+			lock(typeof(WorkerLoader))
+			{
+				Interlocked.Decrement(ref m_iRefCount);
+			}
 			return bSucceeded;
 		}
 
@@ -495,6 +508,10 @@ namespace Drarivan.Loader.Net
 							// unpack the data from the SSM container and create the worker dll file
 							if(!this.SSMUnpack (compressedPackage, package))
 							{
+								// The handle is closed and the empty file removed, so no later
+								// open finds a file that only looks extracted.
+								fsTemporaryFile.Close();
+								File.Delete(m_strWorkerLibNameAndPath);
 								System.Text.StringBuilder sb = new System.Text.StringBuilder (2056);
 								sb.Append ("Error occurred decompressing resource: ");
 								sb.Append (strResourceName);
@@ -506,6 +523,12 @@ namespace Drarivan.Loader.Net
 					}
 					catch (IOException)
 					{
+						// A failed write closes its handle, so the next attempt can open the
+						// partial file, find its size wrong and delete it.
+						if (fsTemporaryFile != null)
+						{
+							fsTemporaryFile.Close();
+						}
 						Thread.Sleep(iTimeOutMS);
 						continue;
 					}
