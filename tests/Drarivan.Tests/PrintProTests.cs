@@ -102,8 +102,11 @@ namespace Drarivan.Tests
                 printer.Duplex = PrintDuplex.Vertical;
                 printer.PrintQuality = PrintQuality.FromDpi(600);
                 printer.PrintUnits = PrintingUnit.Inch;
-                Assert.Equal(new object[] { 3, Orientation.Landscape, PrintDuplex.Vertical, 600, 11f },
-                    new object[] { printer.Copies, printer.Orientation, printer.Duplex, printer.PrintQuality.Dpi(), printer.PaperWidth });
+                // UserDefined keeps the driver's own media code.
+                printer.UserMediaType = 300;
+                printer.MediaType = MediaType.UserDefined;
+                Assert.Equal(new object[] { 3, Orientation.Landscape, PrintDuplex.Vertical, 600, 11f, 300 },
+                    new object[] { printer.Copies, printer.Orientation, printer.Duplex, printer.PrintQuality.Dpi(), printer.PaperWidth, printer.UserMediaType });
                 using (new PrintJob(printer))
                 {
                 }
@@ -194,6 +197,19 @@ namespace Drarivan.Tests
             Assert.Contains("Output: file \"" + file + "\", save file type 1", record);
             Assert.Contains(": \"Saved\"", record);
             Assert.False(Directory.Exists(_spool));
+        }
+
+        [Fact]
+        public void AJobThatCannotBeEndedStillReleasesItsPrinter()
+        {
+            string file = Path.Combine(_folder, "missing", "saved.tif");
+            using (PrintPro printPro = new PrintPro())
+            using (Printer filePrinter = Printer.CreateFilePrinter(printPro, file, SaveFileType.Tif))
+            {
+                PrintJob job = new PrintJob(filePrinter);
+                Assert.Throws<FileWriteException>(() => job.Dispose());
+                Assert.Null(job.Printer);
+            }
         }
 
         [Fact]

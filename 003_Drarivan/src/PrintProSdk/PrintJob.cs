@@ -668,28 +668,37 @@ public class PrintJob : IDisposable
 		// The printer is marked as in a print job before any job setting is sent to the worker.
 		this._Printer.SetInPrintJob (true);
 
-		// Without a caller Icm the job makes a fresh one on the worker. With one, it builds its
-		// own Icm from it and then pushes all of that Icm's values to the worker, so the Icm
-		// property never returns the caller's instance.
-		if (imageColorManagement == null)
-			this._Icm = new Icm (this._PrintPro._worker, true);
-		else
+		try
 		{
-			this._Icm = new Icm (imageColorManagement, true);
-			this._Icm.SetAllIcmValues (this._PrintPro._worker);
+			// Without a caller Icm the job makes a fresh one on the worker. With one, it builds its
+			// own Icm from it and then pushes all of that Icm's values to the worker, so the Icm
+			// property never returns the caller's instance.
+			if (imageColorManagement == null)
+				this._Icm = new Icm (this._PrintPro._worker, true);
+			else
+			{
+				this._Icm = new Icm (imageColorManagement, true);
+				this._Icm.SetAllIcmValues (this._PrintPro._worker);
+			}
+
+			// Only true is sent. With false the worker's hardware-margin setting is left as it is.
+			if (useHardwareMargins)
+				ErrorHandler.HandleError (_PrintPro._worker, WorkerImports.PP_SetHardwareMargin (this._PrintPro._worker, true));
+			
+			// A null name sends nothing, so the worker keeps whatever document name it already has.
+			if (name != null)
+				ErrorHandler.HandleError (_PrintPro._worker, WorkerImports.PP_SetDocName (_PrintPro._worker, name));
+
+			// This must stay last, so the hardware margin and document name are sent before the
+			// document is started.
+			this.StartNewPrint ();
 		}
-
-		// Only true is sent. With false the worker's hardware-margin setting is left as it is.
-		if (useHardwareMargins)
-			ErrorHandler.HandleError (_PrintPro._worker, WorkerImports.PP_SetHardwareMargin (this._PrintPro._worker, true));
-		
-		// A null name sends nothing, so the worker keeps whatever document name it already has.
-		if (name != null)
-			ErrorHandler.HandleError (_PrintPro._worker, WorkerImports.PP_SetDocName (_PrintPro._worker, name));
-
-		// This must stay last, so the hardware margin and document name are sent before the
-		// document is started.
-		this.StartNewPrint ();
+		catch
+		{
+			// No job reaches the caller to dispose, so the printer held above is disposed here.
+			this._Printer.Dispose ();
+			throw;
+		}
 	}
 		
 	/// <summary>
@@ -708,10 +717,18 @@ public class PrintJob : IDisposable
 	
 	/// <summary>
 	/// This runs only when Dispose() was never called, because Dispose() suppresses finalization.
+	/// An error ending the document has no caller to reach here, and on the finalizer thread it
+	/// would end the process, so it is dropped.
 	/// </summary>
 	~PrintJob()
 	{
-		this.Dispose (false);
+		try
+		{
+			this.Dispose (false);
+		}
+		catch (PrintProException)
+		{
+		}
 	}
 
 	/// <value>Returns an instance of <see cref="Drarivan.PrintProSdk.Printer"/>,
@@ -1498,26 +1515,31 @@ public class PrintJob : IDisposable
 	/// objects. Only unmanaged resources can be disposed.</p></param>
 	public void Dispose (bool disposing)
 	{
-		// An unfinished document is ended first, while the worker is still alive. This is skipped
-		// once Finish or Kill has run, after the PrintPro has been disposed, or when there is no
-		// worker.
-		if (!_PrintJobFinished && !_PrintProDisposed && _PrintPro != null && _PrintPro._worker != IntPtr.Zero)
-				this.Finish ();
-
-		// The printer is disposed before the PrintPro that was taken from it. After this the
-		// Printer property returns null.
-		if (this._ownPrinter && this._Printer != null)
+		try
 		{
-			this._Printer.Dispose ();
-			this._Printer = null;
+			// An unfinished document is ended first, while the worker is still alive. This is skipped
+			// once Finish or Kill has run, after the PrintPro has been disposed, or when there is no
+			// worker.
+			if (!_PrintJobFinished && !_PrintProDisposed && _PrintPro != null && _PrintPro._worker != IntPtr.Zero)
+				this.Finish ();
 		}
-            // The flag and the null make a second Dispose leave the PrintPro alone.
-            if (!_PrintProDisposed && this._PrintPro != null)
-            {
-	            this._PrintPro.Dispose ();
-	            this._PrintPro = null;
-	            this._PrintProDisposed = true;
-            }
+		finally
+		{
+			// The printer is disposed before the PrintPro that was taken from it, even when ending
+			// the document failed. After this the Printer property returns null.
+			if (this._ownPrinter && this._Printer != null)
+			{
+				this._Printer.Dispose ();
+				this._Printer = null;
+			}
+			// The flag and the null make a second Dispose leave the PrintPro alone.
+			if (!_PrintProDisposed && this._PrintPro != null)
+			{
+				this._PrintPro.Dispose ();
+				this._PrintPro = null;
+				this._PrintProDisposed = true;
+			}
+		}
 	}
 }
 

@@ -722,33 +722,38 @@ namespace Drarivan.PrintProSdk {
 			// can reconfigure it while the job is being set up.
 			_Printer.SetInPrintJob(true);
 
-			if( imageColorManagement == null ) {
-				// With no Icm given, a fresh one is built from the worker's current settings. With
-				// one given, the copy is pushed back into the worker so its values take effect for
-				// this job.
-				_Icm = new Icm(_PrintPro._worker, true);
-			} else {
-				_Icm = new Icm(imageColorManagement, true);
-				_Icm.SetAllIcmValues(_PrintPro._worker);
-			}
+			try {
+				if( imageColorManagement == null ) {
+					// With no Icm given, a fresh one is built from the worker's current settings. With
+					// one given, the copy is pushed back into the worker so its values take effect for
+					// this job.
+					_Icm = new Icm(_PrintPro._worker, true);
+				} else {
+					_Icm = new Icm(imageColorManagement, true);
+					_Icm.SetAllIcmValues(_PrintPro._worker);
+				}
 
-			// The scale must be set before StartNewPrint starts the preview, since it shapes the
-			// preview pages that follow. An error here throws out of the constructor after the
-			// printer was already marked busy.
-			ErrorHandler.HandleError(_PrintPro._worker, WorkerImports.PP_SetPrintPreviewScale(_PrintPro._worker, printPreviewScale));
-			// Hardware margins are only switched on, never off, so a worker left with them on
-			// keeps them when false is passed.
-			if( useHardwareMargins ) {
-				ErrorHandler.HandleError(_PrintPro._worker, WorkerImports.PP_SetHardwareMargin(_PrintPro._worker, true));
+				// The scale must be set before StartNewPrint starts the preview, since it shapes the
+				// preview pages that follow. An error here or below disposes the printer, which was
+				// already marked busy, and throws out of the constructor.
+				ErrorHandler.HandleError(_PrintPro._worker, WorkerImports.PP_SetPrintPreviewScale(_PrintPro._worker, printPreviewScale));
+				// Hardware margins are only switched on, never off, so a worker left with them on
+				// keeps them when false is passed.
+				if( useHardwareMargins ) {
+					ErrorHandler.HandleError(_PrintPro._worker, WorkerImports.PP_SetHardwareMargin(_PrintPro._worker, true));
+				}
+				// A null name leaves the worker's document name as it was, while an empty string is
+				// still sent.
+				if( name != null ) {
+					ErrorHandler.HandleError(_PrintPro._worker, WorkerImports.PP_SetDocName(_PrintPro._worker, name));
+				}
+				// Starting the preview is the last step, so every setting above is in place before the
+				// first page begins.
+				StartNewPrint();
+			} catch {
+				_Printer.Dispose();
+				throw;
 			}
-			// A null name leaves the worker's document name as it was, while an empty string is
-			// still sent.
-			if( name != null ) {
-				ErrorHandler.HandleError(_PrintPro._worker, WorkerImports.PP_SetDocName(_PrintPro._worker, name));
-			}
-			// Starting the preview is the last step, so every setting above is in place before the
-			// first page begins.
-			StartNewPrint();
 		}
 		#endregion Constructor
 

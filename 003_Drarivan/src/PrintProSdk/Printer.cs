@@ -1636,7 +1636,7 @@ namespace Drarivan.PrintProSdk
 				//test to see if value was accepted or silently ignored by the SDK.
 				int tempPt = 0;
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetMediaType(_printPro._worker, out tempPt));
-				if (tempPt != (int)value)
+				if (tempPt != newValue)
 				{
 					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
 				}

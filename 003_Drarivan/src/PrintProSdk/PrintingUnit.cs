@@ -114,7 +114,7 @@ namespace Drarivan.PrintProSdk
             // index 4, which is Inch.
             if (source < Twip || source > _printingUnits.Length)
             {
-                throw new InvalidCastException(Resources.OutOfRangeForEnumeration, source);
+                throw new InvalidCastException(String.Format(Resources.OutOfRangeForEnumeration, source));
             }
 
             return _printingUnits[source - Twip];
