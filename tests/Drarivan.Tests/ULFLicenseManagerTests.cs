@@ -263,9 +263,13 @@ namespace Drarivan.Tests
             Assert.Equal(0, all.Start("-silent", "-cfg=" + Dir + "/Configurations/site0.lic").Item1);
             var some = new LicenseManager(file);
             Assert.Equal(0, some.Start("-silent", "-cfg=" + Dir + "/Configurations/site0.lic", "-installOnly=X-1,T-X-2").Item1);
+            // The path as the argument after -cfg.
+            var apart = new LicenseManager(file);
+            Assert.Equal(0, apart.Start("-silent", "-cfg", Dir + "/Configurations/site0.lic").Item1);
 
             Assert.Equal(new[] { "KEY-PP-1", "KEY-TX-2" }, new[] { all.InstalledKey(12), all.InstalledKey(14) });
             Assert.Equal(new[] { null, "KEY-TX-2" }, new[] { some.InstalledKey(12), some.InstalledKey(14) });
+            Assert.Equal(new[] { "KEY-PP-1", "KEY-TX-2" }, new[] { apart.InstalledKey(12), apart.InstalledKey(14) });
         }
 
         [Fact]

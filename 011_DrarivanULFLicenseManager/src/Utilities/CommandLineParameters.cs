@@ -33,6 +33,7 @@ namespace Drarivan.ULF.LicenseManager.Utilities
             // into "", "cfg", "C:\a".
             Regex _Split = new Regex(@"^-{1,2}|^/|=|:", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             Regex _Remover = new Regex(@"^['""]?(.*?)['""]?$", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            Regex _Name = new Regex(@"^(-{1,2}|/)[^=:/]+([=:]|$)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
             string _Parameter = null;
             string[] _Parts;
@@ -48,8 +49,8 @@ namespace Drarivan.ULF.LicenseManager.Utilities
             foreach (string Txt in arguments)
             {
                 // A leading prefix gives an empty first part: "-silent" gives 2 parts, "-cfg=x"
-                // gives 3, and a bare "x" gives 1, which is treated as a value.
-                _Parts = _Split.Split(Txt, 3);
+                // gives 3. Any other token, such as "x", "C:\a" or "/tmp/a", is one part, a value.
+                _Parts = _Name.IsMatch(Txt) ? _Split.Split(Txt, 3) : new string[] { Txt };
 
                 StringBuilder textBuilder = new StringBuilder();
 
