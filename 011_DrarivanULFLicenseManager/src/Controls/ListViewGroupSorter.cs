@@ -11,7 +11,7 @@ namespace Drarivan.ULF.LicenseManager.Controls {
 
         /// <summary>
         /// Groups whose header contains "Evaluation" always go last when ascending and first when
-        /// descending, and the rest sort by ordinal-culture string order.
+        /// descending, and the rest sort by ordinal-culture string order, reversed when descending.
         /// </summary>
         public int Compare(object x, object y) {
             string header1 = ((ListViewGroup)x).Header;
@@ -41,7 +41,7 @@ namespace Drarivan.ULF.LicenseManager.Controls {
                 if (header2.Contains("Evaluation")) {
                     return 1;
                 }
-                return string.Compare(header1, header2);
+                return string.Compare(header2, header1);
             }
         }
     }
