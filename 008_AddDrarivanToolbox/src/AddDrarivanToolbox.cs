@@ -62,7 +62,7 @@ namespace AddDrarivanToolbox
                     break;
                 default:
                     Console.WriteLine("Invalid argument.");
-                    break;
+                    return;
             }
 
             LaunchCommandLineVSWhere();

@@ -38,15 +38,13 @@ namespace Drarivan.Tests
         }
 
         [Fact]
-        public void MissingOrUnknownProductIsReportedAndAnUnknownOneStillRunsTheInstallers()
+        public void MissingOrUnknownProductIsReportedAndNothingIsInstalled()
         {
             var toolbox = new Toolbox();
 
             Assert.Equal("Command line argument not found.", toolbox.Run("AddDrarivanToolbox.exe").Trim());
-            Assert.Empty(toolbox.Calls());
-
             Assert.Equal("Invalid argument.", toolbox.Run("AddDrarivanToolbox.exe", "XX").Trim());
-            Assert.Equal(new[] { "/q  /admin", "/q  /admin" }, toolbox.Calls());
+            Assert.Empty(toolbox.Calls());
         }
     }
 }
