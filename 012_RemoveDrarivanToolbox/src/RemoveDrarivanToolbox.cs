@@ -56,36 +56,37 @@ namespace RemoveDrarivanToolbox
 
             try
             {
-                XmlTextReader reader = new XmlTextReader(vs_versions_path);
-                // With no resolver, the reader never fetches external DTDs or entities named in
-                // the list file.
-                reader.XmlResolver = null;
-                bool installationPath = false;
-
-                while (reader.Read())
+                using (XmlTextReader reader = new XmlTextReader(vs_versions_path))
                 {
-                    // Only a text node read right after an installationPath node is taken as a
-                    // path. Any other node clears the flag, so an empty element adds nothing.
-                    if (installationPath)
+                    // With no resolver, the reader never fetches external DTDs or entities named in
+                    // the list file.
+                    reader.XmlResolver = null;
+                    bool installationPath = false;
+
+                    while (reader.Read())
                     {
-                        if (reader.NodeType == XmlNodeType.Text)
+                        // Only a text node read right after an installationPath node is taken as a
+                        // path. Any other node clears the flag, so an empty element adds nothing.
+                        if (installationPath)
                         {
-                            file_path_list.Add(reader.Value);
-                            installationPath = false;
+                            if (reader.NodeType == XmlNodeType.Text)
+                            {
+                                file_path_list.Add(reader.Value);
+                                installationPath = false;
+                            }
+                            else
+                                installationPath = false;
                         }
-                        else
-                            installationPath = false;
+
+                        if (reader.Name == "installationPath")
+                            installationPath = true;
                     }
-
-                    if (reader.Name == "installationPath")
-                        installationPath = true;
                 }
-
-                reader.Close();
             }
-            catch
+            catch (Exception e)
             {
-                Console.WriteLine(vs_versions_path + " not found.");
+                Console.WriteLine(e is FileNotFoundException ? vs_versions_path + " not found." : vs_versions_path + " could not be read: " + e.Message);
+                file_path_list.Clear();
             }
 
             for (int i = 0; i < file_path_list.Count; i++)
