@@ -72,41 +72,44 @@ namespace AddDrarivanToolbox
             // Read XML for exhaustive VS Version installed.
             try
             {
-                XmlTextReader reader = new XmlTextReader(vs_versions_path);
-                // With no resolver, external references in the vswhere output are not fetched.
-                reader.XmlResolver = null;
-                bool statusreset = false;
-                while (reader.Read())
+                using (XmlTextReader reader = new XmlTextReader(vs_versions_path))
                 {
-                    // This runs on the node after the one that set the flag, giving a one-node
-                    // lookahead without buffering.
-                    if (statusreset)
+                    // With no resolver, external references in the vswhere output are not fetched.
+                    reader.XmlResolver = null;
+                    bool statusreset = false;
+                    while (reader.Read())
                     {
-                        if (reader.NodeType == XmlNodeType.Text)
+                        // This runs on the node after the one that set the flag, giving a one-node
+                        // lookahead without buffering.
+                        if (statusreset)
                         {
-                            xmlLines.Add(reader.Value);
-                            statusreset = false;
+                            if (reader.NodeType == XmlNodeType.Text)
+                            {
+                                xmlLines.Add(reader.Value);
+                                statusreset = false;
+                            }
+                            else
+                            {
+                                statusreset = false;
+                            }
                         }
-                        else
-                        {
-                            statusreset = false;
-                        }
-                    }
 
-                    // The flag is tested before the name, so only the node directly after an
-                    // installationPath start tag is captured. A text node there is the path;
-                    // anything else just clears the flag.
-                    if (reader.Name == "installationPath")
-                    {
-                        statusreset = true;
+                        // The flag is tested before the name, so only the node directly after an
+                        // installationPath start tag is captured. A text node there is the path;
+                        // anything else just clears the flag.
+                        if (reader.Name == "installationPath")
+                        {
+                            statusreset = true;
+                        }
                     }
                 }
             }
-            catch
+            catch (Exception e)
             {
-                // Any read or parse failure ends up here. Paths collected before the failure are
-                // still installed into.
-                Console.WriteLine(vs_versions_path + " not found.");
+                // Any read or parse failure ends up here, and no path collected before it is
+                // installed into.
+                Console.WriteLine(e is FileNotFoundException ? vs_versions_path + " not found." : vs_versions_path + " could not be read: " + e.Message);
+                xmlLines.Clear();
             }
             // This turns each installation folder into its installer executable, with or without a
             // trailing separator. For example, C:\VS\2019 becomes
