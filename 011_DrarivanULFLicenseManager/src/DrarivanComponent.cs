@@ -180,13 +180,13 @@ namespace Drarivan.ULF.LicenseManager
             }
             set
             {
-                // The comparison is by reference. "StatusIcon" is raised only when a different
+                // The comparison is by reference. "StateIcon" is raised only when a different
                 // entry is assigned, but "State" is raised on every set.
                 if (value != this.state)
                 {
                     this.state = value;
 
-                    this.NotifyPropertyChanged("StatusIcon");
+                    this.NotifyPropertyChanged("StateIcon");
                 }
 
                 this.NotifyPropertyChanged("State");
@@ -202,8 +202,11 @@ namespace Drarivan.ULF.LicenseManager
             }
             set
             {
-                // This does not refresh State or move the handler attached in the constructor.
+                // The license's handler moves to the new license; State is not refreshed.
+                if (this.drarivanLicense != null)
+                    this.PropertyChanged -= new PropertyChangedEventHandler(this.drarivanLicense.licenseDisplayItem_PropertyChanged);
                 this.drarivanLicense = value;
+                this.PropertyChanged += new PropertyChangedEventHandler(value.licenseDisplayItem_PropertyChanged);
             }
         }
 
