@@ -48,7 +48,10 @@ namespace Drarivan.ULF.LicenseManager
                         {
                             line = sr.ReadLine();
 
-                            lines.Add(line);
+                            if (line != null)
+                            {
+                                lines.Add(line);
+                            }
                         }
                         while (line != null);
                     }
