@@ -110,6 +110,7 @@ namespace Drarivan.ULF.LicenseManager.Dialogs
             }
             else
                 Show();
+            oe.Dispose();
         }
 
         private void linkLabelCopyToClipboard_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
