@@ -7,10 +7,6 @@ namespace Drarivan.ULF.LicenseManager.Utilities
 {
     public class CommandLineParameters
     {
-        /// <summary>
-        /// This stays null when the parameterless constructor is used, so Contains and the indexer
-        /// would then throw.
-        /// </summary>
         private Dictionary<string, string> parameterDictionary;
         #region Constructors
         /// <summary>
@@ -18,6 +14,7 @@ namespace Drarivan.ULF.LicenseManager.Utilities
         /// </summary>
         public CommandLineParameters()
         {
+            parameterDictionary = new Dictionary<string, string>();
         }
 
         /// <summary>
