@@ -7,10 +7,6 @@ namespace Drarivan.ULF.LicenseManager.Utilities
 {
     public class CommandLineParameters
     {
-        /// <summary>
-        /// This stays null when the parameterless constructor is used, so Contains and the indexer
-        /// would then throw.
-        /// </summary>
         private Dictionary<string, string> parameterDictionary;
         #region Constructors
         /// <summary>
@@ -18,6 +14,7 @@ namespace Drarivan.ULF.LicenseManager.Utilities
         /// </summary>
         public CommandLineParameters()
         {
+            parameterDictionary = new Dictionary<string, string>();
         }
 
         /// <summary>
@@ -33,6 +30,7 @@ namespace Drarivan.ULF.LicenseManager.Utilities
             // into "", "cfg", "C:\a".
             Regex _Split = new Regex(@"^-{1,2}|^/|=|:", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             Regex _Remover = new Regex(@"^['""]?(.*?)['""]?$", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            Regex _Name = new Regex(@"^(-{1,2}|/)[^=:/]+([=:]|$)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
             string _Parameter = null;
             string[] _Parts;
@@ -48,8 +46,8 @@ namespace Drarivan.ULF.LicenseManager.Utilities
             foreach (string Txt in arguments)
             {
                 // A leading prefix gives an empty first part: "-silent" gives 2 parts, "-cfg=x"
-                // gives 3, and a bare "x" gives 1, which is treated as a value.
-                _Parts = _Split.Split(Txt, 3);
+                // gives 3. Any other token, such as "x", "C:\a" or "/tmp/a", is one part, a value.
+                _Parts = _Name.IsMatch(Txt) ? _Split.Split(Txt, 3) : new string[] { Txt };
 
                 StringBuilder textBuilder = new StringBuilder();
 
