@@ -206,7 +206,8 @@ namespace Drarivan.ULF.LicenseManager
                 if (this.drarivanLicense != null)
                     this.PropertyChanged -= new PropertyChangedEventHandler(this.drarivanLicense.licenseDisplayItem_PropertyChanged);
                 this.drarivanLicense = value;
-                this.PropertyChanged += new PropertyChangedEventHandler(value.licenseDisplayItem_PropertyChanged);
+                if (value != null)
+                    this.PropertyChanged += new PropertyChangedEventHandler(value.licenseDisplayItem_PropertyChanged);
             }
         }
 
