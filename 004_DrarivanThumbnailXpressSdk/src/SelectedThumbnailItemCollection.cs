@@ -19,7 +19,7 @@ namespace Drarivan.ThumbnailXpressSdk
         /// <summary>
         /// A managed flag that mirrors the native lock. Current, MoveNext, Reset and Unlock all
         /// require it to be set. The collection's edit methods, apart from Contains and IndexOf,
-        /// refuse while it is set.
+        /// refuse while any of its enumerators has it set.
         /// </summary>
         private bool m_bLocked  = false;
         /// <summary>
@@ -34,12 +34,6 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             m_collection = collection;
             m_workerId = workerId;
-        }
-
-        //---------------------------------------------------------------------
-        internal bool IsLocked()
-        {
-            return m_bLocked;
         }
 
         //---------------------------------------------------------------------
@@ -113,6 +107,8 @@ namespace Drarivan.ThumbnailXpressSdk
             }
             // The flag is set only after the native lock succeeds, so a failed lock leaves the
             // enumerator unusable and edits still allowed.
+            if( !m_bLocked )
+                m_collection.m_iLockCount++;
             m_bLocked = true;
         }
 
@@ -134,6 +130,7 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 throw ErrorHandler.HandleLibraryError( "TN_EnumeratorUnlockSelectedItemList failed" );
             }
+            m_collection.m_iLockCount--;
             m_bLocked = false;
         }
     }
@@ -155,18 +152,15 @@ namespace Drarivan.ThumbnailXpressSdk
 	{
 		
         /// <summary>
-        /// A single shared enumerator. Every GetEnumerator call returns this same object, so its
-        /// position and lock are shared by all callers.
+        /// The number of this collection's enumerators that hold the lock.
         /// </summary>
-        private SelectedThumbnailItemCollectionEnumerator m_SelectedThumbnailItemCollectionEnumerator;
+        internal int m_iLockCount = 0;
         private IntPtr workerId = IntPtr.Zero;
             
         //---------------------------------------------------------------------        
         internal SelectedThumbnailItemCollection( IntPtr instanceId )
         {
             workerId = instanceId;
-            // Made once here so the edit methods can ask it whether the list is locked.
-            m_SelectedThumbnailItemCollectionEnumerator = new SelectedThumbnailItemCollectionEnumerator( this, instanceId );
         }
 	
         //---------------------------------------------------------------------        
@@ -179,9 +173,9 @@ namespace Drarivan.ThumbnailXpressSdk
        	///</p></remarks>
 		public virtual SelectedThumbnailItemCollectionEnumerator GetEnumerator()
 		{
-			// Because this is not a new enumerator, a caller must Reset or rely on the current
-			// position. Nested walks through the collection share one index.
-			return m_SelectedThumbnailItemCollectionEnumerator;
+			// A new enumerator for each walk, so walks, nested or one after another, each keep
+			// their own position.
+			return new SelectedThumbnailItemCollectionEnumerator( this, workerId );
 		}
 		
         //---------------------------------------------------------------------        
@@ -366,7 +360,7 @@ namespace Drarivan.ThumbnailXpressSdk
             if( null == item )
                 throw new ArgumentNullException( "item", "ThumbnailItem" );
             
-            if( m_SelectedThumbnailItemCollectionEnumerator.IsLocked() )
+            if( m_iLockCount > 0 )
                 throw new System.InvalidOperationException( "SelectedThumbnailItemCollectionEnumerator is Locked" );
 			
             int iRes = 0;
@@ -471,7 +465,7 @@ namespace Drarivan.ThumbnailXpressSdk
 			if( null == item )
 				throw new ArgumentNullException( "item", "ThumbnailItem" );
             
-            if( m_SelectedThumbnailItemCollectionEnumerator.IsLocked() )
+            if( m_iLockCount > 0 )
                 throw new System.InvalidOperationException( "SelectedThumbnailItemCollectionEnumerator is Locked" );
             
             int iRes = 0;
@@ -506,7 +500,7 @@ namespace Drarivan.ThumbnailXpressSdk
             if( null == item )
                 throw new ArgumentNullException( "item", "ThumbnailItem" );
             
-            if( m_SelectedThumbnailItemCollectionEnumerator.IsLocked() )
+            if( m_iLockCount > 0 )
                 throw new System.InvalidOperationException( "SelectedThumbnailItemCollectionEnumerator is Locked" );
             
             int iRes = 0;
@@ -538,7 +532,7 @@ namespace Drarivan.ThumbnailXpressSdk
 		/// <returns>void</returns> 
         public virtual void RemoveAt( int collectionIndex )
         {
-            if( m_SelectedThumbnailItemCollectionEnumerator.IsLocked() )
+            if( m_iLockCount > 0 )
                 throw new System.InvalidOperationException( "SelectedThumbnailItemCollectionEnumerator is Locked" );
             
             int iRes = 0;
@@ -564,7 +558,7 @@ namespace Drarivan.ThumbnailXpressSdk
 		///</p></remarks>
         public new void Clear()
         {
-            if( m_SelectedThumbnailItemCollectionEnumerator.IsLocked() )
+            if( m_iLockCount > 0 )
                 throw new System.InvalidOperationException( "SelectedThumbnailItemCollectionEnumerator is Locked" );
 
             int iRes = 0;

@@ -7,14 +7,12 @@ namespace Drarivan.ThumbnailXpressSdk {
 	/// worker directly.
 	/// </summary>
 	public class SelectedThumbnailItemCollection : CollectionBase {
-		private SelectedThumbnailItemCollectionEnumerator m_SelectedThumbnailItemCollectionEnumerator;
+		// The number of this collection's enumerators that hold the lock.
+		internal int m_iLockCount = 0;
 		private IntPtr workerId = IntPtr.Zero;
 
 		internal SelectedThumbnailItemCollection(IntPtr instanceId) {
 			workerId = instanceId;
-			// A single enumerator is shared by every caller of GetEnumerator, so they also share
-			// its index and its lock state.
-			m_SelectedThumbnailItemCollectionEnumerator = new SelectedThumbnailItemCollectionEnumerator(this,instanceId);
 		}
 
 		/// <summary>
@@ -24,8 +22,8 @@ namespace Drarivan.ThumbnailXpressSdk {
 		/// <returns></returns>
 		public virtual SelectedThumbnailItemCollectionEnumerator GetEnumerator() {
 			// Callers must call Lock before MoveNext and Unlock afterwards. This enumerator throws
-			// if it is not locked.
-			return m_SelectedThumbnailItemCollectionEnumerator;
+			// if it is not locked. Each walk gets its own enumerator, and so its own position.
+			return new SelectedThumbnailItemCollectionEnumerator(this,workerId);
 		}
 
 
@@ -158,8 +156,8 @@ namespace Drarivan.ThumbnailXpressSdk {
 			if (item == null) {
 				throw new System.ArgumentNullException("item", "ThumbnailItem");
 			}
-			// Changes are refused while the enumerator holds its lock.
-			if (m_SelectedThumbnailItemCollectionEnumerator.IsLocked()) {
+			// Changes are refused while an enumerator holds its lock.
+			if (m_iLockCount > 0) {
 				throw new System.InvalidOperationException("SelectedThumbnailItemCollectionEnumerator is Locked");
 			}
 			int iRet = 0;
@@ -247,7 +245,7 @@ namespace Drarivan.ThumbnailXpressSdk {
 			if (item == null) {
 				throw new System.ArgumentNullException("item", "ThumbnailItem");
 			}
-			if (m_SelectedThumbnailItemCollectionEnumerator.IsLocked()) {
+			if (m_iLockCount > 0) {
 				throw new System.InvalidOperationException("SelectedThumbnailItemCollectionEnumerator is Locked");
 			}
 			int iRet = 0;
@@ -278,7 +276,7 @@ namespace Drarivan.ThumbnailXpressSdk {
 			if (item == null) {
 				throw new System.ArgumentNullException("item", "ThumbnailItem");
 			}
-			if (m_SelectedThumbnailItemCollectionEnumerator.IsLocked()) {
+			if (m_iLockCount > 0) {
 				throw new System.InvalidOperationException("SelectedThumbnailItemCollectionEnumerator is Locked");
 			}
 			int iRet = 0;
@@ -299,7 +297,7 @@ namespace Drarivan.ThumbnailXpressSdk {
 		/// </summary>
 		/// <param name="collectionIndex"></param>
 		public virtual void RemoveAt(int collectionIndex) {
-			if (m_SelectedThumbnailItemCollectionEnumerator.IsLocked()) {
+			if (m_iLockCount > 0) {
 				throw new System.InvalidOperationException("SelectedThumbnailItemCollectionEnumerator is Locked");
 			}
 			int iRet = 0;
@@ -315,7 +313,7 @@ namespace Drarivan.ThumbnailXpressSdk {
 		/// Removes all items in the collection.
 		/// </summary>
 		public new void Clear() {
-			if (m_SelectedThumbnailItemCollectionEnumerator.IsLocked()) {
+			if (m_iLockCount > 0) {
 				throw new System.InvalidOperationException("SelectedThumbnailItemCollectionEnumerator is Locked");
 			}
 			int iRet = 0;

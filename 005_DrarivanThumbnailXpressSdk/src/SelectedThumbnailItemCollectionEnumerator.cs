@@ -18,8 +18,6 @@ namespace Drarivan.ThumbnailXpressSdk {
 			m_workerId      = workerId;
 		}
 
-		internal bool IsLocked() { return m_bLocked; }
-
 		/// <summary>
 		/// Advances this enumerator to the next ThumbnailItem in the collection.
 		/// </summary>
@@ -63,6 +61,9 @@ namespace Drarivan.ThumbnailXpressSdk {
 			}
 			// The flag is set only after the native lock succeeds, so a failed Lock leaves the
 			// enumerator unlocked.
+			if (!m_bLocked) {
+				m_collection.m_iLockCount++;
+			}
 			m_bLocked = true;
 		}
 
@@ -84,6 +85,7 @@ namespace Drarivan.ThumbnailXpressSdk {
 			}
 			// If the native unlock fails, the flag stays true, and Add, Remove and Clear keep
 			// throwing.
+			m_collection.m_iLockCount--;
 			m_bLocked = false;
 		}
 

@@ -355,5 +355,36 @@ namespace Drarivan.Tests
                 Assert.Contains("{57D407EA-36B1-4F8A-98B6-B127E46A8193}/x64/Drarivan.ThumbnailXpress5.Common.5.0.1.17.ssm", File.ReadAllText("/proc/self/maps"));
             }
         }
+
+        [Fact]
+        public void Version5SelectionIsWalkedAgainAndInsideAnotherWalk()
+        {
+            using (var form = new Form())
+            {
+                var thumbnails = new ThumbnailXpress5::Drarivan.ThumbnailXpressSdk.ThumbnailXpress();
+                form.Controls.Add(thumbnails);
+                form.Show();
+                thumbnails.Items.AddItemsFromDirectory(folder.Path, -1);
+                thumbnails.SelectionMode = ThumbnailXpress5::Drarivan.ThumbnailXpressSdk.SelectionMode.MultiSimple;
+                thumbnails.SelectedItems.Add(thumbnails.Items[1]);
+                thumbnails.SelectedItems.Add(thumbnails.Items[2]);
+
+                var pairs = new List<string>();
+                var outer = thumbnails.SelectedItems.GetEnumerator();
+                outer.Lock();
+                while (outer.MoveNext())
+                {
+                    var inner = thumbnails.SelectedItems.GetEnumerator();
+                    inner.Lock();
+                    while (inner.MoveNext())
+                        pairs.Add(Path.GetFileName(outer.Current.Filename) + " " + Path.GetFileName(inner.Current.Filename));
+                    inner.Unlock();
+                }
+                // The outer walk still holds the selection.
+                Assert.Throws<InvalidOperationException>(() => thumbnails.SelectedItems.Clear());
+                outer.Unlock();
+                Assert.Equal(new[] { "a.png a.png", "a.png b.jpg", "b.jpg a.png", "b.jpg b.jpg" }, pairs);
+            }
+        }
     }
 }
