@@ -9,22 +9,22 @@ namespace Drarivan.ThumbnailXpressSdk
 	/// </summary>
 	public class FilterCollection : CollectionBase
 	{
-		private FilterCollectionEnumerator m_FilterCollectionEnumerator;
+		// The number of this collection's enumerators that hold the lock.
+		internal int m_iLockCount = 0;
 		private IntPtr workerId = IntPtr.Zero;
 
 		internal FilterCollection(IntPtr instanceId)
 		{
 			workerId = instanceId;
-			m_FilterCollectionEnumerator = new FilterCollectionEnumerator(this, instanceId);
 		}
 
 		/// <summary>
-		/// Returns the FilterCollectionEnumerator for iterating over the collection. It must be
+		/// Returns a new FilterCollectionEnumerator for iterating over the collection. It must be
 		/// locked while it is used.
 		/// </summary>
 		public new FilterCollectionEnumerator GetEnumerator()
 		{
-			return m_FilterCollectionEnumerator;
+			return new FilterCollectionEnumerator(this, workerId);
 		}
 
 		/// <summary>
@@ -70,8 +70,8 @@ namespace Drarivan.ThumbnailXpressSdk
 
 		private void ThrowIfLocked()
 		{
-			// Changes are refused while the enumerator holds its lock.
-			if (m_FilterCollectionEnumerator.IsLocked())
+			// Changes are refused while an enumerator holds its lock.
+			if (m_iLockCount > 0)
 			{
 				throw new System.InvalidOperationException("FilterCollectionEnumerator is Locked");
 			}
@@ -185,6 +185,7 @@ namespace Drarivan.ThumbnailXpressSdk
 		internal override object GetItem(int index) { return m_collection[index]; }
 		internal override int LockList() { return WorkerImports.TN_EnumeratorLockFilterList(m_workerId); }
 		internal override int UnlockList() { return WorkerImports.TN_EnumeratorUnlockFilterList(m_workerId); }
+		internal override int LockCount { get { return m_collection.m_iLockCount; } set { m_collection.m_iLockCount = value; } }
 
 		/// <summary>
 		/// Gets the current Filter in the enumeration.

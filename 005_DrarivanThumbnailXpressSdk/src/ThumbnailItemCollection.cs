@@ -10,7 +10,8 @@ namespace Drarivan.ThumbnailXpressSdk
 	/// </summary>
 	public class ThumbnailItemCollection : CollectionBase
 	{
-		private ThumbnailItemCollectionEnumerator m_ThumbnailItemCollectionEnumerator;
+		// The number of this collection's enumerators that hold the lock.
+		internal int m_iLockCount = 0;
 		private IntPtr workerId = IntPtr.Zero;
 
 		/// <summary>
@@ -21,17 +22,15 @@ namespace Drarivan.ThumbnailXpressSdk
 		internal ThumbnailItemCollection(IntPtr instanceId)
 		{
 			workerId = instanceId;
-			// As for SelectedItems, one enumerator is shared by every caller of GetEnumerator.
-			m_ThumbnailItemCollectionEnumerator = new ThumbnailItemCollectionEnumerator(this, instanceId);
 		}
 
 		/// <summary>
-		/// Returns the ThumbnailItemCollectionEnumerator for iterating over the collection. It must
-		/// be locked while it is used.
+		/// Returns a new ThumbnailItemCollectionEnumerator for iterating over the collection. It
+		/// must be locked while it is used.
 		/// </summary>
 		public new ThumbnailItemCollectionEnumerator GetEnumerator()
 		{
-			return m_ThumbnailItemCollectionEnumerator;
+			return new ThumbnailItemCollectionEnumerator(this, workerId);
 		}
 
 		/// <summary>
@@ -103,8 +102,8 @@ namespace Drarivan.ThumbnailXpressSdk
 
 		private void ThrowIfLocked()
 		{
-			// Changes are refused while the enumerator holds its lock.
-			if (m_ThumbnailItemCollectionEnumerator.IsLocked())
+			// Changes are refused while an enumerator holds its lock.
+			if (m_iLockCount > 0)
 			{
 				throw new System.InvalidOperationException("ThumbnailItemCollectionEnumerator is Locked");
 			}
@@ -294,6 +293,7 @@ namespace Drarivan.ThumbnailXpressSdk
 		internal override object GetItem(int index) { return m_collection[index]; }
 		internal override int LockList() { return WorkerImports.TN_EnumeratorLockItemList(m_workerId); }
 		internal override int UnlockList() { return WorkerImports.TN_EnumeratorUnlockItemList(m_workerId); }
+		internal override int LockCount { get { return m_collection.m_iLockCount; } set { m_collection.m_iLockCount = value; } }
 
 		/// <summary>
 		/// Gets the current ThumbnailItem in the enumeration.

@@ -22,11 +22,8 @@ namespace Drarivan.ThumbnailXpressSdk
 		internal abstract object GetItem(int index);
 		internal abstract int LockList();
 		internal abstract int UnlockList();
-
-		internal bool IsLocked()
-		{
-			return m_bLocked;
-		}
+		// The number of the collection's enumerators that hold the lock.
+		internal abstract int LockCount { get; set; }
 
 		private void ThrowIfNotLocked()
 		{
@@ -73,6 +70,10 @@ namespace Drarivan.ThumbnailXpressSdk
 			{
 				throw ErrorHandler.HandleLibraryError(GetType().Name + " Lock failed");
 			}
+			if (!m_bLocked)
+			{
+				LockCount++;
+			}
 			m_bLocked = true;
 		}
 
@@ -88,6 +89,7 @@ namespace Drarivan.ThumbnailXpressSdk
 			{
 				throw ErrorHandler.HandleLibraryError(GetType().Name + " Unlock failed");
 			}
+			LockCount--;
 			m_bLocked = false;
 		}
 

@@ -357,7 +357,7 @@ namespace Drarivan.Tests
         }
 
         [Fact]
-        public void Version5SelectionIsWalkedAgainAndInsideAnotherWalk()
+        public void Version5SelectionAndItemsAreWalkedAgainAndInsideAnotherWalk()
         {
             using (var form = new Form())
             {
@@ -384,6 +384,19 @@ namespace Drarivan.Tests
                 Assert.Throws<InvalidOperationException>(() => thumbnails.SelectedItems.Clear());
                 outer.Unlock();
                 Assert.Equal(new[] { "a.png a.png", "a.png b.jpg", "b.jpg a.png", "b.jpg b.jpg" }, pairs);
+
+                var counts = new List<int>();
+                for (int walk = 0; walk < 2; walk++)
+                {
+                    var items = thumbnails.Items.GetEnumerator();
+                    items.Lock();
+                    int count = 0;
+                    while (items.MoveNext())
+                        count++;
+                    items.Unlock();
+                    counts.Add(count);
+                }
+                Assert.Equal(new[] { 5, 5 }, counts);
             }
         }
     }
