@@ -240,36 +240,30 @@ namespace Drarivan.ThumbnailXpressSdk
 		#region ICollection<AnnotationSearchRule> Members
 
 		/// <summary>
-		/// These hide the base members with new, so calls made through a Collection or IList
-		/// reference skip the worker update. Each call still rewrites every rule.
+		/// Every change, through this class, the indexer or a Collection or IList reference, comes
+		/// through these overrides. Each call rewrites every rule.
 		/// </summary>
-		public new void Add(AnnotationSearchRule item)
+		protected override void InsertItem(int index, AnnotationSearchRule item)
 		{
-			base.Add(item);
+			base.InsertItem(index, item);
 			UpdateAnnotationSearchOrderInWorker();
 		}
 
-		public new void Insert(int index, AnnotationSearchRule item)
+		protected override void SetItem(int index, AnnotationSearchRule item)
 		{
-			base.Insert(index, item);
+			base.SetItem(index, item);
 			UpdateAnnotationSearchOrderInWorker();
 		}
 
-		public new void Remove(AnnotationSearchRule item)
+		protected override void RemoveItem(int index)
 		{
-			base.Remove(item);
+			base.RemoveItem(index);
 			UpdateAnnotationSearchOrderInWorker();
 		}
 
-		public new void RemoveAt(int index)
+		protected override void ClearItems()
 		{
-			base.RemoveAt(index);
-			UpdateAnnotationSearchOrderInWorker();
-		}
-
-		public new void Clear()
-		{
-			base.Clear();
+			base.ClearItems();
 			UpdateAnnotationSearchOrderInWorker();
 		}
 

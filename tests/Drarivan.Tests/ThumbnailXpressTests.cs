@@ -317,6 +317,24 @@ namespace Drarivan.Tests
         }
 
         [Fact]
+        public void ARuleSetThroughTheIndexerOrRemovedThroughIListChangesWhereTheWorkerFindsAnnotations()
+        {
+            using (var form = new Form())
+            {
+                var thumbnails = Show(form);
+                File.WriteAllText(folder.File("sub/a.xml"), "<annotations/>");
+
+                // Looks for a.png's annotations in sub/a.xml.
+                thumbnails.AnnotationSearchOrder[0] = new ExternalAnnotationSearchRule(ExternalAnnotationType.NotateXpressXml, "sub/", ".xml", false);
+                thumbnails.Items.AddItemsFromFile(folder.File("a.png"), -1, false);
+                ((IList<AnnotationSearchRule>)thumbnails.AnnotationSearchOrder).RemoveAt(0);
+                thumbnails.Items.AddItemsFromFile(folder.File("a.png"), -1, false);
+
+                Assert.Equal(new[] { folder.File("sub/a.xml"), "" }, new[] { thumbnails.Items[0].AnnotationsFilename, thumbnails.Items[1].AnnotationsFilename });
+            }
+        }
+
+        [Fact]
         public void TheAboutBoxOpensWithTheAssemblysName()
         {
             using (var form = new Form())
