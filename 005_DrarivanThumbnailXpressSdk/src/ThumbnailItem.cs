@@ -173,10 +173,9 @@ namespace Drarivan.ThumbnailXpressSdk
         public void LoadAnnotationsFromStream(Stream stream)
         {
             // Only a MemoryStream is accepted; any other stream type throws InvalidCastException
-            // here. GetBuffer hands over the whole underlying array, including any unused capacity
-            // beyond Length, with no copy.
+            // here. ToArray copies the stream's bytes up to Length, without the unused capacity.
             MemoryStream ms = (MemoryStream)stream;
-            byte[] pAnnotationData = ms.GetBuffer();
+            byte[] pAnnotationData = ms.ToArray();
             object hAnnoationMemoryBuffer = pAnnotationData;
 
             ErrorInfo ErrorInfo = new ErrorInfo();
