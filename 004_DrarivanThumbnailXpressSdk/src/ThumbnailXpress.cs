@@ -310,7 +310,7 @@ namespace Drarivan.ThumbnailXpressSdk
         }
 
       
-        [DllImport("shell32.Dll")]
+        [DllImport("shell32.Dll", CharSet = CharSet.Unicode)]
         private static extern uint DragQueryFile(IntPtr hDrop, int iFile, StringBuilder fName, int fnSize);
 
 

@@ -2391,7 +2391,7 @@ namespace Drarivan.ThumbnailXpressSdk
 			return name.ToString();
 		}
 
-		[ DllImport("shell32.dll", EntryPoint="DragQueryFile")]
+		[ DllImport("shell32.dll", EntryPoint="DragQueryFile", CharSet=CharSet.Unicode)]
 		private static extern uint DragQueryFile(IntPtr hDrop, int iFile, StringBuilder fName, int fnSize);
 
         /// <summary>
