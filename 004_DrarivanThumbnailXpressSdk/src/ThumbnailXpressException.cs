@@ -34,6 +34,12 @@ namespace Drarivan.ThumbnailXpressSdk {
 		/// Used when deserializing, which the Serializable attribute allows.
 		/// </summary>
 		protected ThumbnailXpressException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) {
+			errorNumber = info.GetInt32("Number");
+		}
+
+		public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) {
+			base.GetObjectData(info, context);
+			info.AddValue("Number", errorNumber);
 		}
 
 		public int Number {
