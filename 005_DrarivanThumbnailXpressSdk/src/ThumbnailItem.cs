@@ -732,8 +732,8 @@ namespace Drarivan.ThumbnailXpressSdk
                     // ID gets no tag until UserTag is set again.
                     if (item.ID != OldID)
                     {
-                        // remove the tag stored under the old ID
-                        CatchItemObjectTags.CacheItemObjectTags.Remove(OldID);
+                        // remove the tag stored under the old ID, under the cache's lock
+                        SetObjectTag(OldID, null);
                     }
 
                     return;
