@@ -999,9 +999,9 @@ namespace Drarivan.ThumbnailXpressSdk
         }
 
         /// <summary>
-        /// This loader is shared by all control instances and is replaced on every call to
-        /// LoadWorkerDllFromResource. UnloadWorkerDll terminates through whichever instance was
-        /// stored last.
+        /// This loader is shared by all control instances. LoadWorkerDllFromResource makes it only
+        /// when it really loads the DLL, so UnloadWorkerDll terminates through the loader that
+        /// initialized it.
         /// </summary>
         private static WorkerLoader workerLoader;
         /// <summary>
@@ -1017,9 +1017,6 @@ namespace Drarivan.ThumbnailXpressSdk
             // this routine gets called multiple times when multiple objects are instantiated. Make sure data does not get corrupt.
             lock( thisLock )
             {
-                // instantiate the worker loader class
-                workerLoader = new WorkerLoader();
-
                 // Every failure inside this try is rethrown, so callers always see an exception
                 // when loading fails.
                 try
@@ -1028,6 +1025,9 @@ namespace Drarivan.ThumbnailXpressSdk
                     // repeated control creation cheap.
                     if (workerDllLoaded == false)
                         {
+                        // instantiate the worker loader class
+                        workerLoader = new WorkerLoader();
+
                         // This extracts the resource chosen for the process bitness under the
                         // worker file name, then loads it. It throws WorkerLoaderException on
                         // failure.

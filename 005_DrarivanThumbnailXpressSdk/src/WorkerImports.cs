@@ -550,16 +550,15 @@ namespace Drarivan.ThumbnailXpressSdk
             // false together and both initialize, and so that an unload cannot run during a load.
             lock (WorkerImports.thisLock)
             {
-                // A new loader is created on every call, even when the library is already loaded.
-                // The field always refers to the most recent instance, and that is the one
-                // UnloadWorkerDll terminates.
-                workerLoader = new Drarivan.Loader.Net.WorkerLoader();
                 try
                 {
                     // Initialization runs once per load, so repeated calls return without
                     // extracting or initializing again.
                     if (!workerDllLoaded)
                     {
+                        // A new loader is created only for a real load, so the field keeps the
+                        // initialized loader, and that is the one UnloadWorkerDll terminates.
+                        workerLoader = new Drarivan.Loader.Net.WorkerLoader();
                         workerLoader.WorkerLoaderInitialize(GetWorkerDllName(), strTNailGuid, GetWorkerDllResourceName());
                         // This is set only after WorkerLoaderInitialize returns without throwing.
                         // A failed attempt leaves the flag false, so a later call tries again.
