@@ -49,10 +49,11 @@ namespace Drarivan.ThumbnailXpressSdk
 					// the handle must fit in 32 bits.
 					PaintEventInfo paintEventStruct = (PaintEventInfo) Marshal.PtrToStructure(EventInfo, typeof(PaintEventInfo) );
 					Rectangle g = new Rectangle(paintEventStruct.left, paintEventStruct.top, paintEventStruct.width, paintEventStruct.height);
-					// The Graphics from FromHdc is handed to the paint handlers and is not
-					// disposed in this method.
+					// The Graphics from FromHdc is handed to the paint handlers and disposed once
+					// they return.
 					PaintEventArgs p = new PaintEventArgs(Graphics.FromHdc( (System.IntPtr) paintEventStruct.hDC), g);
 					txCtl.GeneratePaintEvent(p);
+					p.Graphics.Dispose();
 					break;
 
 				case ThumbnailXpressEvents.EventType.Error:
