@@ -261,9 +261,10 @@ namespace Drarivan.ThumbnailXpressSdk
 					DragEventArgs over_e = new DragEventArgs(overDataObject, overInfo.KeyState, 
 						overInfo.X, overInfo.Y, (DragDropEffects)overInfo.AllowedEffect, (DragDropEffects)overInfo.Effect);
 					txCtl.GenerateDragOverChangedEvent(over_e);
-					// Unlike enter and drop, the effect chosen in DragOver is not written back to
-					// EventInfo.
 					ReleaseStgMedium(ref overStgMedium);
+					// As for enter and drop, the effect chosen in DragOver is written back.
+					overInfo.Effect = (int)over_e.Effect;
+					Marshal.StructureToPtr(overInfo, EventInfo, true);
 					break;
 
 				case ThumbnailXpressEvents.EventType.GiveFeedback:
