@@ -470,7 +470,8 @@ namespace Drarivan.ThumbnailXpressSdk
             // The window handle goes to the worker here rather than in the constructor, because
             // Load runs once the control has a handle. Reading Handle creates it if it does not
             // exist yet.
-            WorkerImports.TN_SetWindow (this.workerId, this.Handle, Err);
+            if (WorkerImports.TN_SetWindow (this.workerId, this.Handle, Err) == 0)
+                throw ErrorHandler.HandleLibraryError(Err);
 
             //Setup event delegates
             this.eventsObject = new ThumbnailXpressEvents(this.workerId, this);

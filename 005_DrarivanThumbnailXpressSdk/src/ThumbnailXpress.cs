@@ -387,7 +387,8 @@ namespace Drarivan.ThumbnailXpressSdk
 			// Reading Handle forces the window to be created if it does not exist yet. The worker
 			// receives its window here rather than in the constructor, so it has none until Load
 			// has run.
-			WorkerImports.TN_SetWindow(this.workerId, this.Handle, err);
+			if (WorkerImports.TN_SetWindow(this.workerId, this.Handle, err) == 0)
+				throw ErrorHandler.HandleLibraryError(err);
 
 			// The events object is created only here, so native events are not routed to the
 			// Generate methods before the control has loaded.
