@@ -995,11 +995,10 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 int resultCode = 0;
                 int newValue = System.Drawing.ColorTranslator.ToWin32 (value);
-                ErrorInfo Err = new ErrorInfo();
                 resultCode = WorkerImports.TN_SetCellBorderColor(this.workerId, newValue);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
-                    throw ErrorHandler.HandleLibraryError(Err);
+                    throw ErrorHandler.HandleLibraryError("Set CellBorderColor failed.");
             }
         }
 
@@ -2022,11 +2021,10 @@ namespace Drarivan.ThumbnailXpressSdk
             set
             {
                 int resultCode = 0;
-                ErrorInfo Err = new ErrorInfo();
                 resultCode = WorkerImports.TN_SetPDFRepair(this.workerId, value);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
-                    throw ErrorHandler.HandleLibraryError(Err);
+                    throw ErrorHandler.HandleLibraryError("Set PdfRepair failed.");
             }
         }
 

@@ -915,12 +915,11 @@ namespace Drarivan.ThumbnailXpressSdk
 			set
 			{
 				int retVal = 0;
-				ErrorInfo err = new ErrorInfo();
 				int colorRef =  System.Drawing.ColorTranslator.ToWin32(value);
 				retVal = WorkerImports.TN_SetCellBorderColor(this.workerId, colorRef);
 				GC.KeepAlive(this);
 				if (retVal == 0)
-					throw ErrorHandler.HandleLibraryError(err);
+					throw ErrorHandler.HandleLibraryError("Set CellBorderColor failed.");
 			}
 		}
 
@@ -1904,11 +1903,10 @@ namespace Drarivan.ThumbnailXpressSdk
 			set
 			{
 				int retVal = 0;
-				ErrorInfo err = new ErrorInfo();
 				retVal = WorkerImports.TN_SetPDFRepair(workerId, value);
 				GC.KeepAlive(this);
 				if (retVal == 0)
-					throw ErrorHandler.HandleLibraryError(err);
+					throw ErrorHandler.HandleLibraryError("Set PdfRepair failed.");
 			}
 		}
 		/// <summary>
