@@ -407,8 +407,9 @@ namespace Drarivan.ThumbnailXpressSdk
                 // The tag cache is static and shared by every instance, so only the IDs of this
                 // control's items are removed. This must happen under the same lock that other
                 // users of the cache take. It runs before the worker is shut down further on,
-                // while Items still reflects the live worker.
-                for(int i = 0; i < this.Items.Count; i++)
+                // while Items still reflects the live worker. Items is null when the constructor
+                // failed before making it, and the finalizer still runs this.
+                for(int i = 0; this.Items != null && i < this.Items.Count; i++)
                 {
                     // The item ID is the cache key. An entry left behind here would outlive this
                     // control, because the cache is not owned by it.
