@@ -310,7 +310,7 @@ namespace Drarivan.ThumbnailXpressSdk
         }
 
       
-        [DllImport("shell32.Dll")]
+        [DllImport("shell32.Dll", CharSet = CharSet.Unicode)]
         private static extern uint DragQueryFile(IntPtr hDrop, int iFile, StringBuilder fName, int fnSize);
 
 
@@ -407,8 +407,9 @@ namespace Drarivan.ThumbnailXpressSdk
                 // The tag cache is static and shared by every instance, so only the IDs of this
                 // control's items are removed. This must happen under the same lock that other
                 // users of the cache take. It runs before the worker is shut down further on,
-                // while Items still reflects the live worker.
-                for(int i = 0; i < this.Items.Count; i++)
+                // while Items still reflects the live worker. Items is null when the constructor
+                // failed before making it, and the finalizer still runs this.
+                for(int i = 0; this.Items != null && i < this.Items.Count; i++)
                 {
                     // The item ID is the cache key. An entry left behind here would outlive this
                     // control, because the cache is not owned by it.
@@ -470,7 +471,8 @@ namespace Drarivan.ThumbnailXpressSdk
             // The window handle goes to the worker here rather than in the constructor, because
             // Load runs once the control has a handle. Reading Handle creates it if it does not
             // exist yet.
-            WorkerImports.TN_SetWindow (this.workerId, this.Handle, Err);
+            if (WorkerImports.TN_SetWindow (this.workerId, this.Handle, Err) == 0)
+                throw ErrorHandler.HandleLibraryError(Err);
 
             //Setup event delegates
             this.eventsObject = new ThumbnailXpressEvents(this.workerId, this);
@@ -994,11 +996,10 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 int resultCode = 0;
                 int newValue = System.Drawing.ColorTranslator.ToWin32 (value);
-                ErrorInfo Err = new ErrorInfo();
                 resultCode = WorkerImports.TN_SetCellBorderColor(this.workerId, newValue);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
-                    throw ErrorHandler.HandleLibraryError(Err);
+                    throw ErrorHandler.HandleLibraryError("Set CellBorderColor failed.");
             }
         }
 
@@ -2021,11 +2022,10 @@ namespace Drarivan.ThumbnailXpressSdk
             set
             {
                 int resultCode = 0;
-                ErrorInfo Err = new ErrorInfo();
                 resultCode = WorkerImports.TN_SetPDFRepair(this.workerId, value);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
-                    throw ErrorHandler.HandleLibraryError(Err);
+                    throw ErrorHandler.HandleLibraryError("Set PdfRepair failed.");
             }
         }
 

@@ -49,10 +49,11 @@ namespace Drarivan.ThumbnailXpressSdk
 					// the handle must fit in 32 bits.
 					PaintEventInfo paintEventStruct = (PaintEventInfo) Marshal.PtrToStructure(EventInfo, typeof(PaintEventInfo) );
 					Rectangle g = new Rectangle(paintEventStruct.left, paintEventStruct.top, paintEventStruct.width, paintEventStruct.height);
-					// The Graphics from FromHdc is handed to the paint handlers and is not
-					// disposed in this method.
+					// The Graphics from FromHdc is handed to the paint handlers and disposed once
+					// they return.
 					PaintEventArgs p = new PaintEventArgs(Graphics.FromHdc( (System.IntPtr) paintEventStruct.hDC), g);
 					txCtl.GeneratePaintEvent(p);
+					p.Graphics.Dispose();
 					break;
 
 				case ThumbnailXpressEvents.EventType.Error:
@@ -260,9 +261,10 @@ namespace Drarivan.ThumbnailXpressSdk
 					DragEventArgs over_e = new DragEventArgs(overDataObject, overInfo.KeyState, 
 						overInfo.X, overInfo.Y, (DragDropEffects)overInfo.AllowedEffect, (DragDropEffects)overInfo.Effect);
 					txCtl.GenerateDragOverChangedEvent(over_e);
-					// Unlike enter and drop, the effect chosen in DragOver is not written back to
-					// EventInfo.
 					ReleaseStgMedium(ref overStgMedium);
+					// As for enter and drop, the effect chosen in DragOver is written back.
+					overInfo.Effect = (int)over_e.Effect;
+					Marshal.StructureToPtr(overInfo, EventInfo, true);
 					break;
 
 				case ThumbnailXpressEvents.EventType.GiveFeedback:

@@ -387,7 +387,8 @@ namespace Drarivan.ThumbnailXpressSdk
 			// Reading Handle forces the window to be created if it does not exist yet. The worker
 			// receives its window here rather than in the constructor, so it has none until Load
 			// has run.
-			WorkerImports.TN_SetWindow(this.workerId, this.Handle, err);
+			if (WorkerImports.TN_SetWindow(this.workerId, this.Handle, err) == 0)
+				throw ErrorHandler.HandleLibraryError(err);
 
 			// The events object is created only here, so native events are not routed to the
 			// Generate methods before the control has loaded.
@@ -914,12 +915,11 @@ namespace Drarivan.ThumbnailXpressSdk
 			set
 			{
 				int retVal = 0;
-				ErrorInfo err = new ErrorInfo();
 				int colorRef =  System.Drawing.ColorTranslator.ToWin32(value);
 				retVal = WorkerImports.TN_SetCellBorderColor(this.workerId, colorRef);
 				GC.KeepAlive(this);
 				if (retVal == 0)
-					throw ErrorHandler.HandleLibraryError(err);
+					throw ErrorHandler.HandleLibraryError("Set CellBorderColor failed.");
 			}
 		}
 
@@ -1903,11 +1903,10 @@ namespace Drarivan.ThumbnailXpressSdk
 			set
 			{
 				int retVal = 0;
-				ErrorInfo err = new ErrorInfo();
 				retVal = WorkerImports.TN_SetPDFRepair(workerId, value);
 				GC.KeepAlive(this);
 				if (retVal == 0)
-					throw ErrorHandler.HandleLibraryError(err);
+					throw ErrorHandler.HandleLibraryError("Set PdfRepair failed.");
 			}
 		}
 		/// <summary>
@@ -2391,7 +2390,7 @@ namespace Drarivan.ThumbnailXpressSdk
 			return name.ToString();
 		}
 
-		[ DllImport("shell32.dll", EntryPoint="DragQueryFile")]
+		[ DllImport("shell32.dll", EntryPoint="DragQueryFile", CharSet=CharSet.Unicode)]
 		private static extern uint DragQueryFile(IntPtr hDrop, int iFile, StringBuilder fName, int fnSize);
 
         /// <summary>

@@ -317,6 +317,24 @@ namespace Drarivan.Tests
         }
 
         [Fact]
+        public void ARuleSetThroughTheIndexerOrRemovedThroughIListChangesWhereTheWorkerFindsAnnotations()
+        {
+            using (var form = new Form())
+            {
+                var thumbnails = Show(form);
+                File.WriteAllText(folder.File("sub/a.xml"), "<annotations/>");
+
+                // Looks for a.png's annotations in sub/a.xml.
+                thumbnails.AnnotationSearchOrder[0] = new ExternalAnnotationSearchRule(ExternalAnnotationType.NotateXpressXml, "sub/", ".xml", false);
+                thumbnails.Items.AddItemsFromFile(folder.File("a.png"), -1, false);
+                ((IList<AnnotationSearchRule>)thumbnails.AnnotationSearchOrder).RemoveAt(0);
+                thumbnails.Items.AddItemsFromFile(folder.File("a.png"), -1, false);
+
+                Assert.Equal(new[] { folder.File("sub/a.xml"), "" }, new[] { thumbnails.Items[0].AnnotationsFilename, thumbnails.Items[1].AnnotationsFilename });
+            }
+        }
+
+        [Fact]
         public void TheAboutBoxOpensWithTheAssemblysName()
         {
             using (var form = new Form())
@@ -353,6 +371,50 @@ namespace Drarivan.Tests
                 Assert.Equal(2, thumbnails.Items[4].PageCount);
                 // The loader extracted the version 5 worker into its own folder and loaded it.
                 Assert.Contains("{57D407EA-36B1-4F8A-98B6-B127E46A8193}/x64/Drarivan.ThumbnailXpress5.Common.5.0.1.17.ssm", File.ReadAllText("/proc/self/maps"));
+            }
+        }
+
+        [Fact]
+        public void Version5SelectionAndItemsAreWalkedAgainAndInsideAnotherWalk()
+        {
+            using (var form = new Form())
+            {
+                var thumbnails = new ThumbnailXpress5::Drarivan.ThumbnailXpressSdk.ThumbnailXpress();
+                form.Controls.Add(thumbnails);
+                form.Show();
+                thumbnails.Items.AddItemsFromDirectory(folder.Path, -1);
+                thumbnails.SelectionMode = ThumbnailXpress5::Drarivan.ThumbnailXpressSdk.SelectionMode.MultiSimple;
+                thumbnails.SelectedItems.Add(thumbnails.Items[1]);
+                thumbnails.SelectedItems.Add(thumbnails.Items[2]);
+
+                var pairs = new List<string>();
+                var outer = thumbnails.SelectedItems.GetEnumerator();
+                outer.Lock();
+                while (outer.MoveNext())
+                {
+                    var inner = thumbnails.SelectedItems.GetEnumerator();
+                    inner.Lock();
+                    while (inner.MoveNext())
+                        pairs.Add(Path.GetFileName(outer.Current.Filename) + " " + Path.GetFileName(inner.Current.Filename));
+                    inner.Unlock();
+                }
+                // The outer walk still holds the selection.
+                Assert.Throws<InvalidOperationException>(() => thumbnails.SelectedItems.Clear());
+                outer.Unlock();
+                Assert.Equal(new[] { "a.png a.png", "a.png b.jpg", "b.jpg a.png", "b.jpg b.jpg" }, pairs);
+
+                var counts = new List<int>();
+                for (int walk = 0; walk < 2; walk++)
+                {
+                    var items = thumbnails.Items.GetEnumerator();
+                    items.Lock();
+                    int count = 0;
+                    while (items.MoveNext())
+                        count++;
+                    items.Unlock();
+                    counts.Add(count);
+                }
+                Assert.Equal(new[] { 5, 5 }, counts);
             }
         }
     }
