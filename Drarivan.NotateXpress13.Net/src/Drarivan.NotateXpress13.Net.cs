@@ -37,20 +37,13 @@ namespace Drarivan.NotateXpressSdk
 		BringItemToFront = 1538,
 		SendItemToBack = 1539,
 		MeasureChoice = 2113,
-		/// <summary>
-		/// Declared out of numeric order; ShowAbbreviation is 2112, below MeasureChoice at 2113.
-		/// </summary>
 		ShowAbbreviation = 2112,
 		ShowLength = 2114,
 		ShowGauge = 2117,
 		ShowAngle = 2120,
 		Fixed = 2176,
 	}
-}
 
-namespace Drarivan.NotateXpressSdk
-{
-	
 	/// <summary>
 	/// Values are fixed for interoperability with older annotation formats.
 	/// </summary>
