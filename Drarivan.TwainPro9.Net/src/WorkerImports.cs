@@ -377,8 +377,7 @@ namespace Drarivan.TwainProSdk
 				    // exception is rethrown.
 				    if (System.IO.File.Exists(workerLoader.GetExtractionNameAndPath()))
 				    {
-                        string message = "Could not initialize TwainPRO, are all of the correct files on this PC?";
-                        throw new InternalErrorException(message);
+                        throw new InternalErrorException("Could not initialize TwainPRO, are all of the correct files on this PC?");
 				    }
 				    else
 				    {
