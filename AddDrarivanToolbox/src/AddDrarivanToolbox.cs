@@ -76,21 +76,21 @@ namespace AddDrarivanToolbox
                 {
                     // With no resolver, external references in the vswhere output are not fetched.
                     reader.XmlResolver = null;
-                    bool statusreset = false;
+                    bool installationPath = false;
                     while (reader.Read())
                     {
                         // This runs on the node after the one that set the flag, giving a one-node
                         // lookahead without buffering.
-                        if (statusreset)
+                        if (installationPath)
                         {
                             if (reader.NodeType == XmlNodeType.Text)
                             {
                                 xmlLines.Add(reader.Value);
-                                statusreset = false;
+                                installationPath = false;
                             }
                             else
                             {
-                                statusreset = false;
+                                installationPath = false;
                             }
                         }
 
@@ -99,7 +99,7 @@ namespace AddDrarivanToolbox
                         // anything else just clears the flag.
                         if (reader.Name == "installationPath")
                         {
-                            statusreset = true;
+                            installationPath = true;
                         }
                     }
                 }
