@@ -38,8 +38,7 @@ namespace AddDrarivanToolbox
             // C:\SDK\Tools\Toolbox\ becomes C:\SDK\, and every product package path is combined
             // under that root.
             drarivan_path = Path.GetFullPath(Path.Combine(toolbox_path, "..\\..\\"));
-            string prod = args[0];
-            switch (prod)
+            switch (args[0])
             {
                 case "BX":
                     vsix_arg = Path.Combine(drarivan_path, BX_Path);
@@ -180,12 +179,11 @@ namespace AddDrarivanToolbox
                     // Standard output is read to the end before WaitForExit. Waiting first could
                     // block if vswhere fills the redirected pipe.
                     var output = exeProcess.StandardOutput.ReadToEnd();
-                    string[] array = { output };
 
                     exeProcess.WaitForExit();
                     // The whole output is written as one line into the file that Main reads back
                     // from the same folder.
-                    File.WriteAllLines(Path.Combine(toolbox_path, "vs_versions.xml"), array);
+                    File.WriteAllLines(Path.Combine(toolbox_path, "vs_versions.xml"), new[] { output });
                 }
             }
             catch
