@@ -44,10 +44,7 @@ namespace Drarivan.Loader.Net
 
 			if(hWorkerLib != new IntPtr(0) )
 			{
-				bool bCanDestroy = false;
-				bCanDestroy = WorkerCanDestroy();
-
-				if (bCanDestroy)
+				if (WorkerCanDestroy())
 				{
 					bool bFreed = false;
 

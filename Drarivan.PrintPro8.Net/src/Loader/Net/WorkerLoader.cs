@@ -234,7 +234,6 @@ namespace Drarivan.Loader.Net
 		/// </summary>
 		internal bool WorkerLoaderTerminate()
 		{
-			System.Boolean bSucceeded = false;
 			// This only decrements the count, under the lock that WorkerLoaderInitialize changes it
 			// under. The library is never freed here, and the method always returns false.
 			// Unloading happens in the process-exit handler.
@@ -242,7 +241,7 @@ namespace Drarivan.Loader.Net
 			{
 				Interlocked.Decrement(ref m_iRefCount);
 			}
-			return bSucceeded;
+			return false;
 		}
 
 		/// <summary>
@@ -294,18 +293,12 @@ namespace Drarivan.Loader.Net
 			
 			if (fileStream == null)
 			{
-				string message;
-				message = "No resource found by the name of ";
-				message += strResourceName;					
-				throw new WorkerLoaderException(message);
+				throw new WorkerLoaderException("No resource found by the name of " + strResourceName);
 			}
 
 			if (fileStream.Length == 0)
 			{
-				string message;
-				message = "Zero length resource found by the name of ";
-				message += strResourceName;					
-				throw new WorkerLoaderException(message);
+				throw new WorkerLoaderException("Zero length resource found by the name of " + strResourceName);
 			}
 
 			BinaryReader br = new BinaryReader(fileStream);			
@@ -407,8 +400,7 @@ namespace Drarivan.Loader.Net
 					strTemp += strDirectorySeparatorCharacter;
 				}
 				// The GUID is a unique folder name for each PrintPro install
-				String strGuid = strGUID;
-				strTemp += strGuid;
+				strTemp += strGUID;
 			}
 			// Append the (x64) folder so that we don't conflict with the underlying libraries when
 			// running as a 32-bit process on a 64-bit environment.
@@ -512,10 +504,7 @@ namespace Drarivan.Loader.Net
 								// open finds a file that only looks extracted.
 								fsTemporaryFile.Close();
 								File.Delete(m_strWorkerLibNameAndPath);
-								System.Text.StringBuilder sb = new System.Text.StringBuilder (2056);
-								sb.Append ("Error occurred decompressing resource: ");
-								sb.Append (strResourceName);
-								throw new WorkerLoaderException (sb.ToString ());
+								throw new WorkerLoaderException ("Error occurred decompressing resource: " + strResourceName);
 							}
 
 							fsTemporaryFile.Write(package , 0, (Int32)ssmhead.UPSize);
@@ -605,10 +594,7 @@ namespace Drarivan.Loader.Net
 			// If 100 attempts pass without a module handle, extraction is reported as failed.
 			if (m_hWorkerLib == new IntPtr(0)) 
             {
-				string message;
-				message = "Failed to load worker dll: ";
-				message += m_strWorkerLibNameAndPath;
-				throw new WorkerLoaderException(message); 
+				throw new WorkerLoaderException("Failed to load worker dll: " + m_strWorkerLibNameAndPath);
 			}
 		}
 
@@ -648,10 +634,10 @@ namespace Drarivan.Loader.Net
 					}
 					else
 					{
-						iCnt = (Byte)((Byte)iByte & (Byte)0xF);
+						iCnt = (Byte)(iByte & 0xF);
 						do
 						{
-							pOutBuf[iOutIdx++] = (byte)pInBuf[iInIdx++];
+							pOutBuf[iOutIdx++] = pInBuf[iInIdx++];
 							iByte = iCnt;
 							iCnt = (byte)(iByte - 1);
 						}
@@ -666,15 +652,15 @@ namespace Drarivan.Loader.Net
 						// In the short form, a two-byte code gives length 3 to 10 and an offset of
 						// 1 to 1024 bytes back. For example, 0xC4 0x05 gives length 4, copied from
 						// 6 bytes back.
-						iSize = (uint)((iFreq >> 10 & 7) + 3);
+						iSize = (iFreq >> 10 & 7) + 3;
 						iOffs = iFreq & 0x3FF;
 					}
 					else
 					{
 						// In the long form, bit 0x2000 adds a third byte, giving length 4 to 67
 						// and an offset of up to 16384.
-						iSize = (uint)((iFreq >> 6 & 0x3F) + 4);
-						iOffs = (uint)(((iFreq & 0x3f) << 8) + pInBuf[iInIdx++]);
+						iSize = (iFreq >> 6 & 0x3F) + 4;
+						iOffs = ((iFreq & 0x3f) << 8) + pInBuf[iInIdx++];
 					}
 					// The copy runs byte by byte, so an offset shorter than the length repeats
 					// recently written bytes.
