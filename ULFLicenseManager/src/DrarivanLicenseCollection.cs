@@ -134,13 +134,13 @@ public class DrarivanLicenseCollection : Collection<DrarivanLicense> {
 		// The number of 8-byte blocks, rounded up; for example a length of 20 gives 3 reads.
 		int iterations = (int)Math.Ceiling((double)first.Length / BYTES_TO_READ);
 
-		using (FileStream second2 = second.OpenRead()) {
+		using (FileStream secondStream = second.OpenRead()) {
 		    byte[] one = new byte[BYTES_TO_READ];
 		    byte[] two = new byte[BYTES_TO_READ];
 
 		    for (int i = 0; i < iterations; i++) {
 		        first.Read(one, 0, BYTES_TO_READ);
-		        second2.Read(two, 0, BYTES_TO_READ);
+		        secondStream.Read(two, 0, BYTES_TO_READ);
 		        // Each block is compared as one Int64. A short final block leaves old bytes in
 		        // both buffers, but since the files have equal length those bytes came from blocks
 		        // already found equal.
