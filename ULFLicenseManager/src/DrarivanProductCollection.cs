@@ -30,7 +30,7 @@ namespace Drarivan.ULF.LicenseManager
             {
                 DrarivanProduct drarivanProduct = (DrarivanProduct)value;
                 drarivanProduct.Parent = this;
-                drarivanProduct.Components.PropertyChanged += new PropertyChangedEventHandler(productCollection_PropertyChanged);
+                drarivanProduct.Components.PropertyChanged += new PropertyChangedEventHandler(componentCollection_PropertyChanged);
             }
         }
 
@@ -44,13 +44,13 @@ namespace Drarivan.ULF.LicenseManager
             {
                 DrarivanProduct drarivanProduct = (DrarivanProduct)newValue;
                  drarivanProduct.Parent = this;
-                drarivanProduct.Components.PropertyChanged += new PropertyChangedEventHandler(productCollection_PropertyChanged);
+                drarivanProduct.Components.PropertyChanged += new PropertyChangedEventHandler(componentCollection_PropertyChanged);
             }
             if (oldValue != null && oldValue is DrarivanProduct)
             {
                 DrarivanProduct drarivanProduct = (DrarivanProduct)oldValue;
                drarivanProduct.Parent = null;
-                drarivanProduct.Components.PropertyChanged -= new PropertyChangedEventHandler(productCollection_PropertyChanged);
+                drarivanProduct.Components.PropertyChanged -= new PropertyChangedEventHandler(componentCollection_PropertyChanged);
             }
         }
 
@@ -64,18 +64,18 @@ namespace Drarivan.ULF.LicenseManager
             {
                 DrarivanProduct drarivanProduct = (DrarivanProduct)value;
                 drarivanProduct.Parent = null;
-                drarivanProduct.Components.PropertyChanged -= new PropertyChangedEventHandler(productCollection_PropertyChanged);
+                drarivanProduct.Components.PropertyChanged -= new PropertyChangedEventHandler(componentCollection_PropertyChanged);
             }
         }
 
-        void productCollection_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        void componentCollection_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Only "LicenseAdded" from a component collection is handled. Every component in that
             // collection is then subscribed and synchronised, not just the new one.
             if ((e.PropertyName == "LicenseAdded") && (sender is DrarivanComponentCollection))
             {
-                DrarivanComponentCollection changedComponent = sender as DrarivanComponentCollection;
-                foreach (DrarivanComponent component in changedComponent)
+                DrarivanComponentCollection changedCollection = sender as DrarivanComponentCollection;
+                foreach (DrarivanComponent component in changedCollection)
                 {
                     component.PropertyChanged += new PropertyChangedEventHandler(component_PropertyChanged);
                     UpdateAllComponentsAfterAdding(component);
@@ -307,7 +307,7 @@ namespace Drarivan.ULF.LicenseManager
             // of length 4 and index 2, only items 0 and 1 are copied, to positions 2 and 3.
             for (int i = 0; i < this.Count && (index + i) < array.Length; i++)
             {
-                array[i + index] = this[(object)i];
+                array[i + index] = this[i];
             }
         }
 
