@@ -80,26 +80,26 @@ public class DrarivanLicense : License {
     }
     public virtual string CategoryName {
         get {
-            // Category is cast to int and then to AccuCategory, so a value outside that enum
-            // reaches GetName unchanged.
-            return AccuCategoryName.GetName((AccuCategory)(int)this.Category);
+            // Category is cast to AccuCategory, so a value outside that enum reaches GetName
+            // unchanged.
+            return AccuCategoryName.GetName((AccuCategory)this.Category);
         }
     }
     public virtual string PlatformDescription {
         get {
-            string str = string.Empty;
+            string description = string.Empty;
             if (this.Hardware == null) {
-                return str;
+                return description;
             }
             // Joins platform names with ", ", for example "Win32, Win64"; the separator is placed
             // only between names, never before the first.
             foreach (Hardware hardware in this.Hardware.Values) {
-                if (!string.IsNullOrEmpty(str)) {
-                    str = str + ", ";
+                if (!string.IsNullOrEmpty(description)) {
+                    description = description + ", ";
                 }
-                str = str + hardware.PlatformName;
+                description = description + hardware.PlatformName;
             }
-            return str;
+            return description;
         }
     }
     public virtual LicenseState State {
