@@ -80,8 +80,7 @@ namespace Drarivan.ULF.LicenseManager
             {
                 // A 1x1 placeholder so that a status cell always has an image to draw. A new
                 // bitmap is created for each instance.
-                Bitmap blank = new Bitmap(1, 1);
-                this.stateIcon = blank;
+                this.stateIcon = new Bitmap(1, 1);
             }
             else
             {
