@@ -28,19 +28,19 @@ public class DrarivanJavaLicense : DrarivanLicense {
 
         CheckInstallFields();
 
-        string licenseKey = "";
+        string rootDirectory = "";
 
         try {
             // The install root is looked up for the last version; when it is missing, no file is
             // written but the license is still marked Installed.
-            licenseKey = LicenseRegistryManager.GetImageGearRootDirectory(this.VersionLast);
+            rootDirectory = LicenseRegistryManager.GetImageGearRootDirectory(this.VersionLast);
         }
         catch (AccuResException e) {
             throw new AccuClientException("Couldn't access a license key in the registry", e);
         }
 
-        if (!string.IsNullOrEmpty(licenseKey)) {
-            licenseFilePath = licenseKey;
+        if (!string.IsNullOrEmpty(rootDirectory)) {
+            licenseFilePath = rootDirectory;
 
             string imageGearType = "";
 
