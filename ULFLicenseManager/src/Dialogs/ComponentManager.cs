@@ -97,25 +97,23 @@ namespace Drarivan.ULF.LicenseManager.Dialogs
                 {
                     ComponentNode cn = node.Tag as ComponentNode;
 
-                    string parentName = cn.ParentName;
+                    string[] parents = cn.ParentName.Split( ';' );
 
-                    string[] parents = parentName.Split( ';' );
-
-                    string newParent = "";
+                    string parentLines = "";
                     foreach( string parent in parents )
                     {
-                        if( newParent == "" )
+                        if( parentLines == "" )
                         {
-                            newParent = "  " + parent;
+                            parentLines = "  " + parent;
                         }
                         else
                         {
-                            newParent = newParent + "\r\n  " + parent;
+                            parentLines = parentLines + "\r\n  " + parent;
                         }
                     }
 
 
-                    return string.Format( "Included with products: \r\n{0}", newParent );
+                    return string.Format( "Included with products: \r\n{0}", parentLines );
                 }
                 return null;
             }
