@@ -66,8 +66,7 @@ namespace Drarivan.ULF.LicenseManager
                 // Shown before the call; the finally block hides it on both success and failure.
                 LoadingSingleton.Instance.Show();
 
-                Drarivan.ULF.LicenseManager.licensing.drarivan.com.Contact contact = productService.GetContact();
-                return contact;
+                return productService.GetContact();
             }
             finally
             {

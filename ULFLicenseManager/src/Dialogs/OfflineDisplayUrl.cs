@@ -98,10 +98,8 @@ namespace Drarivan.ULF.LicenseManager.Dialogs
             Hide();
 
             OfflineEntry oe = new OfflineEntry(exceptionLogger);
-            DialogResult dr;
 
-            dr = oe.ShowDialog(this);
-            if (dr == DialogResult.OK)
+            if (oe.ShowDialog(this) == DialogResult.OK)
             {
                 // Licenses are replaced only on OK; otherwise the collection stays as it was.
                 licenses = oe.Licenses;
