@@ -22,7 +22,7 @@ namespace Drarivan.PrintProSdk
 		/// builds a UserPaper instead of reporting an error.
 		/// </summary>
 		private const int PrintProPaperUserDefinedFoundMessage = 5044;
-		private const int PrintProPaperDefinitionError = 65502;
+		private const int PrintProInvalidValueError = 65502;
 
 		/// <summary>
 		/// Each Printer owns a separate PrintPro and worker, so settings made on one Printer do not
@@ -1378,7 +1378,7 @@ namespace Drarivan.PrintProSdk
 				//silently ignore the dither type for the x-style printer drivers
 				if (UserDither != value)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 			}
 		}
@@ -1416,7 +1416,7 @@ namespace Drarivan.PrintProSdk
 				//can't set a dither type if the driver doesn't support it (none signifies not supported)
 				if (Dither == PrintDitherType.None)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 
 				//if the user is setting the type with the Dither property, use the default. Otherwise, set the type to user defined and pass the value needed (see MS documentation for
@@ -1475,7 +1475,7 @@ namespace Drarivan.PrintProSdk
 				//If duplex is not available, throw a exception.
 				if (DuplexAvailable == false)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_SetDuplex(_printPro._worker, value));
 				//test to see if value was accepted or silently ignored by the SDK.
@@ -1483,7 +1483,7 @@ namespace Drarivan.PrintProSdk
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetDuplex(_printPro._worker, out tempDuplex));
 				if (value != tempDuplex)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 			}
 		}
@@ -1638,7 +1638,7 @@ namespace Drarivan.PrintProSdk
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetMediaType(_printPro._worker, out tempPt));
 				if (tempPt != newValue)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 			}
 		}
@@ -2089,7 +2089,7 @@ namespace Drarivan.PrintProSdk
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetTTOptions(_printPro._worker, out tempValue));
 				if (value != tempValue)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 			}
 		}
