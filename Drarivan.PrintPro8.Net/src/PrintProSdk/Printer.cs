@@ -1544,7 +1544,7 @@ namespace Drarivan.PrintProSdk
 				int numDpis = 0;
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetNumSupportedDpis(_printPro._worker, out numDpis));
 				// A count of zero gives an empty read-only collection.
-				List<PrinterResolution> rsols = new List<PrinterResolution>(numDpis);
+				List<PrinterResolution> resolutions = new List<PrinterResolution>(numDpis);
 
 				// This will get each of the DPI settings that the printer currently supports
 				for (int i = 0; i < numDpis; i++)
@@ -1559,11 +1559,10 @@ namespace Drarivan.PrintProSdk
 					theResolution.Kind = PrinterResolutionKind.Custom;
 					theResolution.X = theX;
 					theResolution.Y = theY;
-					rsols.Add(theResolution);
+					resolutions.Add(theResolution);
 				}
 
-				ReadOnlyCollection<PrinterResolution> result = new ReadOnlyCollection<PrinterResolution>(rsols);
-				return result;
+				return new ReadOnlyCollection<PrinterResolution>(resolutions);
 			}
 		}
 
@@ -1634,9 +1633,9 @@ namespace Drarivan.PrintProSdk
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_SetMediaType(_printPro._worker, newValue));
 
 				//test to see if value was accepted or silently ignored by the SDK.
-				int tempPt = 0;
-				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetMediaType(_printPro._worker, out tempPt));
-				if (tempPt != newValue)
+				int tempMediaType = 0;
+				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetMediaType(_printPro._worker, out tempMediaType));
+				if (tempMediaType != newValue)
 				{
 					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
