@@ -1684,7 +1684,7 @@ namespace Drarivan.PrintProSdk
 			get
 			{
 				int theCode = 0;
-				int tempPaper = 0;
+				int paperIndex = 0;
 				int numPapers = 0;
 
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetNumPapers(_printPro._worker, out numPapers));
@@ -1705,15 +1705,15 @@ namespace Drarivan.PrintProSdk
 				// user-defined rather than a listed size. That result is handled as a UserPaper
 				// built from the raw code and is not passed to ErrorHandler. Every other result
 				// goes through ErrorHandler.
-				int tempReturn = WorkerImports.PP_PaperNum(_printPro._worker, theCode, out tempPaper);
-				if (tempReturn == PrintProPaperUserDefinedFoundMessage)
+				int result = WorkerImports.PP_PaperNum(_printPro._worker, theCode, out paperIndex);
+				if (result == PrintProPaperUserDefinedFoundMessage)
 				{
 					return new UserPaper(_printPro._worker, theCode);
 				}
 				else
 				{
-					ErrorHandler.HandleError(_printPro._worker, tempReturn);
-					return new Paper(_printPro._worker, tempPaper);
+					ErrorHandler.HandleError(_printPro._worker, result);
+					return new Paper(_printPro._worker, paperIndex);
 				}
 			}
 			set
@@ -1821,21 +1821,21 @@ namespace Drarivan.PrintProSdk
 		{
 			get
 			{
-				int tempPB = 0;
-				int theCode = 0;
+				int binCode = 0;
+				int binIndex = 0;
 				int numBins = 0;
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetNumBins(_printPro._worker, out numBins));
 
 				//check here to be sure paper bin is supported for the printer, if function is called with no printer selected, return.
 				if (numBins > 0)
 				{
-					ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetPaperBin(_printPro._worker, out tempPB));
+					ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetPaperBin(_printPro._worker, out binCode));
 					// PP_BinNum turns the driver's bin code into its list position, which is what
 					// PaperBin holds.
-					ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_BinNum(_printPro._worker, tempPB, out theCode));
+					ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_BinNum(_printPro._worker, binCode, out binIndex));
 				}
 
-				return new PaperBin(_printPro._worker, theCode);
+				return new PaperBin(_printPro._worker, binIndex);
 			}
 			set
 			{
