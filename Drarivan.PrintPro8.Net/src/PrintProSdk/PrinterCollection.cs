@@ -115,7 +115,7 @@ namespace Drarivan.PrintProSdk
 		/// </summary>
 		public Object SyncRoot
 		{
-			get{return (object)syncLock;}
+			get{return syncLock;}
 		}
 		#endregion Public Properties
 
