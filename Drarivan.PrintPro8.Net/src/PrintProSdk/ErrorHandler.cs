@@ -16,7 +16,7 @@ namespace Drarivan.PrintProSdk
 		/// Turns a native result code into a typed exception. Zero means success and returns
 		/// normally; every other value throws, including codes with no case of their own.
 		/// </summary>
-		public static void HandleError(IntPtr PrintDeviceId, Int32 errorNumber)
+		public static void HandleError(IntPtr workerId, Int32 errorNumber)
 		{
 			// Only zero counts as success, so an unknown positive or negative code still ends up
 			// in the default case below.
@@ -25,11 +25,10 @@ namespace Drarivan.PrintProSdk
 				return;
 			}
 
-			String strErrorMessage;
+			String errorNumberText;
 			// The invariant culture formats the code the same on every machine, so the text of the
 			// default message does not change with the user's locale.
-			CultureInfo examInfo = new CultureInfo("");
-			strErrorMessage = errorNumber.ToString(examInfo);
+			errorNumberText = errorNumber.ToString(new CultureInfo(""));
 			// Each known code maps to exactly one exception type. Callers catch on these types, so
 			// changing a number or a type here changes which handler runs.
 			switch (errorNumber)
@@ -148,7 +147,7 @@ namespace Drarivan.PrintProSdk
 				// Unlisted codes fall back to the base PrintProException, and the numeric code is
 				// appended to the message. For example, 5046 produces "General error  --> 5046".
 				default:
-					throw new PrintProException(errorNumber, "General error  --> " + strErrorMessage);
+					throw new PrintProException(errorNumber, "General error  --> " + errorNumberText);
 			}
 		}
 
