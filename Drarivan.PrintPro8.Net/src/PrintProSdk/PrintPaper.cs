@@ -47,13 +47,13 @@ namespace Drarivan.PrintProSdk {
 		/// <summary>
 		/// Sets the paper size to the size represented by this object.
 		/// </summary>
-		internal virtual void SetPaperSize(PrintPro worker) {
+		internal virtual void SetPaperSize(PrintPro printPro) {
 			int paperId;
 			// The paper number is an index into the printer's list, so it is first turned into the
 			// paper ID that PP_SetPaperSize expects. This lookup uses this paper's own worker,
 			// while the size is set on the target workspace's worker.
 			ErrorHandler.HandleError(_worker, WorkerImports.PP_PaperID(_worker, _num, out paperId));
-			ErrorHandler.HandleError(_worker, WorkerImports.PP_SetPaperSize(worker._worker, paperId));
+			ErrorHandler.HandleError(_worker, WorkerImports.PP_SetPaperSize(printPro._worker, paperId));
 		}
 
 		/// <summary>
@@ -98,10 +98,10 @@ namespace Drarivan.PrintProSdk {
 		/// <summary>
 		/// Sets the paper size to the size represented by this object.
 		/// </summary>
-		internal override void SetPaperSize(PrintPro _printPro) {
+		internal override void SetPaperSize(PrintPro printPro) {
 			// User papers pass their number straight through as the paper size, unlike Paper,
 			// which first looks up an ID.
-			ErrorHandler.HandleError(_worker, WorkerImports.PP_SetPaperSize(_printPro._worker, _num));
+			ErrorHandler.HandleError(_worker, WorkerImports.PP_SetPaperSize(printPro._worker, _num));
 		}
 	}
 }
