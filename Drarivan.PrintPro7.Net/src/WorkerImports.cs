@@ -26,7 +26,7 @@ namespace Drarivan.PrintProSdk
 		/// <summary>
 		/// Maintain the number of instances of a PrintPro object.
 		/// </summary>
-		private static int _instance = 0;
+		private static int _instanceCount = 0;
 
 		/// <summary>
 		/// Flags whether the Worker Dll has been loaded or not.
@@ -931,7 +931,7 @@ namespace Drarivan.PrintProSdk
 				{
 					// The count rises on every call, even when the library is already loaded. Each
 					// successful call here must be paired with exactly one UnloadWorkerDll call.
-					Interlocked.Increment(ref _instance);
+					Interlocked.Increment(ref _instanceCount);
 					if(!_loaded)
 					{
 						// A new loader object is created for each real load, so the terminate call
@@ -957,7 +957,7 @@ namespace Drarivan.PrintProSdk
 					// See if Dlls have been loaded already
 					if (!System.IO.File.Exists(_workerLoader.GetExtractionNameAndPath()))
 					{
-						System.Threading.Interlocked.Decrement( ref _instance );
+						System.Threading.Interlocked.Decrement( ref _instanceCount );
 						throw workerLoaderExcept;
 					}
 				}
@@ -965,7 +965,7 @@ namespace Drarivan.PrintProSdk
 				{
 					// Every other failure also undoes the increment before rethrowing, so the
 					// count only includes callers whose load call succeeded or was tolerated.
-					System.Threading.Interlocked.Decrement( ref _instance );					  
+					System.Threading.Interlocked.Decrement( ref _instanceCount );					  
 					throw exc;
 				}
 			}
@@ -986,7 +986,7 @@ namespace Drarivan.PrintProSdk
 					// The count is only decremented while the library is marked loaded. The loader
 					// is terminated only when the last instance releases, for example when the
 					// count goes from 1 to 0.
-					if(Interlocked.Decrement(ref _instance) == 0)
+					if(Interlocked.Decrement(ref _instanceCount) == 0)
 					{
 						// Unload Worker Dll
 						_workerLoader.WorkerLoaderTerminate();

@@ -17,7 +17,7 @@ namespace Drarivan.PrintProSdk
 		/// Counts the callers currently holding the native worker library. It is changed only under
 		/// _workerImportLock, and the library is terminated when it drops to zero.
 		/// </summary>
-		private static int _instance = 0;
+		private static int _instanceCount = 0;
 		/// <summary>
 		/// True between a successful WorkerLoaderInitialize and the matching WorkerLoaderTerminate.
 		/// It decides whether a load must initialize the library and whether an unload may release
@@ -25,7 +25,7 @@ namespace Drarivan.PrintProSdk
 		/// </summary>
 		private static bool _loaded = false;
 		/// <summary>
-		/// Serializes every change to _instance, _loaded and _workerLoader.
+		/// Serializes every change to _instanceCount, _loaded and _workerLoader.
 		/// </summary>
 		private static Object _workerImportLock = new Object();
 		/// <summary>
@@ -963,7 +963,7 @@ namespace Drarivan.PrintProSdk
 				// The count is raised before the load is attempted, so each failure path below
 				// must lower it again. Otherwise a failed load would leave a reference that no
 				// caller will ever release.
-				Interlocked.Increment(ref _instance);
+				Interlocked.Increment(ref _instanceCount);
 				try
 				{
 					// Only the first caller creates and initializes a loader. Later callers just
@@ -992,7 +992,7 @@ namespace Drarivan.PrintProSdk
 					// the original loader exception is rethrown.
 					if( ! File.Exists(extractPath))
 					{
-						Interlocked.Decrement(ref _instance);
+						Interlocked.Decrement(ref _instanceCount);
 						throw wex;
 					}
 				}
@@ -1000,7 +1000,7 @@ namespace Drarivan.PrintProSdk
 				{
 					// Any other failure also gives back the reference before it is rethrown, so
 					// the count again matches the number of successful loads.
-					Interlocked.Decrement(ref _instance);
+					Interlocked.Decrement(ref _instanceCount);
 					throw e;
 				}
 			}
@@ -1022,7 +1022,7 @@ namespace Drarivan.PrintProSdk
 					// The loader is terminated only when the count reaches zero. Calling this more
 					// times than the load succeeded would drive the count below zero, and the
 					// library would then never be terminated by a later matching call.
-					if (Interlocked.Decrement(ref _instance) == 0)
+					if (Interlocked.Decrement(ref _instanceCount) == 0)
 					{
 						WorkerImports._workerLoader.WorkerLoaderTerminate();
 						// Clearing the flag lets a later LoadWorkerDllFromResource create a fresh
