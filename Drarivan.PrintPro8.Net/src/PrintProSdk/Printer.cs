@@ -22,7 +22,7 @@ namespace Drarivan.PrintProSdk
 		/// builds a UserPaper instead of reporting an error.
 		/// </summary>
 		private const int PrintProPaperUserDefinedFoundMessage = 5044;
-		private const int PrintProPaperDefinitionError = 65502;
+		private const int PrintProInvalidValueError = 65502;
 
 		/// <summary>
 		/// Each Printer owns a separate PrintPro and worker, so settings made on one Printer do not
@@ -1378,7 +1378,7 @@ namespace Drarivan.PrintProSdk
 				//silently ignore the dither type for the x-style printer drivers
 				if (UserDither != value)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 			}
 		}
@@ -1416,7 +1416,7 @@ namespace Drarivan.PrintProSdk
 				//can't set a dither type if the driver doesn't support it (none signifies not supported)
 				if (Dither == PrintDitherType.None)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 
 				//if the user is setting the type with the Dither property, use the default. Otherwise, set the type to user defined and pass the value needed (see MS documentation for
@@ -1475,7 +1475,7 @@ namespace Drarivan.PrintProSdk
 				//If duplex is not available, throw a exception.
 				if (DuplexAvailable == false)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_SetDuplex(_printPro._worker, value));
 				//test to see if value was accepted or silently ignored by the SDK.
@@ -1483,7 +1483,7 @@ namespace Drarivan.PrintProSdk
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetDuplex(_printPro._worker, out tempDuplex));
 				if (value != tempDuplex)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 			}
 		}
@@ -1544,7 +1544,7 @@ namespace Drarivan.PrintProSdk
 				int numDpis = 0;
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetNumSupportedDpis(_printPro._worker, out numDpis));
 				// A count of zero gives an empty read-only collection.
-				List<PrinterResolution> rsols = new List<PrinterResolution>(numDpis);
+				List<PrinterResolution> resolutions = new List<PrinterResolution>(numDpis);
 
 				// This will get each of the DPI settings that the printer currently supports
 				for (int i = 0; i < numDpis; i++)
@@ -1559,11 +1559,10 @@ namespace Drarivan.PrintProSdk
 					theResolution.Kind = PrinterResolutionKind.Custom;
 					theResolution.X = theX;
 					theResolution.Y = theY;
-					rsols.Add(theResolution);
+					resolutions.Add(theResolution);
 				}
 
-				ReadOnlyCollection<PrinterResolution> result = new ReadOnlyCollection<PrinterResolution>(rsols);
-				return result;
+				return new ReadOnlyCollection<PrinterResolution>(resolutions);
 			}
 		}
 
@@ -1634,11 +1633,11 @@ namespace Drarivan.PrintProSdk
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_SetMediaType(_printPro._worker, newValue));
 
 				//test to see if value was accepted or silently ignored by the SDK.
-				int tempPt = 0;
-				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetMediaType(_printPro._worker, out tempPt));
-				if (tempPt != newValue)
+				int tempMediaType = 0;
+				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetMediaType(_printPro._worker, out tempMediaType));
+				if (tempMediaType != newValue)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 			}
 		}
@@ -1685,7 +1684,7 @@ namespace Drarivan.PrintProSdk
 			get
 			{
 				int theCode = 0;
-				int tempPaper = 0;
+				int paperIndex = 0;
 				int numPapers = 0;
 
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetNumPapers(_printPro._worker, out numPapers));
@@ -1706,15 +1705,15 @@ namespace Drarivan.PrintProSdk
 				// user-defined rather than a listed size. That result is handled as a UserPaper
 				// built from the raw code and is not passed to ErrorHandler. Every other result
 				// goes through ErrorHandler.
-				int tempReturn = WorkerImports.PP_PaperNum(_printPro._worker, theCode, out tempPaper);
-				if (tempReturn == PrintProPaperUserDefinedFoundMessage)
+				int result = WorkerImports.PP_PaperNum(_printPro._worker, theCode, out paperIndex);
+				if (result == PrintProPaperUserDefinedFoundMessage)
 				{
 					return new UserPaper(_printPro._worker, theCode);
 				}
 				else
 				{
-					ErrorHandler.HandleError(_printPro._worker, tempReturn);
-					return new Paper(_printPro._worker, tempPaper);
+					ErrorHandler.HandleError(_printPro._worker, result);
+					return new Paper(_printPro._worker, paperIndex);
 				}
 			}
 			set
@@ -1822,21 +1821,21 @@ namespace Drarivan.PrintProSdk
 		{
 			get
 			{
-				int tempPB = 0;
-				int theCode = 0;
+				int binCode = 0;
+				int binIndex = 0;
 				int numBins = 0;
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetNumBins(_printPro._worker, out numBins));
 
 				//check here to be sure paper bin is supported for the printer, if function is called with no printer selected, return.
 				if (numBins > 0)
 				{
-					ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetPaperBin(_printPro._worker, out tempPB));
+					ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetPaperBin(_printPro._worker, out binCode));
 					// PP_BinNum turns the driver's bin code into its list position, which is what
 					// PaperBin holds.
-					ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_BinNum(_printPro._worker, tempPB, out theCode));
+					ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_BinNum(_printPro._worker, binCode, out binIndex));
 				}
 
-				return new PaperBin(_printPro._worker, theCode);
+				return new PaperBin(_printPro._worker, binIndex);
 			}
 			set
 			{
@@ -2089,7 +2088,7 @@ namespace Drarivan.PrintProSdk
 				ErrorHandler.HandleError(_printPro._worker, WorkerImports.PP_GetTTOptions(_printPro._worker, out tempValue));
 				if (value != tempValue)
 				{
-					ErrorHandler.HandleError(_printPro._worker, PrintProPaperDefinitionError);
+					ErrorHandler.HandleError(_printPro._worker, PrintProInvalidValueError);
 				}
 			}
 		}
