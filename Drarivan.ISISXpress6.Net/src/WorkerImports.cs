@@ -28,7 +28,7 @@ namespace Drarivan.ISISXpressSdk
 		/// Number of successful LoadWorkerDllFromResource calls not yet matched by UnloadWorkerDll;
 		/// the library stays loaded while it is above zero.
 		/// </summary>
-		static int _Instance = 0;
+		static int _instanceCount = 0;
 			
 		// Wrkr*
 		[DllImport("Drarivan.ISISXpress6.Common.6.0.1.15.ssm")]
@@ -255,7 +255,7 @@ namespace Drarivan.ISISXpressSdk
 				// Every call counts as one user, even when the library is already loaded, so each
 				// successful call must be matched by one UnloadWorkerDll call or the native library
 				// is never released. A failed call gives its count back before it throws.
-				System.Threading.Interlocked.Increment(ref _Instance);
+				System.Threading.Interlocked.Increment(ref _instanceCount);
 			
 				//Load the SSM DLL, if needed.
 				try
@@ -286,7 +286,7 @@ namespace Drarivan.ISISXpressSdk
 				}
 				catch (WorkerLoaderException e)
 				{
-					System.Threading.Interlocked.Decrement(ref _Instance);
+					System.Threading.Interlocked.Decrement(ref _instanceCount);
 					// If the extracted file exists, extraction worked and the failure lies in
 					// loading its dependencies, so the caller gets a message about installing them
 					// instead of the loader error.
@@ -302,7 +302,7 @@ namespace Drarivan.ISISXpressSdk
 				catch (Exception e)
 				{
 					//Any other type of exception, just pass it along.
-					System.Threading.Interlocked.Decrement(ref _Instance);
+					System.Threading.Interlocked.Decrement(ref _instanceCount);
 					throw e;
 				}
 			}
@@ -321,7 +321,7 @@ namespace Drarivan.ISISXpressSdk
 				{
 					// Decrement runs while the lock is held, so a load on another thread cannot
 					// slip in between the count reaching zero and the loader being terminated.
-					if (System.Threading.Interlocked.Decrement(ref _Instance) == 0)
+					if (System.Threading.Interlocked.Decrement(ref _instanceCount) == 0)
 					{
 						workerLoader.WorkerLoaderTerminate();
 						workerDllLoaded = false;
