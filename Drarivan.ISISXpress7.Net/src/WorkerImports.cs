@@ -35,7 +35,7 @@ namespace Drarivan.ISISXpressSdk
 		private static WorkerLoader workerLoader;
 		private static bool workerDllLoaded = false;
 		// Counter of WorkerLoaders in use within an AppDomain
-		private static int _Instance;
+		private static int _instanceCount;
 
 		// These are the calls used to call into the worker .dll
 		[DllImport("Drarivan.ISISXpress7.Common." + isisDllVersion + dllExtension)]
@@ -375,7 +375,7 @@ namespace Drarivan.ISISXpressSdk
 				// The count goes up before anything can throw. A call that fails gives it back
 				// before it throws, so each successful call here must be matched by one
 				// UnloadWorkerDll call.
-				Interlocked.Increment(ref _Instance);
+				Interlocked.Increment(ref _instanceCount);
 
 				try
 				{
@@ -402,7 +402,7 @@ namespace Drarivan.ISISXpressSdk
 				}
 				catch (WorkerLoaderException ex)
 				{
-					Interlocked.Decrement(ref _Instance);
+					Interlocked.Decrement(ref _instanceCount);
 					// If the extracted file is present, extraction worked and loading the library
 					// failed. That is reported as missing dependencies on the machine rather than
 					// as the loader's own error.
@@ -416,7 +416,7 @@ namespace Drarivan.ISISXpressSdk
 				}
 				catch (System.Exception ex)
 				{
-					Interlocked.Decrement(ref _Instance);
+					Interlocked.Decrement(ref _instanceCount);
 					throw ex;
 				}
 			}
@@ -430,7 +430,7 @@ namespace Drarivan.ISISXpressSdk
 				if (workerDllLoaded)
 				{
 					// shut down the .dll if we were the last ISIS instance
-					if (Interlocked.Decrement(ref _Instance) == 0)
+					if (Interlocked.Decrement(ref _instanceCount) == 0)
 					{
 						// The library is released only when the last user is done. Calling into
 						// any of the imports after this point fails until it is loaded again.
