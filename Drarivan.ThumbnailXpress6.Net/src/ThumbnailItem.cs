@@ -1037,7 +1037,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 // The layout number is the page number, and is readable only for CAD items.
                 if (ThumbnailType.Cad != item.Type)
                 {
-                    ErrorInfo no = new ErrorInfo(16010, "Layout information access only valid for a ThumbnailItem of type 'Cad'");
+                    ErrorInfo no = new ErrorInfo(InternalConstants.TN_ERROR_ILLEGAL_OPERATION, "Layout information access only valid for a ThumbnailItem of type 'Cad'");
                     // throw instead of return to the user.
                     throw ErrorHandler.HandleLibraryError(no);
                 }
@@ -1048,7 +1048,7 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 if (ThumbnailType.Cad != item.Type)
                 {
-                    ErrorInfo no = new ErrorInfo(16010, "Layout information access only valid for a ThumbnailItem of type 'Cad'");
+                    ErrorInfo no = new ErrorInfo(InternalConstants.TN_ERROR_ILLEGAL_OPERATION, "Layout information access only valid for a ThumbnailItem of type 'Cad'");
                     throw ErrorHandler.HandleLibraryError(no);
                 }
                 // Goes through Page so the directory checks and worker update apply.

@@ -795,7 +795,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 }
                 catch (Exception ) 
                 {
-                    throw ErrorHandler.HandleLibraryError(16002, "Invalid BorderStyle value.");
+                    throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER, "Invalid BorderStyle value.");
                 }
                 return drawBorder;
             }
@@ -1107,7 +1107,7 @@ namespace Drarivan.ThumbnailXpressSdk
 				}
 				catch (Exception ) 
 				{
-					throw ErrorHandler.HandleLibraryError(16002, "Invalid value for DescriptorAlignment.");
+					throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER, "Invalid value for DescriptorAlignment.");
 				}
                 
 			}
@@ -1144,7 +1144,7 @@ namespace Drarivan.ThumbnailXpressSdk
 				}
 				catch (Exception ) 
 				{
-					throw ErrorHandler.HandleLibraryError(16002, "Invalid value for DescriptorDisplayMethod.");
+					throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER, "Invalid value for DescriptorDisplayMethod.");
 				}
                 
 			}
@@ -1180,7 +1180,7 @@ namespace Drarivan.ThumbnailXpressSdk
 				}
 				catch (Exception ) 
 				{
-					throw ErrorHandler.HandleLibraryError(16002, "Invalid value for ErrorAction.");
+					throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER, "Invalid value for ErrorAction.");
 				}
 
 			}
@@ -1215,7 +1215,7 @@ namespace Drarivan.ThumbnailXpressSdk
 				}
 				catch (Exception ) 
 				{
-					throw ErrorHandler.HandleLibraryError(16002, "Invalid value for DebugErrorLevel.");
+					throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER, "Invalid value for DebugErrorLevel.");
 				}
 			}
 			set
@@ -1374,7 +1374,7 @@ namespace Drarivan.ThumbnailXpressSdk
 				}
 				catch (Exception ) 
 				{
-					throw ErrorHandler.HandleLibraryError(16002, "Invalid value for ScrollDirection.");
+					throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER, "Invalid value for ScrollDirection.");
 				}
 
 			}
@@ -2356,7 +2356,7 @@ namespace Drarivan.ThumbnailXpressSdk
 			GC.KeepAlive(this);
 			if ((int)retVal < 0)
 			{
-				throw ErrorHandler.HandleLibraryError(16002, "Invalid FileDrop data.");
+				throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER, "Invalid FileDrop data.");
 			}
 			return (int)retVal;
 		}
@@ -2375,7 +2375,7 @@ namespace Drarivan.ThumbnailXpressSdk
 			// negative indices fail the second test. With 3 files, only 0, 1 and 2 pass.
 			if (fileIndex >= fileCount || fileIndex < 0)
 			{
-				throw ErrorHandler.HandleLibraryError(16003, "Index out of range for the FileDrop data.");
+				throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_ITEM_OUT_OF_RANGE, "Index out of range for the FileDrop data.");
 			}
 			StringBuilder name = new StringBuilder();
 			name.Capacity = MAX_PATH;
@@ -2385,7 +2385,7 @@ namespace Drarivan.ThumbnailXpressSdk
 			GC.KeepAlive(this);
 			if (nameLen <= 0)
 			{
-				throw ErrorHandler.HandleLibraryError(16002, "Invalid FileDrop data.");
+				throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER, "Invalid FileDrop data.");
 			}
 			return name.ToString();
 		}

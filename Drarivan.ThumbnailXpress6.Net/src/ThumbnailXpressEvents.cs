@@ -289,32 +289,32 @@ namespace Drarivan.ThumbnailXpressSdk
 			System.Exception exception = null;
 			switch (errorInfo.Number)
 			{
-				case 16010:
+				case InternalConstants.TN_ERROR_ILLEGAL_OPERATION:
                     System.InvalidOperationException invalidOpEx =
 						new System.InvalidOperationException(errorInfo.Message);
 					exception = invalidOpEx;
 					break;
-				case 16003:
+				case InternalConstants.TN_ERROR_ITEM_OUT_OF_RANGE:
                     ArgumentOutOfRangeException argOutofRangeEx = 
 						new ArgumentOutOfRangeException(errorInfo.Message);
 					exception = argOutofRangeEx;
 					break;
-				case 16005:
+				case InternalConstants.TN_ERROR_FILE:
                     System.IO.IOException ioEx =
 						new System.IO.IOException(errorInfo.Message);
 						exception = ioEx;
 					break;
-				case 16004:
+				case InternalConstants.TN_ERROR_SYSTEM:
 					System.SystemException systemEx =
 						new System.SystemException(errorInfo.Message);
 						exception = systemEx;
 					break;
-				case 16002:
+				case InternalConstants.TN_ERROR_INVALID_PARAMETER:
 					System.ArgumentException argEx =
 						new System.ArgumentException(errorInfo.Message);
 						exception = argEx;
 					break;
-				case 16011:
+				case InternalConstants.TN_ERROR_LICENSE_NOT_SET:
                     System.InvalidOperationException invalidOpEx2 =
 						new System.InvalidOperationException(errorInfo.Message);
 						exception = invalidOpEx2;
