@@ -79,16 +79,15 @@ namespace Drarivan.ThumbnailXpressSdk
             // don't change index
         }
 
-        internal void SetFromItemInfo(ItemInfo ItemInfo)
+        internal void SetFromItemInfo(ItemInfo itemInfo)
         {
-            item.SetFromItemInfo(ItemInfo);
+            item.SetFromItemInfo(itemInfo);
         }
 
         internal ItemInfo GetItemInfo()
         {
             // Returns a copy so callers cannot change this item's cache through the result.
-            ItemInfo itemInfoCopy = new ItemInfo(item);
-            return itemInfoCopy;
+            return new ItemInfo(item);
         }
 
         /// <summary>
@@ -175,14 +174,13 @@ namespace Drarivan.ThumbnailXpressSdk
             // Only a MemoryStream is accepted; any other stream type throws InvalidCastException
             // here. ToArray copies the stream's bytes up to Length, without the unused capacity.
             MemoryStream ms = (MemoryStream)stream;
-            byte[] pAnnotationData = ms.ToArray();
-            object hAnnoationMemoryBuffer = pAnnotationData;
+            object annotationData = ms.ToArray();
 
-            ErrorInfo ErrorInfo = new ErrorInfo();
+            ErrorInfo errorInfo = new ErrorInfo();
             // The array is passed boxed by reference, as the native signature expects an object.
-            int retVal = WorkerImports.TN_SetItemAnnotations(workerId, item.ID, ref hAnnoationMemoryBuffer, ErrorInfo);
+            int retVal = WorkerImports.TN_SetItemAnnotations(workerId, item.ID, ref annotationData, errorInfo);
             if (retVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
-                throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                throw ErrorHandler.HandleLibraryError(errorInfo);
         }
 
         public override String ToString()
@@ -253,12 +251,12 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 // order of these statements is very important.
                 Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                ErrorInfo ErrorInfo = new ErrorInfo();
+                ErrorInfo errorInfo = new ErrorInfo();
                 // The buffer must be fully trimmed before this call, because its Length is passed
                 // as the data size.
                 nRetVal = WorkerImports.TN_SetItemLoadFromMemoryBuffer(workerId, item.ID,
                     m_StreamBuffer, m_StreamBuffer.Length,
-                    ErrorInfo);
+                    errorInfo);
                 // Keeps this object reachable until the native call has returned, so nothing it
                 // owns is finalized mid-call.
                 GC.KeepAlive(this);
@@ -267,7 +265,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 m_StreamBuffer = null;
                 if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                 {
-                    throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                    throw ErrorHandler.HandleLibraryError(errorInfo);
                 }
             }
             return;
@@ -280,8 +278,8 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             // Creates an array of the same element type. Shrinking truncates the data; growing
             // pads with default values.
-            Type t = origArray.GetType().GetElementType();
-            Array newArray = Array.CreateInstance(t, desiredSize);
+            Type elementType = origArray.GetType().GetElementType();
+            Array newArray = Array.CreateInstance(elementType, desiredSize);
             Array.Copy(origArray, 0, newArray, 0, Math.Min(origArray.Length, desiredSize));
 
             return newArray;
@@ -310,17 +308,17 @@ namespace Drarivan.ThumbnailXpressSdk
                 {
                     // do the query
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    // The capacity of 260 passed to the worker must match the StringBuilder size,
-                    // or the worker could write past it.
-                    StringBuilder pszVal = new StringBuilder(260);
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    // The capacity passed to the worker must match the StringBuilder size, or the
+                    // worker could write past it.
+                    StringBuilder pszVal = new StringBuilder(WorkerImports.MAX_PATH);
+                    ErrorInfo errorInfo = new ErrorInfo();
                     nRetVal = WorkerImports.TN_GetItemAnnotationsFilename(workerId, item.ID, pszVal,
-                        260,
-                        ErrorInfo);
+                        WorkerImports.MAX_PATH,
+                        errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
 
                     // update the cpp
@@ -338,8 +336,8 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                WorkerAnnotationType temp = (WorkerAnnotationType)item.AnnotationDataType;
-                switch (temp)
+                WorkerAnnotationType annotationType = (WorkerAnnotationType)item.AnnotationDataType;
+                switch (annotationType)
                 {
                     case WorkerAnnotationType.ANNOTATION_TYPE_NXP:
                         return Drarivan.ThumbnailXpressSdk.ExternalAnnotationType.NotateXpress;
@@ -363,8 +361,8 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                WorkerAnnotationType temp = (WorkerAnnotationType)item.AnnotationDataType;
-                switch (temp)
+                WorkerAnnotationType annotationType = (WorkerAnnotationType)item.AnnotationDataType;
+                switch (annotationType)
                 {
                     case WorkerAnnotationType.ANNOTATION_TYPE_I4W:
                         return Drarivan.ThumbnailXpressSdk.InternalAnnotationType.ImagingForWindows;
@@ -385,8 +383,8 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                WorkerAnnotationType temp = (WorkerAnnotationType)item.AnnotationDataType;
-                if (temp == WorkerAnnotationType.ANNOTATION_TYPE_NONE)
+                WorkerAnnotationType annotationType = (WorkerAnnotationType)item.AnnotationDataType;
+                if (annotationType == WorkerAnnotationType.ANNOTATION_TYPE_NONE)
                 {
                     return false;
                 }
@@ -410,7 +408,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 ThumbnailType.SubDirectory != item.Type)
             {
                 Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                ErrorInfo ErrorInfo = new ErrorInfo();
+                ErrorInfo errorInfo = new ErrorInfo();
                 // Any method value other than the two tested below keeps TransferInternal.
                 HdibMethods.HdibMethods.ExpectedPrivateToHdibMethods nMethod =
                     HdibMethods.HdibMethods.ExpectedPrivateToHdibMethods.TransferInternal;
@@ -424,11 +422,11 @@ namespace Drarivan.ThumbnailXpressSdk
                     nMethod = HdibMethods.HdibMethods.ExpectedPrivateToHdibMethods.TransferInternal;
                 }
                 // The worker receives item and may update its cached fields during the call.
-                nRetVal = WorkerImports.TN_GetItemHDib(workerId, item.ID, item, out hdib, (int)nMethod, ErrorInfo);
+                nRetVal = WorkerImports.TN_GetItemHDib(workerId, item.ID, item, out hdib, (int)nMethod, errorInfo);
                 GC.KeepAlive(this);
                 if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                 {
-                    throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                    throw ErrorHandler.HandleLibraryError(errorInfo);
                 }
             }
             return hdib;
@@ -445,13 +443,13 @@ namespace Drarivan.ThumbnailXpressSdk
                 ThumbnailType.SubDirectory != item.Type)
             {
                 Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                ErrorInfo ErrorInfo = new ErrorInfo();
+                ErrorInfo errorInfo = new ErrorInfo();
 
-                nRetVal = WorkerImports.TN_GetItemHDib(workerId, item.ID, item, out hdib, (int)method, ErrorInfo);
+                nRetVal = WorkerImports.TN_GetItemHDib(workerId, item.ID, item, out hdib, (int)method, errorInfo);
                 GC.KeepAlive(this);
                 if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                 {
-                    throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                    throw ErrorHandler.HandleLibraryError(errorInfo);
                 }
             }
             return hdib;
@@ -482,13 +480,13 @@ namespace Drarivan.ThumbnailXpressSdk
                 ThumbnailType.SubDirectory != item.Type)
             {
                 Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                ErrorInfo ErrorInfo = new ErrorInfo();
+                ErrorInfo errorInfo = new ErrorInfo();
 
-                nRetVal = WorkerImports.TN_GetItemHBitmap(workerId, item.ID, item, out hbitmap, ErrorInfo);
+                nRetVal = WorkerImports.TN_GetItemHBitmap(workerId, item.ID, item, out hbitmap, errorInfo);
                 GC.KeepAlive(this);
                 if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                 {
-                    throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                    throw ErrorHandler.HandleLibraryError(errorInfo);
                 }
             }
             return hbitmap;
@@ -529,13 +527,13 @@ namespace Drarivan.ThumbnailXpressSdk
                     // do the query
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
                     Int32 nCellBackColor;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
                     nRetVal = WorkerImports.TN_GetItemCellBackColor(workerId, item.ID,
-                        out nCellBackColor, ErrorInfo);
+                        out nCellBackColor, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
 
                     // update the cpp
@@ -555,24 +553,24 @@ namespace Drarivan.ThumbnailXpressSdk
             // directly when the item is detached, so a failed call leaves the old colour.
             set
             {
-                Int32 Clr = System.Drawing.ColorTranslator.ToWin32(value);
+                Int32 colorRef = System.Drawing.ColorTranslator.ToWin32(value);
 
                 if (item.ID != ThumbnailItem.THUMBNAILITEM_NOT_IN_COLLECTION_ID)
                 {
                     // order of these statements is very important.
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
 
                     nRetVal = WorkerImports.TN_SetItemCellBackColor(workerId, item.ID,
-                        Clr, item, ErrorInfo);
+                        colorRef, item, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
                 }
 
-                item.CellBackColor = Clr;
+                item.CellBackColor = colorRef;
             }
         }
 
@@ -586,13 +584,13 @@ namespace Drarivan.ThumbnailXpressSdk
                     // do the query
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
                     Int32 nCellBorderColor;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
                     nRetVal = WorkerImports.TN_GetItemCellBorderColor(workerId, item.ID,
-                        out nCellBorderColor, ErrorInfo);
+                        out nCellBorderColor, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
 
                     // update the cpp
@@ -610,24 +608,24 @@ namespace Drarivan.ThumbnailXpressSdk
             set
             {
                 // The colour is converted to the COLORREF form the worker stores.
-                Int32 Clr = System.Drawing.ColorTranslator.ToWin32(value);
+                Int32 colorRef = System.Drawing.ColorTranslator.ToWin32(value);
 
                 if (item.ID != ThumbnailItem.THUMBNAILITEM_NOT_IN_COLLECTION_ID)
                 {
                     // order of these statements is very important.
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
 
                     nRetVal = WorkerImports.TN_SetItemCellBorderColor(workerId, item.ID,
-                        Clr, item, ErrorInfo);
+                        colorRef, item, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
                 }
 
-                item.CellBorderColor = Clr;
+                item.CellBorderColor = colorRef;
             }
         }
 
@@ -643,14 +641,14 @@ namespace Drarivan.ThumbnailXpressSdk
                     // do the query
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
                     StringBuilder pszDescriptor = new StringBuilder(1024);
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
                     nRetVal = WorkerImports.TN_GetItemDescriptor(workerId, item.ID,
                         pszDescriptor, 1024,
-                        ErrorInfo);
+                        errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
 
                     // update the cpp
@@ -666,14 +664,14 @@ namespace Drarivan.ThumbnailXpressSdk
                 {
                     // order of these statements is very important.
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
 
                     nRetVal = WorkerImports.TN_SetItemDescriptor(workerId, item.ID,
-                        value, ErrorInfo);
+                        value, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
                 }
                 // we must do the following, even if the item is not in the collection
@@ -692,16 +690,16 @@ namespace Drarivan.ThumbnailXpressSdk
                 {
                     // do the query
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    // The capacity of 2084 must match the length argument passed to the worker.
-                    StringBuilder pszFilename = new StringBuilder(2084);
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    // The capacity must match the length argument passed to the worker.
+                    StringBuilder pszFilename = new StringBuilder(WorkerImports.INTERNET_MAX_URL_LENGTH);
+                    ErrorInfo errorInfo = new ErrorInfo();
                     nRetVal = WorkerImports.TN_GetItemFilename(workerId, item.ID, pszFilename,
-                        2084,
-                        ErrorInfo);
+                        WorkerImports.INTERNET_MAX_URL_LENGTH,
+                        errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
 
                     // update the cpp
@@ -719,14 +717,14 @@ namespace Drarivan.ThumbnailXpressSdk
                     Int32 OldID = item.ID;
                     // order of these statements is very important.
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
 
                     nRetVal = WorkerImports.TN_SetItemFilename(workerId, item.ID,
-                        value, item, ErrorInfo);
+                        value, item, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
                     // Tags are keyed by ID, so a tag under the old ID would be orphaned. The new
                     // ID gets no tag until UserTag is set again.
@@ -765,15 +763,15 @@ namespace Drarivan.ThumbnailXpressSdk
                 {
                     // do the query
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    StringBuilder pszPassword = new StringBuilder(260);
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    StringBuilder pszPassword = new StringBuilder(WorkerImports.MAX_PATH);
+                    ErrorInfo errorInfo = new ErrorInfo();
                     nRetVal = WorkerImports.TN_GetItemPdfPassword(workerId, item.ID,
-                        pszPassword, 260,
-                        ErrorInfo);
+                        pszPassword, WorkerImports.MAX_PATH,
+                        errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
 
                     // update the cpp
@@ -790,14 +788,14 @@ namespace Drarivan.ThumbnailXpressSdk
                 {
                     // order of these statements is very important.
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
 
                     nRetVal = WorkerImports.TN_SetItemPdfPassword(workerId, item.ID,
-                        value, item, ErrorInfo);
+                        value, item, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
                 }
                 // we want to set the values, even if it is not in the collection, because
@@ -823,12 +821,12 @@ namespace Drarivan.ThumbnailXpressSdk
                     // do the query
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
                     Int32 pbRepair = (int)BOOL.FALSE;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
-                    nRetVal = WorkerImports.TN_GetItemPdfRepair(workerId, item.ID, out pbRepair, ErrorInfo);
+                    ErrorInfo errorInfo = new ErrorInfo();
+                    nRetVal = WorkerImports.TN_GetItemPdfRepair(workerId, item.ID, out pbRepair, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
 
                     // update the cpp
@@ -846,14 +844,14 @@ namespace Drarivan.ThumbnailXpressSdk
                 {
                     // order of these statements is very important.
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
 
                     nRetVal = WorkerImports.TN_SetItemPdfRepair(workerId, item.ID,
-                        Convert.ToInt32(value, CultureInfo.InvariantCulture), item, ErrorInfo);
+                        Convert.ToInt32(value, CultureInfo.InvariantCulture), item, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
                 }
                 // we want to set the values, even if it is not in the collection, because
@@ -880,13 +878,13 @@ namespace Drarivan.ThumbnailXpressSdk
                     ThumbnailType.SubDirectory != item.Type)
                 {
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
 
-                    nRetVal = WorkerImports.TN_GetItemPageCount(workerId, item.ID, item, ErrorInfo);
+                    nRetVal = WorkerImports.TN_GetItemPageCount(workerId, item.ID, item, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
                 }
                 return (item.PageCount > 1);
@@ -908,14 +906,14 @@ namespace Drarivan.ThumbnailXpressSdk
                         ThumbnailType.SubDirectory != item.Type)
                     {
                         Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                        ErrorInfo ErrorInfo = new ErrorInfo();
+                        ErrorInfo errorInfo = new ErrorInfo();
 
                         // The worker writes the count into item, which is read back below.
-                        nRetVal = WorkerImports.TN_GetItemPageCount(workerId, item.ID, item, ErrorInfo);
+                        nRetVal = WorkerImports.TN_GetItemPageCount(workerId, item.ID, item, errorInfo);
                         GC.KeepAlive(this);
                         if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                         {
-                            throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                            throw ErrorHandler.HandleLibraryError(errorInfo);
                         }
                         PageCountResult = item.PageCount;
                     }
@@ -970,14 +968,14 @@ namespace Drarivan.ThumbnailXpressSdk
                     {
                         Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
                         Int32 nPageNum;
-                        ErrorInfo ErrorInfo = new ErrorInfo();
+                        ErrorInfo errorInfo = new ErrorInfo();
                         nRetVal = WorkerImports.TN_GetItemPage(workerId, item.ID, out nPageNum,
-                            ErrorInfo);
+                            errorInfo);
                         GC.KeepAlive(this);
                         if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                         {
 
-                            throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                            throw ErrorHandler.HandleLibraryError(errorInfo);
                         }
                         // update the cpp
                         item.PageNum = nPageNum;
@@ -999,14 +997,14 @@ namespace Drarivan.ThumbnailXpressSdk
                     {
                         // order of these statements is very important.
                         Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                        ErrorInfo ErrorInfo = new ErrorInfo();
+                        ErrorInfo errorInfo = new ErrorInfo();
                         // item.ID could be changed
                         nRetVal = WorkerImports.TN_SetItemPage(workerId, item.ID, value,
-                            item, ErrorInfo);
+                            item, errorInfo);
                         GC.KeepAlive(this);
                         if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                         {
-                            throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                            throw ErrorHandler.HandleLibraryError(errorInfo);
                         }
                     }
                     else
@@ -1037,9 +1035,8 @@ namespace Drarivan.ThumbnailXpressSdk
                 // The layout number is the page number, and is readable only for CAD items.
                 if (ThumbnailType.Cad != item.Type)
                 {
-                    ErrorInfo no = new ErrorInfo(InternalConstants.TN_ERROR_ILLEGAL_OPERATION, "Layout information access only valid for a ThumbnailItem of type 'Cad'");
                     // throw instead of return to the user.
-                    throw ErrorHandler.HandleLibraryError(no);
+                    throw ErrorHandler.HandleLibraryError(new ErrorInfo(InternalConstants.TN_ERROR_ILLEGAL_OPERATION, "Layout information access only valid for a ThumbnailItem of type 'Cad'"));
                 }
                 // page = layoutnumber
                 return Page;
@@ -1048,8 +1045,7 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 if (ThumbnailType.Cad != item.Type)
                 {
-                    ErrorInfo no = new ErrorInfo(InternalConstants.TN_ERROR_ILLEGAL_OPERATION, "Layout information access only valid for a ThumbnailItem of type 'Cad'");
-                    throw ErrorHandler.HandleLibraryError(no);
+                    throw ErrorHandler.HandleLibraryError(new ErrorInfo(InternalConstants.TN_ERROR_ILLEGAL_OPERATION, "Layout information access only valid for a ThumbnailItem of type 'Cad'"));
                 }
                 // Goes through Page so the directory checks and worker update apply.
                 Page = value;
@@ -1065,14 +1061,14 @@ namespace Drarivan.ThumbnailXpressSdk
                 {
                     ThumbnailStatus nStatus = ThumbnailStatus.NotValidated;
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
 
-                    nRetVal = WorkerImports.TN_GetItemStatus(workerId, item.ID, out nStatus, ErrorInfo);
+                    nRetVal = WorkerImports.TN_GetItemStatus(workerId, item.ID, out nStatus, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
 
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
 
                     // update the cpp
@@ -1093,13 +1089,13 @@ namespace Drarivan.ThumbnailXpressSdk
                     (item.Status == ThumbnailStatus.NotValidated))
                 {
                     Int32 nRetVal = (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE;
-                    ErrorInfo ErrorInfo = new ErrorInfo();
+                    ErrorInfo errorInfo = new ErrorInfo();
 
-                    nRetVal = WorkerImports.TN_GetItemType(workerId, item.ID, item, ErrorInfo);
+                    nRetVal = WorkerImports.TN_GetItemType(workerId, item.ID, item, errorInfo);
                     GC.KeepAlive(this);
                     if (nRetVal == (int)LEADTOOLS_TX_RETURN_TYPE.FAILURE)
                     {
-                        throw ErrorHandler.HandleLibraryError(ErrorInfo);
+                        throw ErrorHandler.HandleLibraryError(errorInfo);
                     }
                 }
 
