@@ -290,34 +290,22 @@ namespace Drarivan.ThumbnailXpressSdk
 			switch (errorInfo.Number)
 			{
 				case InternalConstants.TN_ERROR_ILLEGAL_OPERATION:
-                    System.InvalidOperationException invalidOpEx =
-						new System.InvalidOperationException(errorInfo.Message);
-					exception = invalidOpEx;
+					exception = new System.InvalidOperationException(errorInfo.Message);
 					break;
 				case InternalConstants.TN_ERROR_ITEM_OUT_OF_RANGE:
-                    ArgumentOutOfRangeException argOutofRangeEx = 
-						new ArgumentOutOfRangeException(errorInfo.Message);
-					exception = argOutofRangeEx;
+					exception = new ArgumentOutOfRangeException(errorInfo.Message);
 					break;
 				case InternalConstants.TN_ERROR_FILE:
-                    System.IO.IOException ioEx =
-						new System.IO.IOException(errorInfo.Message);
-						exception = ioEx;
+					exception = new System.IO.IOException(errorInfo.Message);
 					break;
 				case InternalConstants.TN_ERROR_SYSTEM:
-					System.SystemException systemEx =
-						new System.SystemException(errorInfo.Message);
-						exception = systemEx;
+					exception = new System.SystemException(errorInfo.Message);
 					break;
 				case InternalConstants.TN_ERROR_INVALID_PARAMETER:
-					System.ArgumentException argEx =
-						new System.ArgumentException(errorInfo.Message);
-						exception = argEx;
+					exception = new System.ArgumentException(errorInfo.Message);
 					break;
 				case InternalConstants.TN_ERROR_LICENSE_NOT_SET:
-                    System.InvalidOperationException invalidOpEx2 =
-						new System.InvalidOperationException(errorInfo.Message);
-						exception = invalidOpEx2;
+					exception = new System.InvalidOperationException(errorInfo.Message);
 					break;
 				default:
                     exception = new ThumbnailXpressException(errorInfo);
