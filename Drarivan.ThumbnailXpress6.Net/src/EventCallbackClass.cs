@@ -48,12 +48,12 @@ namespace Drarivan.ThumbnailXpressSdk
 					// The native hDC arrives as a 32-bit int and is widened to an IntPtr here, so
 					// the handle must fit in 32 bits.
 					PaintEventInfo paintEventStruct = (PaintEventInfo) Marshal.PtrToStructure(EventInfo, typeof(PaintEventInfo) );
-					Rectangle g = new Rectangle(paintEventStruct.left, paintEventStruct.top, paintEventStruct.width, paintEventStruct.height);
+					Rectangle clipRect = new Rectangle(paintEventStruct.left, paintEventStruct.top, paintEventStruct.width, paintEventStruct.height);
 					// The Graphics from FromHdc is handed to the paint handlers and disposed once
 					// they return.
-					PaintEventArgs p = new PaintEventArgs(Graphics.FromHdc( (System.IntPtr) paintEventStruct.hDC), g);
-					txCtl.GeneratePaintEvent(p);
-					p.Graphics.Dispose();
+					PaintEventArgs paint_e = new PaintEventArgs(Graphics.FromHdc( (System.IntPtr) paintEventStruct.hDC), clipRect);
+					txCtl.GeneratePaintEvent(paint_e);
+					paint_e.Graphics.Dispose();
 					break;
 
 				case ThumbnailXpressEvents.EventType.Error:
@@ -107,7 +107,7 @@ namespace Drarivan.ThumbnailXpressSdk
 							dropInfo.DataObject.GetData(ref dropFormatEtc, out dropStgMedium);
 							// A failed GetData is only written to debug output, and the event is
 							// still raised with an empty DataObject.
-							dropDataObject.SetData(System.Windows.Forms.DataFormats.Dib, (object)dropStgMedium.unionmember);
+							dropDataObject.SetData(System.Windows.Forms.DataFormats.Dib, dropStgMedium.unionmember);
 						}
 						catch (System.Exception exception)
 						{
@@ -131,7 +131,7 @@ namespace Drarivan.ThumbnailXpressSdk
                                 // If it is not, then it reads "hdrop" as a string.  Do not set the hasFileName parameter to true, or
                                 // the CLR will throw an invalid argument exception.  The overload used below assumes the object is in an IntPtr 
                                 // and has a false value for hasFileName by default.
-                                dropDataObject.SetData(System.Windows.Forms.DataFormats.FileDrop, (object)dropStgMedium.unionmember);
+                                dropDataObject.SetData(System.Windows.Forms.DataFormats.FileDrop, dropStgMedium.unionmember);
 							}
 							catch (System.Exception exception)
 							{
