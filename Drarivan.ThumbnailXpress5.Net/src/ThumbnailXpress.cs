@@ -488,9 +488,9 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 // This reports the version of the assembly that contains this class, not the
                 // version of the native worker.
-                Assembly a = Assembly.GetExecutingAssembly();
-                AssemblyName aname = a.GetName();
-                return (aname.Version.ToString());
+                Assembly executingAssembly = Assembly.GetExecutingAssembly();
+                AssemblyName assemblyName = executingAssembly.GetName();
+                return (assemblyName.Version.ToString());
             }
         }
         
@@ -504,17 +504,17 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                IntPtr nbr = IntPtr.Zero ;
+                IntPtr hIcon = IntPtr.Zero ;
                 // Each read wraps the handle returned by the worker in a new Icon and overwrites
                 // the cached field with it. Icon.FromHandle does not take ownership, so disposing
                 // the returned Icon does not free the handle.
-                int resultCode = WorkerImports.TN_GetCustomErrorIcon(this.workerId, out nbr);
+                int resultCode = WorkerImports.TN_GetCustomErrorIcon(this.workerId, out hIcon);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get CustomErrorIcon failed.");
                 //Convert IntPtr to an Icon object.
                 //Note: on the .NET platform, 
                 //   All IntPtr objects returned from unmanaged code should use : FromHandle
-                this.customErrorIcon = Icon.FromHandle(nbr);
+                this.customErrorIcon = Icon.FromHandle(hIcon);
                 return(this.customErrorIcon);
             }
             set
@@ -541,16 +541,16 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                IntPtr nbr = IntPtr.Zero ;
+                IntPtr hIcon = IntPtr.Zero ;
                 // Same handling as CustomErrorIcon: each read returns a fresh Icon that wraps the
                 // worker's handle without owning it.
-                int resultCode = WorkerImports.TN_GetCustomGeneratingIcon(this.workerId ,out nbr);
+                int resultCode = WorkerImports.TN_GetCustomGeneratingIcon(this.workerId ,out hIcon);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get CustomGeneratingIcon failed.");
                 //Convert IntPtr to an Icon object.
                 //Note: on the .NET platform, 
                 //   All IntPtr objects returned from unmanaged code should use : FromHandle
-                this.customGeneratingIcon = Icon.FromHandle(nbr);
+                this.customGeneratingIcon = Icon.FromHandle(hIcon);
                 return(this.customGeneratingIcon);
             }
             set
@@ -604,7 +604,7 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                Color nbr;
+                Color color;
                 int resultCode = 0;
                 int resultValue = 0;
                 // The worker returns a Win32 COLORREF laid out as 0x00BBGGRR. For example,
@@ -615,13 +615,13 @@ namespace Drarivan.ThumbnailXpressSdk
                     throw ErrorHandler.HandleLibraryError("Get BackgroundColor failed.");
                 try 
                 {
-                    nbr = System.Drawing.ColorTranslator.FromWin32(resultValue);
+                    color = System.Drawing.ColorTranslator.FromWin32(resultValue);
                 }
                 catch (Exception) 
                 {
                     throw ErrorHandler.HandleLibraryError("The color failed to translate.");
                 }
-                return(nbr);
+                return(color);
             }
             set
             {
@@ -678,7 +678,6 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                Color nbr;
                 int resultCode = 0;
                 int resultValue = 0;
                 // The selected background is held only by the worker, and no base property mirrors
@@ -687,8 +686,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 GC.KeepAlive(this);
                 if (resultCode == 0) 
                     throw ErrorHandler.HandleLibraryError("Get SelectBackColor failed.");
-                nbr = System.Drawing.ColorTranslator.FromWin32 (resultValue);
-                return(nbr);
+                return(System.Drawing.ColorTranslator.FromWin32 (resultValue));
             }
             set
             {
@@ -711,15 +709,13 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                Color nbr;
                 int resultCode = 0;
                 int resultValue = 0;
                 resultCode = WorkerImports.TN_GetTextBackgroundColor(this.workerId, out resultValue);
                 GC.KeepAlive(this);
                 if (resultCode == 0) 
                     throw ErrorHandler.HandleLibraryError("Get TextBackColor failed.");
-                nbr = System.Drawing.ColorTranslator.FromWin32 (resultValue);
-                return(nbr);
+                return(System.Drawing.ColorTranslator.FromWin32 (resultValue));
             }
             set
             {
@@ -742,15 +738,13 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                Color nbr;
                 int resultCode = 0;
                 int resultValue = 0;
                 resultCode = WorkerImports.TN_GetCellSpacingColor(this.workerId ,out resultValue);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get CellSpacingColor failed.");
-                nbr = System.Drawing.ColorTranslator.FromWin32 (resultValue);
-                return(nbr);
+                return(System.Drawing.ColorTranslator.FromWin32 (resultValue));
             }
             set
             {
@@ -811,7 +805,7 @@ namespace Drarivan.ThumbnailXpressSdk
             }
             set
             {
-                Font newFontValue = (Font) value;
+                Font newFontValue = value;
                 int resultCode = 0;
                 LogFont LF = new LogFont();
                 // This fills LF from the font. A null value fails here with a
@@ -848,27 +842,28 @@ namespace Drarivan.ThumbnailXpressSdk
                 // and base.BorderStyle is never changed here.
                 int resultCode = 0;
                 int resultValue = 0;
-                Drarivan.ThumbnailXpressSdk.BorderStyle nbrStyle; //this is our own type
-                System.Windows.Forms.BorderStyle nbr = System.Windows.Forms.BorderStyle.None;
+                Drarivan.ThumbnailXpressSdk.BorderStyle tnStyle; //this is our own type
+                System.Windows.Forms.BorderStyle borderStyle = System.Windows.Forms.BorderStyle.None;
                 resultCode = WorkerImports.TN_GetBorderStyle(this.workerId, out resultValue);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get BorderStyle failed.");
                 try 
                 {
-                    nbrStyle = (Drarivan.ThumbnailXpressSdk.BorderStyle)resultValue;
+                    tnStyle = (Drarivan.ThumbnailXpressSdk.BorderStyle)resultValue;
                     // The worker uses the SDK's own BorderStyle numbering, and this switch
-                    // translates it. A value matching none of the three cases leaves nbr at None.
-                    switch(nbrStyle) 
+                    // translates it. A value matching none of the three cases leaves borderStyle
+                    // at None.
+                    switch(tnStyle) 
                     {
                         case Drarivan.ThumbnailXpressSdk.BorderStyle.borderFixed3d:
-                            nbr = System.Windows.Forms.BorderStyle.Fixed3D;
+                            borderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
                             break;
                         case Drarivan.ThumbnailXpressSdk.BorderStyle.borderFixedSingle:
-                            nbr = System.Windows.Forms.BorderStyle.FixedSingle;
+                            borderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                             break;
                         case Drarivan.ThumbnailXpressSdk.BorderStyle.borderNone:
-                            nbr = System.Windows.Forms.BorderStyle.None;
+                            borderStyle = System.Windows.Forms.BorderStyle.None;
                             break;
                     }
                 }
@@ -876,7 +871,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 {
                     throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid BorderStyle value.");
                 }
-                return (nbr) ;
+                return (borderStyle) ;
             }
             set
             {
@@ -975,7 +970,7 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                Color nbr;
+                Color color;
                 int resultCode = 0;
                 int resultValue = 0;
                 resultCode = WorkerImports.TN_GetCellBorderColor(this.workerId , out resultValue);
@@ -984,13 +979,13 @@ namespace Drarivan.ThumbnailXpressSdk
                     throw ErrorHandler.HandleLibraryError("Get CellBorderColor failed.");
                 try 
                 {
-                    nbr = System.Drawing.ColorTranslator.FromWin32 (resultValue);
+                    color = System.Drawing.ColorTranslator.FromWin32 (resultValue);
                 }
                 catch (Exception) 
                 {
                     throw ErrorHandler.HandleLibraryError("The color failed to translate.");
                 }
-                return(nbr);
+                return(color);
             }
             set
             {
@@ -1098,11 +1093,11 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             get
             {
-                IntPtr pHNXINSTANCE = IntPtr.Zero;
+                IntPtr nxInstance = IntPtr.Zero;
                 // The NotateXpress handle is passed through as a raw pointer. This class neither
                 // owns it nor releases it.
-                int result = WorkerImports.TN_GetNotateXpressInstance(this.workerId, out pHNXINSTANCE );
-                return pHNXINSTANCE;
+                int result = WorkerImports.TN_GetNotateXpressInstance(this.workerId, out nxInstance );
+                return nxInstance;
             }
             set
             {
@@ -1522,12 +1517,12 @@ namespace Drarivan.ThumbnailXpressSdk
             get
             {
                 int resultCode = 0;
-                int nbr = 0;
-                resultCode = WorkerImports.TN_GetVisibleColumnCount(this.workerId,out nbr);
+                int columnCount = 0;
+                resultCode = WorkerImports.TN_GetVisibleColumnCount(this.workerId,out columnCount);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get VisibleColumnCount failed.");
-                return (nbr);
+                return (columnCount);
             }
         }
 
@@ -1542,12 +1537,12 @@ namespace Drarivan.ThumbnailXpressSdk
             get
             {
                 int resultCode = 0;
-                int nbr = 0;
-                resultCode = WorkerImports.TN_GetVisibleRowCount(this.workerId, out nbr);
+                int rowCount = 0;
+                resultCode = WorkerImports.TN_GetVisibleRowCount(this.workerId, out rowCount);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get VisibleRowCount failed.");
-                return (nbr);
+                return (rowCount);
             }
         }
 
@@ -1889,14 +1884,14 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 int resultCode = 0;
                 int nSize = ThumbnailXpress.MAX_PATH;
-                StringBuilder pFileName = new StringBuilder(nSize);
+                StringBuilder userName = new StringBuilder(nSize);
                 // The buffer holds MAX_PATH characters and its size is passed along. The FTP
                 // password, proxy server and PDF password getters use the same buffer size.
-                resultCode = WorkerImports.TN_GetFTPUserName(this.workerId, pFileName, nSize);
+                resultCode = WorkerImports.TN_GetFTPUserName(this.workerId, userName, nSize);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get FtpUserName failed.");
-                return (pFileName.ToString());
+                return (userName.ToString());
             }
             set
             {
@@ -1921,12 +1916,12 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 int resultCode = 0;
                 int nSize = ThumbnailXpress.MAX_PATH;
-                StringBuilder pFileName = new StringBuilder(nSize);
-                resultCode = WorkerImports.TN_GetFTPPassword(this.workerId, pFileName, nSize);
+                StringBuilder password = new StringBuilder(nSize);
+                resultCode = WorkerImports.TN_GetFTPPassword(this.workerId, password, nSize);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get FtpPassword failed.");
-                return (pFileName.ToString());
+                return (password.ToString());
             }
             set
             {
@@ -1951,12 +1946,12 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 int resultCode = 0;
                 int nSize = ThumbnailXpress.MAX_PATH;
-                StringBuilder pFileName = new StringBuilder(nSize);
-                resultCode = WorkerImports.TN_GetProxyServer(this.workerId, pFileName, nSize);
+                StringBuilder proxyServer = new StringBuilder(nSize);
+                resultCode = WorkerImports.TN_GetProxyServer(this.workerId, proxyServer, nSize);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get ProxyServer failed.");
-                return (pFileName.ToString());
+                return (proxyServer.ToString());
             }
             set
             {
@@ -1982,12 +1977,12 @@ namespace Drarivan.ThumbnailXpressSdk
             {
                 int resultCode = 0;
                 int nSize = ThumbnailXpress.MAX_PATH;
-                StringBuilder pFileName = new StringBuilder(nSize);
-                resultCode = WorkerImports.TN_GetPDFPassword(this.workerId, pFileName, nSize);
+                StringBuilder password = new StringBuilder(nSize);
+                resultCode = WorkerImports.TN_GetPDFPassword(this.workerId, password, nSize);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get PdfPassword failed.");
-                return (pFileName.ToString());
+                return (password.ToString());
             }
             set
             {
@@ -2012,12 +2007,12 @@ namespace Drarivan.ThumbnailXpressSdk
             get
             {
                 int resultCode = 0;
-                bool IsTrue = false ;
-                resultCode = WorkerImports.TN_GetPDFRepair(this.workerId, out IsTrue);
+                bool pdfRepair = false ;
+                resultCode = WorkerImports.TN_GetPDFRepair(this.workerId, out pdfRepair);
                 GC.KeepAlive(this);
                 if (resultCode == 0)
                     throw ErrorHandler.HandleLibraryError("Get PdfRepair failed.");
-                return (IsTrue);
+                return (pdfRepair);
             }
             set
             {
@@ -2256,10 +2251,8 @@ namespace Drarivan.ThumbnailXpressSdk
                 itemInfo.Type = type;
                 itemInfo.PageNum = 0;
             }
-            ThumbnailItem nbr;
             // The new item is tied to this control's worker.
-            nbr = new ThumbnailItem(this.workerId, itemInfo);
-            return(nbr);
+            return(new ThumbnailItem(this.workerId, itemInfo));
         }
         /// <summary>
         /// Create a Filter instance
@@ -2268,11 +2261,10 @@ namespace Drarivan.ThumbnailXpressSdk
         /// <returns>an instance of the Filter class</returns>
         public Filter CreateFilter(string name)
         {
-            FilterItemInfo fi = new FilterItemInfo();
-            fi.FilterName = name;
+            FilterItemInfo filterInfo = new FilterItemInfo();
+            filterInfo.FilterName = name;
             // The filter is bound to this worker and given a reference to the Filters collection.
-            Filter nbr = new Filter(this.workerId, fi, this.tnFilters);
-            return(nbr);
+            return(new Filter(this.workerId, filterInfo, this.tnFilters));
         }
         /// <summary>
         /// Create a collection of filter objects
@@ -2282,8 +2274,7 @@ namespace Drarivan.ThumbnailXpressSdk
         {
             // This is a new collection on the same worker, distinct from the one the Filters
             // property returns.
-            FilterCollection nbr = new FilterCollection(this.workerId);
-            return (nbr);
+            return (new FilterCollection(this.workerId));
         }
         /// <summary>
         /// Indicates that a large number of items are about to be added.  Once all of the items have been added you must
@@ -2404,7 +2395,7 @@ namespace Drarivan.ThumbnailXpressSdk
             int top;
             int width;
             int height;
-            Rectangle nbr;
+            Rectangle itemRect;
             ErrorInfo Err = new ErrorInfo();
             // The worker returns left, top, width and height. Rectangle takes width and height,
             // not right and bottom, so they map straight across.
@@ -2412,7 +2403,7 @@ namespace Drarivan.ThumbnailXpressSdk
             GC.KeepAlive(this);
             try
             {
-                nbr = new Rectangle(left, top, width, height);
+                itemRect = new Rectangle(left, top, width, height);
             }
             catch (Exception)
             {
@@ -2420,7 +2411,7 @@ namespace Drarivan.ThumbnailXpressSdk
             }
             if (resultCode == 0)
                 throw ErrorHandler.HandleLibraryError(Err);
-            return(nbr);
+            return(itemRect);
         }
 
         /// <summary>
@@ -2524,11 +2515,11 @@ namespace Drarivan.ThumbnailXpressSdk
             // dragData must be an HDROP handle. With iFile set to -1, DragQueryFile returns the
             // number of files instead of copying a name, which is why the buffer is null and the
             // size is zero.
-            uint resultCode = DragQueryFile(dragData, -1, null, 0);
+            uint fileCount = DragQueryFile(dragData, -1, null, 0);
             GC.KeepAlive(this);
-            if ((int)resultCode < 0) 
+            if ((int)fileCount < 0) 
                 throw ErrorHandler.HandleLibraryError (InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid FileDrop data.");
-            return (int) resultCode;
+            return (int) fileCount;
         }
 
         /// <summary>
@@ -2546,18 +2537,18 @@ namespace Drarivan.ThumbnailXpressSdk
             // throws.
             if (fileIndex >= resultCode || fileIndex < 0)
                 throw ErrorHandler.HandleLibraryError (InternalConstants.TN_ERROR_ITEM_OUT_OF_RANGE,"Index out of range for the FileDrop data.");
-            StringBuilder value;
-            value = new StringBuilder();
+            StringBuilder name;
+            name = new StringBuilder();
             // The buffer has room for MAX_PATH characters, and the same figure is passed so
             // DragQueryFile knows the buffer size.
-            value.Capacity = ThumbnailXpress.MAX_PATH;
-            resultCode = DragQueryFile(dragData, fileIndex, value, ThumbnailXpress.MAX_PATH);
+            name.Capacity = ThumbnailXpress.MAX_PATH;
+            resultCode = DragQueryFile(dragData, fileIndex, name, ThumbnailXpress.MAX_PATH);
             GC.KeepAlive(this);
             // DragQueryFile returns the number of characters it copied, so 0 means no name was
             // read.
             if (resultCode <= 0) 
                 throw ErrorHandler.HandleLibraryError (InternalConstants.TN_ERROR_INVALID_PARAMETER,"Invalid FileDrop data.");
-            return (value.ToString());
+            return (name.ToString());
         }
 
         /// <summary>
