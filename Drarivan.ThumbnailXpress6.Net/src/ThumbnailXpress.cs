@@ -602,13 +602,11 @@ namespace Drarivan.ThumbnailXpressSdk
 			{
 				int retVal = 0;
 				int cref = 0;
-				Color backColor;
 				retVal = WorkerImports.TN_GetSelectBackgroundColor(workerId, out cref);
 				GC.KeepAlive(this);
 				if (retVal == 0)
 					throw ErrorHandler.HandleLibraryError("Get SelectBackColor failed.");
-				backColor = System.Drawing.ColorTranslator.FromWin32(cref);
-				return backColor;
+				return System.Drawing.ColorTranslator.FromWin32(cref);
 			}
 
 			set
@@ -633,13 +631,11 @@ namespace Drarivan.ThumbnailXpressSdk
 			{
 				int retVal = 0;
 				int cref = 0;
-				Color backColor;
 				retVal = WorkerImports.TN_GetTextBackgroundColor(workerId, out cref);
 				GC.KeepAlive(this);
 				if (retVal == 0)
 					throw ErrorHandler.HandleLibraryError("Get TextBackColor failed.");
-				backColor = System.Drawing.ColorTranslator.FromWin32(cref);
-				return backColor;
+				return System.Drawing.ColorTranslator.FromWin32(cref);
 			}
 
 			set
@@ -664,13 +660,11 @@ namespace Drarivan.ThumbnailXpressSdk
 			{
 				int retVal = 0;
 				int cref = 0;
-				Color backColor;
 				retVal = WorkerImports.TN_GetCellSpacingColor(workerId, out cref);
 				GC.KeepAlive(this);
 				if (retVal == 0)
 					throw ErrorHandler.HandleLibraryError("Get CellSpacingColor failed.");
-				backColor = System.Drawing.ColorTranslator.FromWin32(cref);
-				return backColor;
+				return System.Drawing.ColorTranslator.FromWin32(cref);
 			}
 
 			set
@@ -1399,7 +1393,7 @@ namespace Drarivan.ThumbnailXpressSdk
 			get
 			{
 				int retVal = 0;
-				int topVisibleItem = (int)-1; 
+				int topVisibleItem = -1; 
 				// The library reports -1 when there is no top item, and that case returns null
 				// instead of indexing Items.
 				retVal = WorkerImports.TN_GetTopVisibleItem(workerId, out topVisibleItem);
@@ -1832,12 +1826,12 @@ namespace Drarivan.ThumbnailXpressSdk
 			{
 				int retVal = 0;
 				int cchLen = ThumbnailXpress.MAX_PATH;
-				StringBuilder proxyServer_username = new StringBuilder(cchLen);
-				retVal = WorkerImports.TN_GetProxyServer(workerId, proxyServer_username, cchLen);
+				StringBuilder proxyServer = new StringBuilder(cchLen);
+				retVal = WorkerImports.TN_GetProxyServer(workerId, proxyServer, cchLen);
 				GC.KeepAlive(this);
 				if (retVal == 0)
 					throw ErrorHandler.HandleLibraryError("Get ProxyServer failed.");
-				return proxyServer_username.ToString();
+				return proxyServer.ToString();
 			}
 			set
 			{
@@ -2123,8 +2117,7 @@ namespace Drarivan.ThumbnailXpressSdk
 				itemInteropInfo.Type = type;
 				itemInteropInfo.PageNum = 0;
 			}
-			ThumbnailItem tnItem = new ThumbnailItem(this.workerId, itemInteropInfo);
-			return tnItem;
+			return new ThumbnailItem(this.workerId, itemInteropInfo);
 		}
 		/// <summary>
 		/// Initializes a new instance of the Filter class with the specified name.
@@ -2289,20 +2282,20 @@ namespace Drarivan.ThumbnailXpressSdk
 		public ThumbnailItem GetItemFromPoint(PointF point)
 		{
 			int retVal = 0;
-			int item = -1;
+			int index = -1;
 			ErrorInfo err = new ErrorInfo();
 			// Coordinates are truncated toward zero before they reach the library: (10.9, -0.5)
 			// becomes (10, 0).
-			retVal = WorkerImports.TN_GetItemIndexFromPoint(workerId, (int)point.X, (int)point.Y, out item, err);
+			retVal = WorkerImports.TN_GetItemIndexFromPoint(workerId, (int)point.X, (int)point.Y, out index, err);
 			GC.KeepAlive(this);
 			if (retVal == 0)
 			{
 				throw ErrorHandler.HandleLibraryError(err);
 			}
 			// -1 means no item lies at that point, and the method returns null.
-			if (-1 != item)
+			if (-1 != index)
 			{
-                return this.Items[item];
+                return this.Items[index];
 			}
 			return null;
 		}
@@ -2352,13 +2345,13 @@ namespace Drarivan.ThumbnailXpressSdk
 			// With iFile set to -1 (0xFFFFFFFF), DragQueryFile returns the number of files in the
 			// drop instead of copying a name. A count above int.MaxValue turns negative in the
 			// cast and is reported as invalid data.
-			uint retVal = DragQueryFile(dragData, -1, null, 0);
+			uint fileCount = DragQueryFile(dragData, -1, null, 0);
 			GC.KeepAlive(this);
-			if ((int)retVal < 0)
+			if ((int)fileCount < 0)
 			{
 				throw ErrorHandler.HandleLibraryError(InternalConstants.TN_ERROR_INVALID_PARAMETER, "Invalid FileDrop data.");
 			}
-			return (int)retVal;
+			return (int)fileCount;
 		}
 		/// <summary>
 		/// Returns the name of a dropped file at the specified position from 
