@@ -249,9 +249,9 @@ namespace Drarivan.ThumbnailXpressSdk
 			{
                 int iRes = 0;
                 ErrorInfo eInfo = new ErrorInfo();
-                ItemInfo item = new ItemInfo();
+                ItemInfo itemInfo = new ItemInfo();
 
-                iRes = WorkerImports.TN_GetSelectedItem( workerId, i, item, eInfo );
+                iRes = WorkerImports.TN_GetSelectedItem( workerId, i, itemInfo, eInfo );
                 GC.KeepAlive(this);
                 if( iRes == 0 )
                 {
@@ -259,7 +259,7 @@ namespace Drarivan.ThumbnailXpressSdk
                 }
                 // Here index is the starting position in the destination array, not in the
                 // collection.
-                array[ index + i ] = new ThumbnailItem( workerId, item );
+                array[ index + i ] = new ThumbnailItem( workerId, itemInfo );
 
 				// The tag cache is shared, so it is locked on its type for each lookup. A cached
 				// user tag for the item's ID is applied to the new object.
@@ -317,29 +317,29 @@ namespace Drarivan.ThumbnailXpressSdk
 			{
                 int iRes = 0;
                 ErrorInfo eInfo = new ErrorInfo();
-                ItemInfo item = new ItemInfo();
+                ItemInfo itemInfo = new ItemInfo();
 
                 // The index is passed to native code unchecked; range errors come back through
                 // eInfo.
-                iRes = WorkerImports.TN_GetSelectedItem( workerId, collectionIndex, item, eInfo );
+                iRes = WorkerImports.TN_GetSelectedItem( workerId, collectionIndex, itemInfo, eInfo );
                 GC.KeepAlive(this);
                 if( iRes == 0 )
                 {
                     throw ErrorHandler.HandleLibraryError( eInfo );
                 }
-                ThumbnailItem ret = new ThumbnailItem( workerId, item );
+                ThumbnailItem item = new ThumbnailItem( workerId, itemInfo );
 			
 				// Each fetch builds a new ThumbnailItem, so any user tag must be restored from the
 				// shared cache by ID.
 				lock( typeof( CatchItemObjectTags ) )
 				{
-					if(CatchItemObjectTags.CacheItemObjectTags.Contains( ret.ID ) )
+					if(CatchItemObjectTags.CacheItemObjectTags.Contains( item.ID ) )
 					{
-						ret.SetUserTagValueFromCache(
-							CatchItemObjectTags.CacheItemObjectTags[ ret.ID ] );
+						item.SetUserTagValueFromCache(
+							CatchItemObjectTags.CacheItemObjectTags[ item.ID ] );
 					}
 				}
-				return ret;
+				return item;
             }
 		}
 		
@@ -366,11 +366,11 @@ namespace Drarivan.ThumbnailXpressSdk
             int iRes = 0;
             int index = -1;
             ErrorInfo eInfo = new ErrorInfo();
-            ItemInfo iteminfo = item.GetItemInfo();
+            ItemInfo itemInfo = item.GetItemInfo();
             
             // An index of -1 asks the native list to append. The slot it reports is ignored, and
             // the new Count is returned instead.
-            iRes = WorkerImports.TN_AddSelectedItem( workerId, -1, iteminfo, out index, eInfo );
+            iRes = WorkerImports.TN_AddSelectedItem( workerId, -1, itemInfo, out index, eInfo );
             GC.KeepAlive(this);
             if( iRes == 0 )
             {
@@ -403,9 +403,9 @@ namespace Drarivan.ThumbnailXpressSdk
             int iRes = 0;
             int index = -1;
             ErrorInfo eInfo = new ErrorInfo();
-            ItemInfo iteminfo = item.GetItemInfo();
+            ItemInfo itemInfo = item.GetItemInfo();
 
-            iRes = WorkerImports.TN_GetSelectedItemIndex( workerId, iteminfo, out index, eInfo );
+            iRes = WorkerImports.TN_GetSelectedItemIndex( workerId, itemInfo, out index, eInfo );
             GC.KeepAlive(this);
             if( iRes == 0 )
             {
@@ -436,9 +436,9 @@ namespace Drarivan.ThumbnailXpressSdk
             int iRes = 0;
             int index = -1;
             ErrorInfo eInfo = new ErrorInfo();
-            ItemInfo iteminfo = item.GetItemInfo();
+            ItemInfo itemInfo = item.GetItemInfo();
 
-            iRes = WorkerImports.TN_GetSelectedItemIndex( workerId, iteminfo, out index, eInfo );
+            iRes = WorkerImports.TN_GetSelectedItemIndex( workerId, itemInfo, out index, eInfo );
             GC.KeepAlive(this);
             if( iRes == 0 )
             {
@@ -471,10 +471,10 @@ namespace Drarivan.ThumbnailXpressSdk
             int iRes = 0;
             int index = -1;
             ErrorInfo eInfo = new ErrorInfo();
-            ItemInfo iteminfo = item.GetItemInfo();
+            ItemInfo itemInfo = item.GetItemInfo();
 
             // Uses the same native call as Add, with the caller's index in place of -1.
-            iRes = WorkerImports.TN_AddSelectedItem( workerId, collectionIndex, iteminfo, out index, eInfo );
+            iRes = WorkerImports.TN_AddSelectedItem( workerId, collectionIndex, itemInfo, out index, eInfo );
             GC.KeepAlive(this);
             if( iRes == 0 )
             {
