@@ -289,35 +289,23 @@ namespace Drarivan.ThumbnailXpressSdk
 			System.Exception exception = null;
 			switch (errorInfo.Number)
 			{
-				case 16010:
-                    System.InvalidOperationException invalidOpEx =
-						new System.InvalidOperationException(errorInfo.Message);
-					exception = invalidOpEx;
+				case InternalConstants.TN_ERROR_ILLEGAL_OPERATION:
+					exception = new System.InvalidOperationException(errorInfo.Message);
 					break;
-				case 16003:
-                    ArgumentOutOfRangeException argOutofRangeEx = 
-						new ArgumentOutOfRangeException(errorInfo.Message);
-					exception = argOutofRangeEx;
+				case InternalConstants.TN_ERROR_ITEM_OUT_OF_RANGE:
+					exception = new ArgumentOutOfRangeException(errorInfo.Message);
 					break;
-				case 16005:
-                    System.IO.IOException ioEx =
-						new System.IO.IOException(errorInfo.Message);
-						exception = ioEx;
+				case InternalConstants.TN_ERROR_FILE:
+					exception = new System.IO.IOException(errorInfo.Message);
 					break;
-				case 16004:
-					System.SystemException systemEx =
-						new System.SystemException(errorInfo.Message);
-						exception = systemEx;
+				case InternalConstants.TN_ERROR_SYSTEM:
+					exception = new System.SystemException(errorInfo.Message);
 					break;
-				case 16002:
-					System.ArgumentException argEx =
-						new System.ArgumentException(errorInfo.Message);
-						exception = argEx;
+				case InternalConstants.TN_ERROR_INVALID_PARAMETER:
+					exception = new System.ArgumentException(errorInfo.Message);
 					break;
-				case 16011:
-                    System.InvalidOperationException invalidOpEx2 =
-						new System.InvalidOperationException(errorInfo.Message);
-						exception = invalidOpEx2;
+				case InternalConstants.TN_ERROR_LICENSE_NOT_SET:
+					exception = new System.InvalidOperationException(errorInfo.Message);
 					break;
 				default:
                     exception = new ThumbnailXpressException(errorInfo);
